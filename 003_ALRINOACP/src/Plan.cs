@@ -508,7 +508,6 @@ namespace ALRINO.ACP
 	[ComVisible(true)]
 	public class FakeUtil
 	{
-		[ComVisible(true)]
 		public FakeUtil(Plan.CompilerLogger Logger)
 		{
 			m_Console = new FakeConsole(Logger);
@@ -532,7 +531,6 @@ namespace ALRINO.ACP
 	[ComVisible(true)]
 	public class FakeConsole
 	{
-		[ComVisible(true)]
 		public FakeConsole(Plan.CompilerLogger Logger)
 		{
 			m_Logger = Logger;
