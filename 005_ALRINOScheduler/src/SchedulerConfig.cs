@@ -19,7 +19,7 @@ namespace ALRINO.Scheduler
             int index = path.LastIndexOf(@"\SchedulerConfig\bin\");
             // Outside a SchedulerConfig\bin build folder, fall back to the caller's own directory.
             if(-1==index)
-                index = path.LastIndexOf('\\');
+                index = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             path = path.Remove(index, path.Length - index);
             P = new Xml(path + @"\Scheduler.exe.xml");
         }
