@@ -198,9 +198,10 @@ namespace ALRINO.Scheduler
             }
 
             s_bInitialized = true;
-            // Engine is a COM object, and its reference is released only after both checks have
+            // When Engine is a COM object, its reference is released only after both checks have
             // run.
-            Marshal.ReleaseComObject(engine);
+            if (Marshal.IsComObject(engine))
+                Marshal.ReleaseComObject(engine);
         }
     
         private static bool Demo60()
@@ -312,7 +313,7 @@ namespace ALRINO.Scheduler
             {
                 index = Name.LastIndexOf(@"\Scheduler\bin\");
                 if (index == -1)
-                    index = Name.LastIndexOf(@"\");
+                    index = Name.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             }
 			return Name.Remove(index, Name.Length-index) + @"\Scheduler.exe.xml";
         }
