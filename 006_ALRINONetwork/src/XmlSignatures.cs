@@ -39,8 +39,8 @@ namespace ALRINO.Network
 
             // Invoke GPG.exe to make a clear sign
             Process p = new Process();
-            p.StartInfo.FileName = "gpg.exe";
-            p.StartInfo.Arguments = "--batch --local-user "
+            p.StartInfo.FileName = "gpg";
+            p.StartInfo.Arguments = "--batch --pinentry-mode loopback --local-user "
                 + QuoteArgument(c_keyId) + " --passphrase "
                 + QuoteArgument(c_passPhrase) + " --clearsign --no-tty";
             p.StartInfo.UseShellExecute = false;
@@ -105,7 +105,7 @@ namespace ALRINO.Network
 
             // Invoke GPG.exe to verify the clear sign and extract the signed text
             Process p = new Process();
-            p.StartInfo.FileName = "gpg.exe";
+            p.StartInfo.FileName = "gpg";
             p.StartInfo.Arguments = "--decrypt";
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.CreateNoWindow = true;
@@ -146,11 +146,11 @@ namespace ALRINO.Network
 
             // Strip off gpg: prefixes
             error = Regex.Replace(error, "gpg: ", "");
-            Match m = Regex.Match(error, @"Signature made ([\s\S]*) using ([\S]+) key ID ([0-9A-F]+)");
-            c_sigDate = DateTime.Parse(m.Groups[1].Value);
+            Match m = Regex.Match(error, @"Signature made ([\s\S]*?)\s+using ([\S]+) key(?: ID)? ([0-9A-F]+)");
+            DateTime.TryParse(m.Groups[1].Value, out c_sigDate);
             c_signerKeyType = m.Groups[2].Value;
             c_signerKeyId = m.Groups[3].Value;
-            m = Regex.Match(error, @"signature from ""([\s\S]+)""");
+            m = Regex.Match(error, @"signature from ""([^""]+)""");
             c_signerId = m.Groups[1].Value;
 
             // Re-format for output from the signed text only
