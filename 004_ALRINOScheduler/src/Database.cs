@@ -924,10 +924,10 @@ namespace ALRINO.Scheduler
 
 		public enum ObjectTypeValue { User, Project, Plan, Observation, Image };
 		/// <summary>
-		/// Modification is fixed at 3, leaving 2 unused; stored or compared values depend on these
-		/// numbers.
+		/// Status (2) marks a plan's completion or failure, sent through OnPlanCompletion; stored or
+		/// compared values depend on these numbers.
 		/// </summary>
-		public enum ChangeTypeValue { Addition, Deletion,  Modification = 3 };
+		public enum ChangeTypeValue { Addition, Deletion, Status, Modification = 3 };
 
 
 		// Retry handling routines

@@ -663,7 +663,7 @@ namespace ALRINO.Scheduler
 			m_DB.FireChangeEvent(new Database.ChangeEventArgs(Database.ObjectTypeValue.Plan, Database.ChangeTypeValue.Modification, ID));
 			// extra for completed/failed plan
 			if (m_Status == StatusValue.Completed || m_Status == StatusValue.Failed)
-				m_DB.FirePlanCompletionEvent(new Database.ChangeEventArgs(Database.ObjectTypeValue.Plan, Database.ChangeTypeValue.Modification, ID));
+				m_DB.FirePlanCompletionEvent(new Database.ChangeEventArgs(Database.ObjectTypeValue.Plan, Database.ChangeTypeValue.Status, ID));
 
 		}// Update()
 
@@ -695,7 +695,7 @@ namespace ALRINO.Scheduler
 			m_DB.FireChangeEvent(new Database.ChangeEventArgs(Database.ObjectTypeValue.Plan, Database.ChangeTypeValue.Modification, ID));
 			// extra for completed/failed plan
 			if (m_Status == StatusValue.Completed || m_Status == StatusValue.Failed)
-				m_DB.FirePlanCompletionEvent(new Database.ChangeEventArgs(Database.ObjectTypeValue.Plan, Database.ChangeTypeValue.Modification, ID));
+				m_DB.FirePlanCompletionEvent(new Database.ChangeEventArgs(Database.ObjectTypeValue.Plan, Database.ChangeTypeValue.Status, ID));
 
 		}// UpdateStatus()
 
