@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Web;
 
-using Database;
+using ALRINO.Scheduler.Interfaces;
 
 using ALRINO.Network;
 using ALRINO.Scheduler.SimpleVOEvent;
@@ -27,7 +27,7 @@ namespace ALRINO.Scheduler
         }
 
         // Our own storage
-        private Database.Database c_DB = null;
+        private Database c_DB = null;
         private List<Database.ChangeEventArgs> c_ChgEvtQueue = null;
         private NotifyIcon c_ntiTray = null;
         private Thread c_AlerterThread;
@@ -91,7 +91,7 @@ namespace ALRINO.Scheduler
             {
 
                 // Check for work to do
-                ChangeEventArgs chgArgs = null;
+                Database.ChangeEventArgs chgArgs = null;
                 // The form adds to this same list, so take and remove the head under its lock and
                 // do the slow work after releasing it.
                 lock ( c_ChgEvtQueue )
@@ -133,7 +133,7 @@ namespace ALRINO.Scheduler
                         Logger.Log( "Dequeued change in Plan " + eventPlan.ID.ToString() + " - current status " + P_status.ToString(), LogLevel.Debug );
                         // Any other status drops the event for good, since it has already been
                         // removed from the queue.
-                        if ( P_status == Plan.StatusValue.Cancelled || P_status == Plan.StatusValue.Complete )
+                        if ( P_status == Plan.StatusValue.Failed || P_status == Plan.StatusValue.Completed )
                         {
                             P = eventPlan;
                         }
@@ -172,7 +172,7 @@ namespace ALRINO.Scheduler
                         {
                             for ( int rep = 1; rep <= img.RepeatCount; rep++ )
                             {
-                                if ( img.Status == Image.StatusValue.Complete )
+                                if ( img.Status == Image.StatusValue.Completed )
                                 {
                                     // One name per set and repeat of each completed image, e.g.
                                     // set 2, repeat 3 gives Plan-Obs-002-Img-003-Filter.fts.
@@ -333,7 +333,8 @@ namespace ALRINO.Scheduler
                 }
             }
             // Releases the COM object now rather than waiting for garbage collection.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject( plate );
+            if ( System.Runtime.InteropServices.Marshal.IsComObject( plate ) )
+                System.Runtime.InteropServices.Marshal.ReleaseComObject( plate );
             plate = null;
 
             // Group one is always the facility data, so fewer than two means no image made it in.

@@ -19,7 +19,7 @@ using NOVAS;       // for coordinate conversions when VOEvent is topocentric
 
 using ALRINO.Network;
 using ALRINO.RTML23;
-using SchedulerRemoteInterface;
+using ALRINO.Scheduler.Interfaces;
 
 namespace ALRINO.Scheduler
     {
@@ -205,7 +205,7 @@ namespace ALRINO.Scheduler
                 c_SchedulerRemoteSponsor.Register((MarshalByRefObject)c_Sch);
 
                 // if we might need it, enable lease renewal (and maintenance) for change event sink
-                if (c_Conf.CompletionAlertMode != Alerter.CompletionAlertMode.Disabled)
+                if (c_Conf.CompletionAlertMode != Alerter.AlerterMode.Disabled)
                     {
                     c_ChgEvtSink = new PlanCompletionEventSink(this); // our callback proxy within this app
                     // attach proxy (via generic function pointer) to scheduler
@@ -259,7 +259,7 @@ namespace ALRINO.Scheduler
                 }
 
             // Initialize completion alert system
-            if (c_Conf.CompletionAlertMode != Alerter.CompletionAlertMode.Disabled)
+            if (c_Conf.CompletionAlertMode != Alerter.AlerterMode.Disabled)
                 {
                 c_Alerter = new Alerter(this);
                 c_Alerter.Start();
@@ -302,7 +302,7 @@ namespace ALRINO.Scheduler
                 }
 
             // close completion alert system
-            if ((c_Alerter != null) && (c_Conf.CompletionAlertMode != Alerter.CompletionAlertMode.Disabled))
+            if ((c_Alerter != null) && (c_Conf.CompletionAlertMode != Alerter.AlerterMode.Disabled))
                 {
                 c_Alerter.Stop();
                 }
@@ -319,7 +319,7 @@ namespace ALRINO.Scheduler
                 {
                 try
                     {
-                    if (c_Conf.CompletionAlertMode != Alerter.CompletionAlertMode.Disabled) // do this only if it was done before
+                    if (c_Conf.CompletionAlertMode != Alerter.AlerterMode.Disabled) // do this only if it was done before
                         {
                         // detach the change event sink
                         c_Sch.OnPlanCompletion -= c_ChgEvtSink.RemotableChangeEvent;
@@ -879,7 +879,7 @@ namespace ALRINO.Scheduler
 
                     P.Description = VO.IVORN;
 
-                    if (c_Conf.CompletionAlertMode != Alerter.CompletionAlertMode.Disabled)
+                    if (c_Conf.CompletionAlertMode != Alerter.AlerterMode.Disabled)
                         {
                         P.ExternalID = "VOEvent"; // tag for outgoing alert system
                         }

@@ -47,7 +47,7 @@ namespace ALRINO.Scheduler
 			// gives C:\X.
 			int ndx = m_AppPath.LastIndexOf("\\VOReceiver\\bin\\");
 			if (ndx==-1) // no alternate location, take default then trim app exe off path
-				ndx = m_AppPath.LastIndexOf('\\');
+				ndx = m_AppPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 			m_AppPath = m_AppPath.Remove(ndx, m_AppPath.Length-ndx);
 			string configfile = m_AppPath + @"\VOReceiver.exe.xml";
 			// On first run the profile file does not exist yet, so every property is seeded from
@@ -245,14 +245,13 @@ namespace ALRINO.Scheduler
 		}
 
 		[Category("5. VOEvent XML Pre-Patcher")]
-		[DefaultValue("cscript.exe")]
+		[DefaultValue("")]
 		[Description("Path and name of executable for XML pre-patcher (default cscript.exe for the default MessageArchiver.js script). This may be a specific executable or cscript.exe to use a script for the pre-patcher. Will look first in the Scheduler\\ReceiverData folder, then in the windows 'system32' folder (e.g., for cscript.exe)")]
 		[DisplayName("Executable path")]
 		[PropertyOrderAttribute(70)]
 		public string PatcherExecutable
 		{
-			// The fallback here is "", not the "cscript.exe" named in DefaultValue, so a missing
-			// key reads as empty while SetDefaults writes cscript.exe.
+			// Empty, as in DefaultValue, leaves the pre-patcher off.
 			get{ return P.GetValue(m_sectPatcher, "executable path", ""); }
 			set{ P.SetValue(m_sectPatcher, "executable path", (value == "") ? null : value); }
 		}
