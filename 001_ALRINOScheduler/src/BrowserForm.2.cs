@@ -8,9 +8,8 @@ using System.Runtime.Remoting;
 
 using ALRINO;
 using ALRINO.Scheduler;
-using ALRINO.Database;
-using ALRINO.Data;
-using TabPage = GroupPanel.TabPage;
+using static ALRINO.Scheduler.Database;
+using TabPage = ALRINO.Scheduler.Controls.GroupPanel.TabPage;
 
 namespace ALRINO.Scheduler
 {

@@ -7,6 +7,7 @@ using System.Collections;
 using System.IO;
 using System.Runtime.Remoting;
 using System.Windows.Forms;
+using TabPage = ALRINO.Scheduler.Controls.GroupPanel.TabPage;
 
 namespace ALRINO.Scheduler
 {
@@ -322,7 +323,7 @@ namespace ALRINO.Scheduler
 								mnuAddNewObservation.Text = "Add new Observation";
 								// A completed plan cannot be disabled, but it can still be
 								// resubmitted or deleted.
-								if(ThePlanStatus == Plan.StatusValue.Complete)
+								if(ThePlanStatus == Plan.StatusValue.Completed)
 									mnuDisablePlan.Enabled = false;
 								else
 									mnuDisablePlan.Enabled = true;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.IO;
 using ALRINO.Profile;
+using TabPage = ALRINO.Scheduler.Controls.GroupPanel.TabPage;
 
 namespace ALRINO.Scheduler
 {
@@ -156,7 +157,7 @@ namespace ALRINO.Scheduler
 						foreach (TreeNode node in m_SelectedNode.Nodes)
 						{
 							plan = (Plan) node.Tag;
-							if(plan.Status != Plan.StatusValue.running )
+							if(plan.Status != Plan.StatusValue.Running )
 							{	plan.Resubmit();
 								SetPlanIcon(node);
 							}
@@ -165,7 +166,7 @@ namespace ALRINO.Scheduler
 					break;
 				case NodeType.Plan:	// Resubmit (unless it is running), and enable the parent project
 					plan = (Plan)m_SelectedNode.Tag;
-					if(plan.Status != Plan.StatusValue.running )
+					if(plan.Status != Plan.StatusValue.Running )
 					{	
 							plan.Resubmit();
 						SetPlanIcon(m_SelectedNode);
@@ -403,7 +404,7 @@ namespace ALRINO.Scheduler
 				TreeNode n = m_SelectedNode.Nodes[inumber];
 				Plan p = (Plan)n.Tag;
 
-				if (p.Status == Plan.StatusValue.completed)
+				if (p.Status == Plan.StatusValue.Completed)
 				{
 					m_DB.DeletePlan(p);
 					n.Remove();
@@ -429,7 +430,7 @@ namespace ALRINO.Scheduler
 			{
 				Plan plan = (Plan) node.Tag;
 				// Running plans keep their state, but every plan icon is refreshed.
-				if(plan.Status != Plan.StatusValue.running )
+				if(plan.Status != Plan.StatusValue.Running )
 				{	plan.Disable();
 				}
 				SetPlanIcon(node);

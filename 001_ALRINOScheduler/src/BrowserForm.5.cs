@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Database;
+using static ALRINO.Scheduler.Database;
 
 namespace ALRINO.Scheduler
 {
@@ -88,7 +88,7 @@ namespace ALRINO.Scheduler
 
 					// Save Plan button state depends on "Editing" state and
 					//	plan state
-					if (editing && plan.Status == Plan.StatusValue.RUNNING)
+					if (editing && plan.Status == Plan.StatusValue.Running)
 					{
 						ShowBalloon(btnSavePlan,
 							"Can't change running Plan",
@@ -154,7 +154,7 @@ namespace ALRINO.Scheduler
 					}
 
 					// disable edit if parent plan is running
-					if (editing && observation.Plan.Status == Plan.StatusValue.RUNNING)
+					if (editing && observation.Plan.Status == Plan.StatusValue.Running)
 					{
 						ShowBalloon(btnSaveObs,
 							"Can't change Observation in running Plan",
@@ -171,7 +171,7 @@ namespace ALRINO.Scheduler
 					//----------------------------------------------------------
 					// disable edit if parent plan is running
 					//----------------------------------------------------------
-					if (editing && ((Image)tvDB.SelectedNode.Tag).Observation.Plan.Status == Plan.StatusValue.RUNNING)
+					if (editing && ((Image)tvDB.SelectedNode.Tag).Observation.Plan.Status == Plan.StatusValue.Running)
 					{
 						ShowBalloon(btnSaveImage,
 							"Can't change ImageSet in running Plan",
@@ -261,10 +261,10 @@ namespace ALRINO.Scheduler
 
 				switch (args.ChangeType)
 				{
-					case Database.ChangeTypeValue.NONE:
+					case Database.ChangeTypeValue.Addition:
 						break;
 				
-					case Database.ChangeTypeValue.DELETE:
+					case Database.ChangeTypeValue.Deletion:
 						node = TreeFindEventNode(args);
 						if (node == null)
 							break;
@@ -280,7 +280,7 @@ namespace ALRINO.Scheduler
 						refreshing = true;
 						break;
 
-					case Database.ChangeTypeValue.UPDATE:
+					case Database.ChangeTypeValue.Modification:
 						node = TreeFindEventNode(args);
 						if (node == null)
 							break;
@@ -288,7 +288,7 @@ namespace ALRINO.Scheduler
 						// node is in tree, reload it
 						switch (args.ObjectType)
 						{
-							case Database.ObjectTypeValue.PROJECT:
+							case Database.ObjectTypeValue.Project:
 								Project project = (Project)node.Tag;
 								project.Refresh();
 
@@ -297,7 +297,7 @@ namespace ALRINO.Scheduler
 								refreshing = true;
 								break;
 							
-							case Database.ObjectTypeValue.PLAN:
+							case Database.ObjectTypeValue.Plan:
 								Plan plan = (Plan)node.Tag;
 								plan.Refresh();
 								SetPlanIcon(node);
@@ -307,7 +307,7 @@ namespace ALRINO.Scheduler
 								refreshing = true;
 								break;
 
-							case Database.ObjectTypeValue.OBSERVATION:
+							case Database.ObjectTypeValue.Observation:
 								Observation observation = (Observation)node.Tag;
 								observation.Refresh();
 								SetObservationIcon(node);
@@ -317,7 +317,7 @@ namespace ALRINO.Scheduler
 								refreshing = true;
 								break;
 
-							case Database.ObjectTypeValue.IMAGE:
+							case Database.ObjectTypeValue.Image:
 								Image image = (Image)node.Tag;
 								image.Refresh();
 								SetImageIcon(node);

@@ -546,6 +546,7 @@ namespace ALRINO.Scheduler
 			this.picSplash.TabIndex = 1;
 			this.picSplash.TabStop = false;
 			this.tipTreeInfo.SetToolTip(this.picSplash, "Click for info on this image");
+			this.picSplash.Click += new System.EventHandler(this.picSplash_Click);
 			// 
 			// lnkImportRTML
 			// 
@@ -875,7 +876,7 @@ namespace ALRINO.Scheduler
 			this.dtpNotAfter2.Font = new System.Drawing.Font("Trebuchet MS", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.dtpNotAfter2.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.dtpNotAfter2.Location = new System.Drawing.Point(188, 297);
-			this.dtpNotAfter2.MaxDate = new System.DateTime(2010, 12, 31, 0, 0, 0, 0);
+			this.dtpNotAfter2.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
 			this.dtpNotAfter2.MinDate = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
 			this.dtpNotAfter2.Name = "dtpNotAfter2";
 			this.dtpNotAfter2.ShowCheckBox = true;
@@ -893,7 +894,7 @@ namespace ALRINO.Scheduler
 			this.dtpNotBefore2.Font = new System.Drawing.Font("Trebuchet MS", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.dtpNotBefore2.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.dtpNotBefore2.Location = new System.Drawing.Point(188, 253);
-			this.dtpNotBefore2.MaxDate = new System.DateTime(2010, 12, 31, 0, 0, 0, 0);
+			this.dtpNotBefore2.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
 			this.dtpNotBefore2.MinDate = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
 			this.dtpNotBefore2.Name = "dtpNotBefore2";
 			this.dtpNotBefore2.ShowCheckBox = true;
@@ -954,7 +955,7 @@ namespace ALRINO.Scheduler
 			this.dtpNotAfter.Font = new System.Drawing.Font("Trebuchet MS", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.dtpNotAfter.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.dtpNotAfter.Location = new System.Drawing.Point(24, 297);
-			this.dtpNotAfter.MaxDate = new System.DateTime(2010, 12, 31, 0, 0, 0, 0);
+			this.dtpNotAfter.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
 			this.dtpNotAfter.MinDate = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
 			this.dtpNotAfter.Name = "dtpNotAfter";
 			this.dtpNotAfter.ShowCheckBox = true;
@@ -971,7 +972,7 @@ namespace ALRINO.Scheduler
 			this.dtpNotBefore.Font = new System.Drawing.Font("Trebuchet MS", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.dtpNotBefore.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.dtpNotBefore.Location = new System.Drawing.Point(24, 253);
-			this.dtpNotBefore.MaxDate = new System.DateTime(2010, 12, 31, 0, 0, 0, 0);
+			this.dtpNotBefore.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
 			this.dtpNotBefore.MinDate = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
 			this.dtpNotBefore.Name = "dtpNotBefore";
 			this.dtpNotBefore.ShowCheckBox = true;

@@ -3,12 +3,13 @@ using System.Linq;
 using System.Xml.XPath;
 using System.Windows.Forms;
 
-using Database;
+using static ALRINO.Scheduler.Database;
 using ALRINO;
 using ALRINO.Profile;
-using TreeEx;
+using ALRINO.Scheduler.Controls;
+using ALRINO.Scheduler.Interfaces;
 
-using AcpPlan;
+using ALRINO.ACP;
 
 namespace ALRINO.Scheduler
 {

@@ -11,6 +11,9 @@ using System.Runtime.Serialization.Formatters;
 
 using ALRINO;
 using ALRINO.Scheduler;
+using ALRINO.Scheduler.Controls;
+using ALRINO.Scheduler.Interfaces;
+using TabPage = ALRINO.Scheduler.Controls.GroupPanel.TabPage;
 
 namespace ALRINO.Scheduler
 {
@@ -284,14 +287,14 @@ namespace ALRINO.Scheduler
             m_AppPath = Assembly.GetEntryAssembly().Location;
 
             int indx = m_AppPath.LastIndexOf(@"\Browser\bin\");
-			if (indx == -1) indx = m_AppPath.LastIndexOf('\\');
+			if (indx == -1) indx = m_AppPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             m_AppPath = m_AppPath.Remove(indx, m_AppPath.Length - indx);
 			m_Profile = new ALRINO.Profile.Xml(m_AppPath + "\\Scheduler.exe.xml");
 			m_LastFolder = m_Profile.GetValue("browser", "last folder", "");
 
             InitializeComponent();
 
-			tvDB.ValidateLabelEdit += new ALRINO.TreeLE.ValidateLabelEditEventHandler(this.tvDB_ValidateLabelEdit);
+			tvDB.ValidateLabelEdit += new TreeLE.ValidateLabelEditEventHandler(this.tvDB_ValidateLabelEdit);
 
             // Sky-Conditions Combo box
 			ArrayList arr1 = new ArrayList();
@@ -623,19 +626,19 @@ namespace ALRINO.Scheduler
         private void SetPlanIcon(TreeNode N)
         {
 			switch (((Plan)N.Tag).Status) {
-				case Plan.StatusValue.In_Progress:
+				case Plan.StatusValue.Running:
 					N.SelectedImageIndex = N.ImageIndex = 1;
 					break;
-				case Plan.StatusValue.Incomplete:
+				case Plan.StatusValue.Failed:
 					N.SelectedImageIndex = N.ImageIndex = 2;
 					break;
 				case Plan.StatusValue.Completed:
 					N.SelectedImageIndex = N.ImageIndex = 0;
 					break;
-				case Plan.StatusValue.Reported_Complete:
+				case Plan.StatusValue.Deferred:
 					N.SelectedImageIndex = N.ImageIndex = 3;
 					break;
-				case Plan.StatusValue.Submitted:
+				case Plan.StatusValue.Pending:
 					N.SelectedImageIndex = N.ImageIndex = 4;
 					break;
 				case Plan.StatusValue.Disabled:
@@ -647,19 +650,19 @@ namespace ALRINO.Scheduler
         private void SetObservationIcon(TreeNode N)
         {
 			switch (((Observation)N.Tag).Status) {
-				case Observation.StatusValue.In_Progress:
+				case Observation.StatusValue.Running:
 					N.SelectedImageIndex = N.ImageIndex = 1;
 					break;
 				case Observation.StatusValue.Completed:
 					N.SelectedImageIndex = N.ImageIndex = 0;
 					break;
-				case Observation.StatusValue.Reported_Complete:
+				case Observation.StatusValue.Vetoed:
 					N.SelectedImageIndex = N.ImageIndex = 3;
 					break;
-				case Observation.StatusValue.Submitted:
+				case Observation.StatusValue.Pending:
 					N.SelectedImageIndex = N.ImageIndex = 4;
 					break;
-				case Observation.StatusValue.Incomplete:
+				case Observation.StatusValue.Failed:
 					N.SelectedImageIndex = N.ImageIndex = 2;
 					break;
 				case Observation.StatusValue.Disabled:
@@ -681,16 +684,16 @@ namespace ALRINO.Scheduler
         private void SetImageIcon(TreeNode N)
         {
 			switch (((Image)N.Tag).Status) {
-				case Image.StatusValue.In_Progress:
+				case Image.StatusValue.Running:
 					N.SelectedImageIndex = N.ImageIndex = 1;
 					break;
 				case Image.StatusValue.Completed:
 					N.SelectedImageIndex = N.ImageIndex = 0;
 					break;
-				case Image.StatusValue.Reported_Complete:
+				case Image.StatusValue.Failed:
 					N.SelectedImageIndex = N.ImageIndex = 3;
 					break;
-				case Image.StatusValue.Submitted:
+				case Image.StatusValue.Pending:
 					N.SelectedImageIndex = N.ImageIndex = 4;
 					break;
 				case Image.StatusValue.Disabled:
