@@ -15,6 +15,7 @@ namespace ALRINO.Scheduler.VOEvent
         protected List<Property> m_xctProperty;
         protected List<Analysis> m_xctAnalysis;
         protected List<Param> m_xctParam;
+        protected List<Description> m_xctDescription;
         protected List<Group> m_xctGroup;
         protected List<Reference> m_xctReference;
         protected bool m_IsValidid;
@@ -43,6 +44,7 @@ namespace ALRINO.Scheduler.VOEvent
             m_xctProperty = new List<Property>();
             m_xctAnalysis = new List<Analysis>();
             m_xctParam = new List<Param>();
+            m_xctDescription = new List<Description>();
             m_xctGroup = new List<Group>();
             m_xctReference = new List<Reference>();
             m_id = "";
@@ -75,6 +77,12 @@ namespace ALRINO.Scheduler.VOEvent
             for (int i = 0; i < m_xctParam.Count; i++)
             {
                 copyObj.m_xctParam.Add((Param)m_xctParam[i].Clone());
+            }
+
+            copyObj.m_xctDescription = new List<Description>();
+            for (int i = 0; i < m_xctDescription.Count; i++)
+            {
+                copyObj.m_xctDescription.Add((Description)m_xctDescription[i].Clone());
             }
 
             copyObj.m_xctGroup = new List<Group>();
@@ -113,6 +121,7 @@ namespace ALRINO.Scheduler.VOEvent
             set { m_xctAnalysis = value; }
         }
 
+        [ElementInfoSeqClsCol("Param", "", XmlObjectBase.XmlElementType.Element)]
         public List<Param> Param
         {
             get { return m_xctParam; }
@@ -123,12 +132,21 @@ namespace ALRINO.Scheduler.VOEvent
         /// The trailing underscore is needed because C# does not allow a member to have the same
         /// name as its enclosing type.
         /// </summary>
+        [ElementInfoSeqClsCol("Description", "", XmlObjectBase.XmlElementType.Element)]
+        public List<Description> Description
+        {
+            get { return m_xctDescription; }
+            set { m_xctDescription = value; }
+        }
+
+        [ElementInfoSeqClsCol("Group", "", XmlObjectBase.XmlElementType.Element)]
         public List<Group> Group_
         {
             get { return m_xctGroup; }
             set { m_xctGroup = value; }
         }
 
+        [ElementInfoSeqClsCol("Reference", "", XmlObjectBase.XmlElementType.Element)]
         public List<Reference> Reference
         {
             get { return m_xctReference; }

@@ -1,7 +1,7 @@
 using System;
 using System.Resources;
 using LiquidTechnologies.Runtime.Net20;
-using LiquidTechnologies.Runtime.Net20.Conversions;
+using static LiquidTechnologies.Runtime.Net20.Conversions;
 using ALRINO.Scheduler.VOEventParser;
 namespace ALRINO.Scheduler.VOEvent
 {
