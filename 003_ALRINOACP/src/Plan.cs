@@ -104,7 +104,8 @@ namespace ALRINO.ACP
 			// Term is sent to the plan object before the reference is released. Afterwards m_Plan
 			// is null and every later member call fails, so call this once.
 			NewLateBinding.LateCall(m_Plan, null, "Term", new object[0], null, null, null, true);
-			Marshal.ReleaseComObject(m_Plan);
+			if (Marshal.IsComObject(m_Plan))
+				Marshal.ReleaseComObject(m_Plan);
 			m_Plan = null;
 		}
 		
