@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 using LiquidTechnologies.Runtime.Net20;
-using LiquidTechnologies.Runtime.Net20.Conversions;
-using LiquidTechnologies.Runtime.Net20.WhitespaceUtils;
+using static LiquidTechnologies.Runtime.Net20.Conversions;
+using static LiquidTechnologies.Runtime.Net20.WhitespaceUtils;
 namespace ALRINO.RTML23 {
 /// <summary>
 /// This maps to an element named Correction with no namespace; all seven steps are boolean
@@ -67,7 +67,7 @@ public class Correction : XmlCommonBase {
    /// absent, so every getter throws until a value is assigned.
    /// </summary>
    protected override void Init() {
-      base.Registration.iRegistrationIndicator = 0;
+      Registration.iRegistrationIndicator = 0;
       m_CrPix = false;
       m_IsValidCrPix = false;
       m_Dark = false;

@@ -1,9 +1,8 @@
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using Database;
 using LiquidTechnologies.Runtime.Net20;
-using LiquidTechnologies.Runtime.Net20.Conversions;
-using LiquidTechnologies.Runtime.Net20.WhitespaceUtils;
+using static LiquidTechnologies.Runtime.Net20.Conversions;
+using static LiquidTechnologies.Runtime.Net20.WhitespaceUtils;
 namespace ALRINO.RTML23
 {
     #region XmlCommonBase
