@@ -153,8 +153,8 @@ namespace ALRINO.Scheduler
 	foreach(ACP.Target Tgt in plan.Targets)
 	{
 	  // Createable in Scheduler?
-	  if (Tgt.NonImage || Tgt.Type == ACP.Target.TargetType.MasterDark
-			   || Tgt.Type == ACP.Target.TargetType.MasterFlat)
+	  if (Tgt.NonImage || Tgt.Type == ACP.Target.TargetType.DarkFrame || Tgt.Type == ACP.Target.TargetType.BiasFrame
+			   || Tgt.Type == ACP.Target.TargetType.DiskFlats || Tgt.Type == ACP.Target.TargetType.DawnFlats)
 	  {
 	    // Don't add this one
 	    LogMessage("Target \"" + Tgt.TargetLine + "\" cannot be used, will be skipped.");
@@ -322,10 +322,10 @@ namespace ALRINO.Scheduler
 	    observation.Description = plan.Description;
 	    switch (Tgt.Type)
 	    {
-	    case ACP.Target.TargetType.MinorPlanet: // Orbital circumstances
-	    case ACP.Target.TargetType.Comet:
-	    case ACP.Target.TargetType.EarthSat:
-	    case ACP.Target.TargetType.MoonSat:
+	    case ACP.Target.TargetType.AsteroidElements: // Orbital circumstances
+	    case ACP.Target.TargetType.NamedAsteroid:
+	    case ACP.Target.TargetType.NEO_Ephemeris:
+	    case ACP.Target.TargetType.CometElements:
 	      // Compile does not filter orbital targets, so an empty Elements value here aborts the
 	      // whole import, not just this target.
 	      if (Tgt.Elements == "")
@@ -368,7 +368,7 @@ namespace ALRINO.Scheduler
 	      observation.Dec = Tgt.Dec;
 	      observation.PA = Tgt.PA;
 	      break;
-	    case ACP.Target.TargetType.Point: // point                         
+	    case ACP.Target.TargetType.CoordJ2000: // point                         
 	      observation.RA = Tgt.RA;
 	      observation.Dec = Tgt.Dec;
 	      observation.PA = Tgt.PA;
