@@ -37,8 +37,26 @@ namespace ALRINO.Scheduler.StandIn
 				key.SetValue("InstallPath", Folder);
 		}
 
+		static FileStream s_PortLock;
+
 		public static void Main(string[] args)
 		{
+			// One engine at a time on the IPC port: wait while another one holds it.
+			s_PortLock = new FileStream(Path.Combine(Path.GetTempPath(), "ACPSchedulerIpc.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+			for (int i = 0; ; i++)
+			{
+				try
+				{
+					s_PortLock.Lock(0, 1);
+					break;
+				}
+				catch (IOException)
+				{
+					if (i == 0)
+						Console.WriteLine("Waiting for the other Scheduler on ACPSchedulerIpc to stop");
+					Thread.Sleep(500);
+				}
+			}
 			string folder = Path.GetFullPath(args.Length > 0 ? args[0] : AppDomain.CurrentDomain.BaseDirectory);
 			Install(folder);
 			Database db = new Database();
