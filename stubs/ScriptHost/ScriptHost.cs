@@ -59,6 +59,19 @@ namespace ScriptHost
     {
         public static int Main(string[] args)
         {
+            // Started by a Windows-style path (folder\system32\cscript.exe), the runtime does not
+            // look beside this program for the engine's assemblies: find them here.
+            string home = Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/'));
+            AppDomain.CurrentDomain.AssemblyResolve += delegate (object sender, ResolveEventArgs e)
+            {
+                string dll = Path.Combine(home, new System.Reflection.AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(dll) ? System.Reflection.Assembly.LoadFrom(dll) : null;
+            };
+            return Run(args);
+        }
+
+        private static int Run(string[] args)
+        {
             WScriptObject wscript = new WScriptObject();
             string script = null;
             foreach (string arg in args)
