@@ -14,7 +14,7 @@ namespace System.Data.OleDb
 {
 	public enum OleDbType { SmallInt = 2, Integer = 3, Single = 4, Date = 7, BSTR = 8, VarWChar = 202 }
 
-	public sealed class OleDbConnection : IDisposable
+	public sealed class OleDbConnection
 	{
 		private string m_Path;
 		internal SqliteConnection Inner;
@@ -49,11 +49,6 @@ namespace System.Data.OleDb
 			if (Inner != null)
 				Inner.Close();
 			Inner = null;
-		}
-
-		public void Dispose()
-		{
-			Close();
 		}
 
 		public OleDbTransaction BeginTransaction()
@@ -114,11 +109,6 @@ namespace System.Data.OleDb
 			get { return (OleDbParameter)m_List[Index]; }
 		}
 
-		public int Count
-		{
-			get { return m_List.Count; }
-		}
-
 		public void Clear()
 		{
 			m_List.Clear();
@@ -130,7 +120,7 @@ namespace System.Data.OleDb
 		}
 	}
 
-	public sealed class OleDbCommand : IDisposable
+	public sealed class OleDbCommand
 	{
 		private OleDbParameterCollection m_Parameters = new OleDbParameterCollection();
 
@@ -198,13 +188,9 @@ namespace System.Data.OleDb
 			using (SqliteCommand c = Build())
 				return c.ExecuteNonQuery();
 		}
-
-		public void Dispose()
-		{
-		}
 	}
 
-	public sealed class OleDbDataReader : IDisposable
+	public sealed class OleDbDataReader
 	{
 		private SqliteCommand m_Cmd;
 		private SqliteDataReader m_Rdr;
@@ -243,11 +229,6 @@ namespace System.Data.OleDb
 		{
 			m_Rdr.Close();
 			m_Cmd.Dispose();
-		}
-
-		public void Dispose()
-		{
-			Close();
 		}
 	}
 
