@@ -246,7 +246,7 @@ namespace LiquidTechnologies.Runtime.Net20
                     continue;
                 string text = Format(m, m.Property.GetValue(obj, null));
                 if (text != m.Info.DefaultValue)
-                    w.WriteAttributeString(m.Info.Ns == "" ? null : "xlink", m.Info.Name, m.Info.Ns, text);
+                    w.WriteAttributeString(m.Info.Ns == "" ? null : w.LookupPrefix(m.Info.Ns), m.Info.Name, m.Info.Ns, text);
             }
             if (meta.Text != null)
                 w.WriteString((string)meta.Text.GetValue(obj, null) ?? "");
