@@ -183,6 +183,7 @@ public class DatabaseTests : IDisposable
         user.Name = "Ann"; user.Organization = "Lowell"; user.Update();
         project.Name = "Comets"; project.Update();
         image.Filter = "R"; image.Update(false);
+        obs.Constraints["MoonAvoid"].ParamValue[0] = 15.0; obs.Constraints["MoonAvoid"].ParamValue[1] = 6.0; obs.Update(false);
 
         var text = new StringWriter();
         var writer = new XmlTextWriter(text) { Formatting = Formatting.Indented };
@@ -212,6 +213,7 @@ public class DatabaseTests : IDisposable
         Assert.Equal("Comets", p.Name);
         Observation o = (Observation)((Plan)p.Plans[0]).Observations[0];
         Assert.Equal("R", ((Image)o.Images[0]).Filter);
+        Assert.Equal(new object[] { 15.0, 6.0 }, o.Constraints["MoonAvoid"].ParamValue);
     }
 
     [Fact]
