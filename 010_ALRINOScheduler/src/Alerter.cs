@@ -30,6 +30,7 @@ namespace ALRINO.Scheduler
         private Database c_DB = null;
         private List<Database.ChangeEventArgs> c_ChgEvtQueue = null;
         private NotifyIcon c_ntiTray = null;
+        private Control c_Form = null;
         private Thread c_AlerterThread;
         private ISchedulerRemote c_Sch = null;
         private RcvrConfig c_Conf = null;
@@ -44,6 +45,7 @@ namespace ALRINO.Scheduler
             c_DB = rcvr.DB;
             c_ChgEvtQueue = rcvr.PendingChangeEvents;
             c_ntiTray = rcvr.TrayIcon;
+            c_Form = rcvr;
             c_Sch = rcvr.Scheduler;
             c_Conf = rcvr.Config;
             c_SendToNetwork = rcvr.EnableNetwork;
@@ -406,6 +408,8 @@ namespace ALRINO.Scheduler
 
         private void ShowTrayBalloon( string message, ToolTipIcon icon )
         {
+            if ( c_Form.InvokeRequired ) // the tray belongs to the window's thread
+            { c_Form.BeginInvoke( new Action<string, ToolTipIcon>( ShowTrayBalloon ), message, icon ); return; }
             // Post a message to the visible tray
             c_ntiTray.Visible = false;
             c_ntiTray.Visible = true;

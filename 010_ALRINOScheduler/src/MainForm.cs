@@ -1623,6 +1623,8 @@ namespace ALRINO.Scheduler
         //================================== ShowTrayBalloon ==================================
         private void ShowTrayBalloon(string title, string message, ToolTipIcon icon)
             {
+            if (InvokeRequired) // the listener thread's notices go through the window's thread
+                { BeginInvoke(new Action<string, string, ToolTipIcon>(ShowTrayBalloon), title, message, icon); return; }
             ntiTray.Visible = false;    // work around MS bug: if a messgage is already visible, this one won't display
             ntiTray.Visible = true;     // so restore hidden balloon to get reliable visible message
 
