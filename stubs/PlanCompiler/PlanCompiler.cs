@@ -262,8 +262,6 @@ namespace PlanCompiler
         public double Dec { get; set; } = Double.NaN;
         public float PA { get; set; }
         public bool NonImage { get; set; }
-        public string Elements { get; set; } = "";
-        public bool OrbTrack { get; set; }
         public int Repeat { get; set; } = 1;
         public bool AutoFocus { get; set; }
         public bool AutoGuide { get; set; }
