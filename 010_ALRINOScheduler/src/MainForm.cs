@@ -287,6 +287,7 @@ namespace ALRINO.Scheduler
             {
             c_AppClosing = true;
             tmrAlert.Enabled = false;
+            ntiTray.Visible = false;    // a tray icon left for the finalizer hangs Mono's exit
 
             // attempt to shut down listener thread gracefully
             try
