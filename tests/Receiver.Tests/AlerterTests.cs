@@ -41,7 +41,7 @@ public class AlerterTests
     }
 
     [Fact]
-    public void CompletedPlanSendsFollowUpWithItsImagesHeaderValues()
+    public void CompletedPlanSendsSignedFollowUpWithItsImagesHeaderValues()
     {
         string xml = F.Rcvr.MakeEvent("US1", 20, 0);
         int[] ids = EventMakesPlan(xml);
@@ -53,6 +53,8 @@ public class AlerterTests
             "CDELT1  = -0.0004", "XBINNING= 1", "DATE-OBS= '2026-03-01T02:05:04'", "EXPTIME = 30.0",
             "FILTER  = 'R'", "AIRMASS = 1.5");
 
+        Assert.True(c_Key.Value);
+        F.Rcvr.SignOutgoing("test@example.org", "secret");
         F.SchedulerCommand("complete " + ids[1]);
         string sent = F.Rcvr.SentPath(ids[0]);
         for (int i = 0; i < 60 && !(File.Exists(sent) && F.FollowUps.ToString().Contains(ids[0].ToString("0000000000"))); i++)
@@ -68,6 +70,9 @@ public class AlerterTests
         Assert.Contains("60.0", vo);
         Assert.Contains(">R<", vo.Replace("value=\"R\"", ">R<"));
         Assert.Contains(Ivorn(xml), F.FollowUps.ToString());
+        XmlSignatures checker = new XmlSignatures("", "");
+        checker.Verify(vo, false);
+        Assert.Equal("Test Key <test@example.org>", checker.SignerId);
     }
 
     [Fact]

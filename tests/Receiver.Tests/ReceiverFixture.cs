@@ -175,6 +175,13 @@ public class Harness : MarshalByRefObject
         return new RcvrConfig(null).MaximumAge;
     }
 
+    public void SignOutgoing(string keyId, string passphrase)
+    {
+        c_Form.Config.SigningKeyID = keyId;
+        c_Form.Config.KeyPassphrase = passphrase;
+        c_Form.Config.SignOutgoing = true;
+    }
+
     public void SetSignatureCheck(MainForm.SignatureCheckMode mode)
     {
         c_Form.Config.SignatureCheckMode = mode;

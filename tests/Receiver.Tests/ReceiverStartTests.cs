@@ -45,5 +45,6 @@ public class ReceiverStartTests
         Assert.DoesNotContain("debug line", log);
         Assert.DoesNotContain("before open", log);
         Assert.Equal(LogLevel.Normal, Logger.Level);
+        Directory.Delete(dir, true);
     }
 }
