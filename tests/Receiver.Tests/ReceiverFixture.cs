@@ -25,10 +25,10 @@ public class ReceiverCollection : ICollectionFixture<ReceiverFixture> { }
 /// </summary>
 public class ReceiverFixture : IDisposable
 {
-    public readonly string Dir;
-    public readonly Harness Rcvr;
-    private readonly Process c_Scheduler;
-    private readonly TcpListener c_BrokerSocket;
+    public string Dir;
+    public Harness Rcvr;
+    private Process c_Scheduler;
+    private TcpListener c_BrokerSocket;
     private SimpleTcp c_Broker;
     public readonly StringBuilder FollowUps = new StringBuilder();
 
@@ -44,6 +44,12 @@ public class ReceiverFixture : IDisposable
     }
 
     public ReceiverFixture()
+    {
+        try { Start(); }
+        catch (Exception) { Dispose(); throw; }
+    }
+
+    private void Start()
     {
         Dir = Path.Combine(Path.GetTempPath(), "rcvr-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Dir);
@@ -82,6 +88,9 @@ public class ReceiverFixture : IDisposable
 
         Rcvr = InNewDomain();
         Rcvr.Start(((IPEndPoint)c_BrokerSocket.LocalEndpoint).Port, followupPort);
+        for (int i = 0; i < 300 && !c_BrokerSocket.Pending(); i++)
+            Thread.Sleep(100);
+        Assert.True(c_BrokerSocket.Pending(), "The Receiver did not connect to the broker");
         c_Broker = new SimpleTcp(c_BrokerSocket.AcceptTcpClient());
         Assert.Contains("<Origin>", c_Broker.SendMessage("<trn:Transport role=\"iamalive\" version=\"0.1\" xmlns:trn=\"http://www.telescope-networks.org/xml/Transport/v0.1\"><Origin>ivo://test.broker#</Origin></trn:Transport>"));
     }
@@ -132,7 +141,7 @@ public class ReceiverFixture : IDisposable
         try { Rcvr.Close(); } catch (Exception) { }
         try { c_Scheduler.Kill(); } catch (Exception) { }
         try { Process.Start("gpgconf", "--kill gpg-agent").WaitForExit(); } catch (Exception) { }
-        c_BrokerSocket.Stop();
+        try { c_BrokerSocket.Stop(); } catch (Exception) { }
         try { Directory.Delete(Dir, true); } catch (Exception) { }
     }
 
