@@ -112,5 +112,192 @@ namespace Browser.Tests
 			Assert.Equal(0, node.ImageIndex);
 			Assert.Equal(Plan.StatusValue.Completed, ((Plan)node.Tag).Status);
 		}
+		Plan CheckPlan(int id)
+		{
+			return Check.Plans().Cast<Plan>().First(p => p.ID == id);
+		}
+
+		Observation CheckObservation()
+		{
+			return (Observation)CheckPlan(W.PlanID).Observations[0];
+		}
+
+		[Fact]
+		public void EditAndSaveProject()
+		{
+			W.Click(W.Node("Galaxies"));
+			Assert.Equal(1, Page);
+			W.Type("txtProjDesc", "Local group");
+			W.Type("txtObservers", "A. Observer");
+			W.Type("txtExternalID", "EXT-7");
+			W.Type("txtContactName", "Bob");
+			W.Type("txtContactEmail", "bob@example.org");
+			W.Type("txtContactOrg", "Obs Inc");
+			Assert.True(W.Field<Button>("btnSaveProject").Enabled);
+			W.Do("btnSaveProject_Click");
+			Project p = (Project)Check.Projects()[0];
+			Assert.Equal(new[] { "Local group", "A. Observer", "EXT-7", "Bob", "bob@example.org", "Obs Inc" },
+				new[] { p.Description, p.Observers, p.ExternalID, p.ContactName, p.ContactEmail, p.ContactOrganization });
+		}
+
+		[Fact]
+		public void EditAndSavePlan()
+		{
+			W.Click(W.Node("Galaxies", "M31 plan"));
+			W.Type("txtPriority", "7");
+			W.Check("chkBestEfforts", true);
+			W.Check("chkRunAtTime", true);
+			DateTimeSlicker after = W.Field<DateTimeSlicker>("dtpNotAfter");
+			BrowserWindow.UI(delegate { after.Checked = true; after.Value = new DateTime(2027, 2, 1, 3, 0, 0); });
+			W.Leave(after);
+			Assert.True(W.Field<DateTimeSlicker>("dtpNotAfter2").Checked);   // the time picker follows
+			W.Do("btnSavePlan_Click");
+			Plan p = CheckPlan(W.PlanID);
+			Assert.Equal(7, p.BasePriority);
+			Assert.True(p.BestEfforts);
+			Assert.True(p.RunAtTime);
+			Assert.True(p.EarliestValid);
+			Assert.True(p.LatestValid);
+			Assert.Equal(new DateTime(2027, 2, 1), p.Latest.Date);
+		}
+
+		[Fact]
+		public void EditAndSaveObservationWithConstraints()
+		{
+			W.Click(W.Node("Galaxies", "M31 plan", "M31"));
+			Assert.Equal(3, Page);
+			Assert.Equal("00:42:44.280", W.Field<TextBox>("txtRA").Text);
+			Assert.True(W.Type("txtRA", "05:35:17.3"));
+			Assert.True(W.Type("txtDec", "-05 23 28"));
+			W.Type("txtPA", "12.5");
+			W.Type("txtSetCount", "3");
+			W.Check("chkAutoFocus", true);
+			CheckedListBox clb = W.Field<CheckedListBox>("clbConstraints");
+			int air = Index(clb, "AirMass"), sky = Index(clb, "SkyCondition");
+			BrowserWindow.UI(delegate
+			{
+				clb.SelectedIndex = sky;
+				clb.SetItemChecked(sky, true);
+				W.Field<ComboBox>("cbSkyCondition").SelectedValue = 1;   // Fair
+				clb.SelectedIndex = air;
+				clb.SetItemChecked(air, true);
+				W.Field<TextBox>("txtConstraint1").Text = "2.5";
+			});
+			W.Do("btnSaveObs_Click");
+			Observation o = CheckObservation();
+			Assert.Equal(5.588139, o.RA, 5);
+			Assert.Equal(-5.391111, o.Dec, 5);
+			Assert.Equal(12.5, o.PA);
+			Assert.Equal(3, o.SetCount);
+			Assert.True(o.AutoFocus);
+			Assert.Equal(2.5, Convert.ToDouble(((object[])o.Constraints["AirMass"].ParamValue)[0]));
+			Assert.Equal(1, Convert.ToInt32(((object[])o.Constraints["SkyCondition"].ParamValue)[0]));
+			Assert.Equal("M31 (3)", W.Node("Galaxies", "M31 plan", "M31").Text);
+		}
+
+		static int Index(CheckedListBox clb, string constraint)
+		{
+			for (int i = 0; i < clb.Items.Count; i++)
+				if (clb.Items[i].ToString().Contains(constraint)) return i;
+			throw new InvalidOperationException(constraint);
+		}
+
+		[Fact]
+		public void ObservationTargetByPlanetOrOrbitalElements()
+		{
+			W.Click(W.Node("Galaxies", "M31 plan", "M31"));
+			BrowserWindow.UI(delegate { W.Field<RadioButton>("rbPlanet").Checked = true; });
+			W.Type("txtPlanet", "Mars");
+			W.Do("btnSaveObs_Click");
+			Assert.Equal("Mars", CheckObservation().Planet);
+
+			const string elements = "C/2025 A1  2025 12 1.5 0.5 1.0 10.0 20.0 30.0";
+			BrowserWindow.UI(delegate { W.Field<RadioButton>("rbElements").Checked = true; });
+			BrowserWindow.Answer(delegate (Form f)
+			{
+				BrowserWindow.Controls<TextBox>(f).First().Text = elements;
+				BrowserWindow.Buttons(f).First(b => b.Text == "OK").PerformClick();
+			});
+			W.Do("btnObsEditEph_Click");
+			W.Do("btnSaveObs_Click");
+			Observation o = CheckObservation();
+			Assert.Equal(elements, o.Elements);
+			Assert.Equal("", o.Planet);
+		}
+
+		[Fact]
+		public void EditAndSaveImageSet()
+		{
+			W.Click(W.Node("Galaxies"));
+			W.Do("mnuExpandAll_Click");
+			W.Click(W.Node("Galaxies", "M31 plan", "M31", "Lum"));
+			Assert.Equal(4, Page);
+			W.Type("txtFilter", "R");
+			W.Type("txtExposure", "120");
+			W.Type("txtBinning", "2");
+			W.Type("txtRepeatCount", "5");
+			W.Check("chkAutoStack", true);
+			W.Type("txtDither", "1.5");
+			W.Check("chkBias", true);
+			W.Check("chkDark", true);
+			W.Check("chkFlat", true);
+			W.Check("chkHotPix", true);
+			W.Do("btnSaveImage_Click");
+			Image i = (Image)CheckObservation().Images[0];
+			Assert.Equal("R", i.Filter);
+			Assert.Equal(120f, i.ExposureInterval);
+			Assert.Equal(2, i.Binning);
+			Assert.Equal(5, i.RepeatCount);
+			Assert.Equal(1.5f, i.Dither);
+			Assert.True(i.AutoStack && i.Bias && i.Dark && i.Flat && i.HotPix);
+			Assert.Equal("Lum (5)", W.Node("Galaxies", "M31 plan", "M31", "Lum").Text);
+		}
+
+		[Fact]
+		public void EditAndSaveObserver()
+		{
+			ClickTab(1);
+			W.Type("txtOrganization", "Obs Inc");
+			W.Type("txtEmail", "alice@example.org");
+			Assert.True(W.Field<Button>("btnSaveUser").Enabled);
+			W.Do("btnSaveUser_Click");
+			User u = new User(W.UserID, Check);
+			Assert.Equal("Obs Inc", u.Organization);
+			Assert.Equal("alice@example.org", u.Email);
+		}
+
+		/// <summary>The field's validator, as its Validating event calls it: true if it refuses.</summary>
+		bool Refuses(string validator, string box, string text)
+		{
+			TextBox t = W.Field<TextBox>(box);
+			System.ComponentModel.CancelEventArgs ce = new System.ComponentModel.CancelEventArgs();
+			BrowserWindow.UI(delegate
+			{
+				t.Text = text;
+				typeof(BrowserForm).GetMethod(validator, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(W.Form, new object[] { t, ce });
+			});
+			return ce.Cancel;
+		}
+
+		[Fact]
+		public void ValidatorsRefuseWhatTheyCheck()
+		{
+			W.Click(W.Node("Galaxies"));
+			Assert.True(Refuses("MainForm_ValidateString255", "txtProjDesc", new string('x', 256)));
+			Assert.False(Refuses("MainForm_ValidateString255", "txtProjDesc", new string('x', 255)));
+			W.Click(W.Node("Galaxies", "M31 plan"));
+			Assert.True(Refuses("MainForm_ValidateNonBlank", "txtPriority", ""));
+			W.Click(W.Node("Galaxies", "M31 plan", "M31"));
+			Assert.True(Refuses("txtTFP_Validate", "txtTFP", "179"));
+			Assert.False(Refuses("txtTFP_Validate", "txtTFP", "180"));
+			Assert.True(Refuses("txtTol_Validate", "txtTol", "119"));
+			Assert.False(Refuses("txtTol_Validate", "txtTol", "120"));
+			W.Do("mnuExpandAll_Click");
+			W.Click(W.Node("Galaxies", "M31 plan", "M31", "Lum"));
+			Assert.True(Refuses("MainForm_ValidateNumericNonZero", "txtExposure", "0"));
+			Assert.True(Refuses("MainForm_ValidateNumericNonZero", "txtExposure", "abc"));
+			Assert.False(Refuses("MainForm_ValidateNumericNonZero", "txtExposure", "0.5"));
+		}
 	}
 }

@@ -193,15 +193,27 @@ namespace Browser.Tests
 		public bool Type(string box, string text)
 		{
 			TextBox t = Field<TextBox>(box);
+			UI(delegate { t.Focus(); t.Text = text; });
+			return Leave(t);
+		}
+
+		/// <summary>Sets a check box and leaves it.</summary>
+		public void Check(string box, bool value)
+		{
+			CheckBox c = Field<CheckBox>(box);
+			UI(delegate { c.Focus(); c.Checked = value; });
+			Leave(c);
+		}
+
+		/// <summary>Focus leaves the control: Validating (false if refused), then Validated.</summary>
+		public bool Leave(Control c)
+		{
 			return UI(delegate
 			{
-				t.Focus();
-				t.Text = text;
 				System.ComponentModel.CancelEventArgs ce = new System.ComponentModel.CancelEventArgs();
-				MethodInfo v = typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic);
-				v.Invoke(t, new object[] { ce });
+				typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { ce });
 				if (ce.Cancel) return false;
-				typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(t, new object[] { EventArgs.Empty });
+				typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
 				Application.DoEvents();
 				return true;
 			});
