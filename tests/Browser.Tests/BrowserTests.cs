@@ -299,5 +299,111 @@ namespace Browser.Tests
 			Assert.True(Refuses("MainForm_ValidateNumericNonZero", "txtExposure", "abc"));
 			Assert.False(Refuses("MainForm_ValidateNumericNonZero", "txtExposure", "0.5"));
 		}
+
+		/// <summary>Types a new label into the open in-place editor of the tree and presses Enter.</summary>
+		void TypeLabel(string text)
+		{
+			BrowserWindow.UI(delegate
+			{
+				TextBox box = BrowserWindow.Controls<TextBox>(W.Tree).First(b => b.Visible);
+				box.Text = text;
+				W.Tree.SelectedNode.EndEdit(false);
+				Application.DoEvents();
+			});
+		}
+
+		/// <summary>Types a new name into the open editor of an observer tab and presses Enter.</summary>
+		void TypeTabLabel(string text)
+		{
+			BrowserWindow.UI(delegate
+			{
+				TextBox box = BrowserWindow.Controls<TextBox>(Observers).First();
+				box.Text = text;
+				typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+				Application.DoEvents();
+			});
+		}
+
+		[Fact]
+		public void AddRenameAndDeleteObservers()
+		{
+			ClickTab(1);
+			W.Do("mnuAddNewUser_Click");                         // trial licence: one observer only
+			Assert.Equal(1, Check.Users().Count);
+			BrowserWindow.AnswerButton("Yes");
+			W.Do("mnuDeleteUser_Click");                         // with everything under it
+			Assert.Equal(0, Check.Users().Count);
+			Assert.Equal(0, Check.Projects().Count);
+			Assert.Equal(0, Check.Plans().Count);
+			Assert.Equal(1, Observers.TabPages.Count);
+			W.Do("mnuAddNewUser_Click");
+			Assert.Equal(2, Observers.TabPages.Count);
+			W.Do("mnuRenameUser_Click");
+			TypeTabLabel("Bob ");
+			User u = (User)Check.Users()[0];
+			Assert.Equal("Bob", u.Name);
+			Assert.Equal("Bob ", Observers.TabPages[1].Text);
+		}
+
+		[Fact]
+		public void AddProjectPlanObservationAndImageSetCopyingItsSibling()
+		{
+			ClickTab(1);
+			W.Do("mnuAddNewProject_Click");
+			Assert.Equal(2, Check.Projects().Count);
+			W.Click(W.Node("Galaxies"));
+			W.Do("mnuAddNew_Click");
+			TypeLabel("NGC 253 plan");
+			W.Click(W.Node("Galaxies", "M31 plan"));
+			W.Do("mnuAddNew_Click");
+			TypeLabel("M32");
+			W.Click(W.Node("Galaxies", "M31 plan", "M31"));
+			W.Do("mnuAddNew_Click");
+			TypeLabel("Red");
+			Project p = Check.Projects().Cast<Project>().First(x => x.ID == W.ProjectID);
+			Assert.Equal(new[] { "M31 plan", "NGC 253 plan" }, p.Plans.Cast<Plan>().Select(x => x.Name).OrderBy(n => n));
+			Plan plan = CheckPlan(W.PlanID);
+			Assert.Equal(new[] { "M31", "M32" }, plan.Observations.Cast<Observation>().Select(x => x.Name));
+			ArrayList images = ((Observation)plan.Observations[0]).Images;
+			Assert.Equal(2, images.Count);
+			Image red = (Image)images[1];
+			Assert.Equal("Red", red.Name);
+			Assert.Equal("L", red.Filter);
+			Assert.Equal(60f, red.ExposureInterval);
+		}
+
+		[Fact]
+		public void RenameAndDeleteProjectPlanObservationAndImageSet()
+		{
+			W.Click(W.Node("Galaxies"));
+			W.Do("mnuExpandAll_Click");
+			W.Click(W.Node("Galaxies", "M31 plan", "M31", "Lum"));
+			W.Do("mnuImgRename_Click");
+			TypeLabel("a/b");                                    // refused: invalid character
+			Assert.Equal("Lum", ((Image)CheckObservation().Images[0]).Name);
+			W.Do("mnuRename_Click");
+			TypeLabel(" Luminance ");
+			Assert.Equal("Luminance", ((Image)CheckObservation().Images[0]).Name);
+			W.Click(W.Node("Galaxies", "M31 plan"));
+			W.Do("mnuRename_Click");
+			TypeLabel("Andromeda");
+			Assert.Equal("Andromeda", CheckPlan(W.PlanID).Name);
+
+			W.Click(W.Node("Galaxies", "Andromeda", "M31", "Luminance"));
+			BrowserWindow.AnswerButton("Yes");
+			W.Do("mnuImageDelete_Click");
+			Assert.Equal(0, CheckObservation().Images.Count);
+			W.Click(W.Node("Galaxies", "Andromeda", "M31"));
+			BrowserWindow.AnswerButton("Yes");
+			W.Do("mnuDelete_Click");
+			Assert.Equal(0, CheckPlan(W.PlanID).Observations.Count);
+			W.Click(W.Node("Galaxies"));
+			BrowserWindow.AnswerButton("Yes");
+			W.Do("mnuDelete_Click");
+			Assert.Equal(0, Check.Projects().Count);
+			Assert.Equal(0, Check.Plans().Count);
+			Assert.Null(W.Node("Galaxies"));
+		}
 	}
 }
