@@ -405,5 +405,125 @@ namespace Browser.Tests
 			Assert.Equal(0, Check.Plans().Count);
 			Assert.Null(W.Node("Galaxies"));
 		}
+
+		[Fact]
+		public void ResubmitAndDisablePlansAndProjects()
+		{
+			TreeNode planNode = W.Node("Galaxies", "M31 plan");
+			W.Click(planNode);
+			W.Do("mnuDisablePlan_Click");
+			Assert.Equal(Plan.StatusValue.Disabled, CheckPlan(W.PlanID).Status);
+			Assert.Equal(6, planNode.ImageIndex);
+			W.Do("mnuResubmit_Click");
+			Assert.Equal(Plan.StatusValue.Pending, CheckPlan(W.PlanID).Status);
+
+			W.Click(W.Node("Galaxies"));
+			W.Do("mnuDisableProject_Click");
+			Assert.True(((Project)Check.Projects()[0]).Disabled);
+			Assert.Equal(Plan.StatusValue.Disabled, CheckPlan(W.PlanID).Status);
+			W.Do("mnuResubmit_Click");
+			Assert.False(((Project)Check.Projects()[0]).Disabled);
+			Assert.Equal(Plan.StatusValue.Pending, CheckPlan(W.PlanID).Status);
+		}
+
+		[Fact]
+		public void UtilityResubmitAllAndDeleteAllCompleted()
+		{
+			W.Click(W.Node("Galaxies"));
+			W.Do("mnuDisableProject_Click");
+			BrowserWindow.AnswerButton("Yes");
+			W.Do("mnuResubmitAll_Click");
+			Assert.False(((Project)Check.Projects()[0]).Disabled);
+			Assert.Equal(Plan.StatusValue.Pending, CheckPlan(W.PlanID).Status);
+
+			Plan p = CheckPlan(W.PlanID);
+			p.Status = Plan.StatusValue.Completed;
+			p.UpdateStatus();
+			BrowserWindow.AnswerButton("Yes");
+			W.Do("mnuDeleteAllCompleted_Click");
+			Assert.Equal(0, Check.Plans().Count);
+		}
+
+		[Fact]
+		public void ImageSetFolderOfProjectPlanOrObservation()
+		{
+			string folder = Path.Combine(W.Dir, "images");
+			Directory.CreateDirectory(folder);
+			W.Click(W.Node("Galaxies"));
+			BrowserWindow.UI(delegate { typeof(BrowserForm).GetField("m_LastFolder", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(W.Form, folder); });
+			BrowserWindow.AnswerButton("Choose...");
+			BrowserWindow.AnswerButton("OK");                    // the folder browser, at the last folder
+			W.Do("mnuProjectFolder_Click");
+			Assert.Equal(folder, ((Image)CheckObservation().Images[0]).Directory);
+
+			W.Click(W.Node("Galaxies", "M31 plan"));
+			BrowserWindow.AnswerButton("Use default");
+			W.Do("mnuPlanFolder_Click");
+			Assert.Equal("", ((Image)CheckObservation().Images[0]).Directory);
+
+			W.Click(W.Node("Galaxies", "M31 plan", "M31"));
+			BrowserWindow.AnswerButton("Choose...");
+			BrowserWindow.AnswerButton("OK");
+			W.Do("mnuObservationFolder_Click");
+			Assert.Equal(folder, ((Image)CheckObservation().Images[0]).Directory);
+		}
+
+		string Export(string handler, params string[] node)
+		{
+			string file = Path.Combine(W.Dir, handler + node.Length + ".xml");
+			if (node.Length > 0) W.Click(W.Node(node));
+			BrowserWindow.AnswerFile(file);
+			W.Do(handler);
+			Assert.True(File.Exists(file));
+			return file;
+		}
+
+		void Import(string handler, string file, params string[] node)
+		{
+			if (node.Length > 0) W.Click(W.Node(node));
+			BrowserWindow.AnswerFile(file);
+			W.Do(handler);
+		}
+
+		[Fact]
+		public void ExportAndImportAtEachLevel()
+		{
+			W.Click(W.Node("Galaxies"));
+			W.Do("mnuExpandAll_Click");
+			string project = Export("mnuExport_Click", "Galaxies");
+			string plan = Export("mnuExport_Click", "Galaxies", "M31 plan");
+			string obs = Export("mnuExport_Click", "Galaxies", "M31 plan", "M31");
+			string image = Export("mnuExport_Click", "Galaxies", "M31 plan", "M31", "Lum");
+			ClickTab(1);
+			string observer = Export("mnuExportUserProjects_Click");
+			Assert.Contains("<Project", File.ReadAllText(observer));
+
+			Import("mnuImport_Click", image, "Galaxies", "M31 plan", "M31");
+			Assert.Equal(new[] { "Lum", "Lum" }, CheckObservation().Images.Cast<Image>().Select(i => i.Name));
+			Import("mnuImport_Click", obs, "Galaxies", "M31 plan");
+			Assert.Equal(2, CheckPlan(W.PlanID).Observations.Count);
+			Import("mnuImport_Click", plan, "Galaxies");
+			Assert.Equal(2, Check.Plans().Count);
+			ClickTab(1);
+			Import("mnuImportProject_Click", project);
+			Assert.Equal(new[] { "Galaxies", "Galaxies" }, Check.Projects().Cast<Project>().Select(p => p.Name));
+			Assert.Equal(3, Check.Plans().Count);
+		}
+
+		[Fact]
+		public void DatabaseExportAndImportReplacingEverything()
+		{
+			string file = Export("mnuExportDatabase_Click");
+			ClickTab(1);
+			W.Do("mnuAddNewProject_Click");
+			Assert.Equal(2, Check.Projects().Count);
+			BrowserWindow.AnswerButton("Yes");
+			Import("mnuImportDatabase_Click", file);
+			Assert.Equal(new[] { "Alice" }, Check.Users().Cast<User>().Select(u => u.Name));
+			Assert.Equal(new[] { "Galaxies" }, Check.Projects().Cast<Project>().Select(p => p.Name));
+			Assert.Equal(new[] { "M31 plan" }, Check.Plans().Cast<Plan>().Select(p => p.Name));
+			Assert.Equal("Lum", ((Image)((Observation)((Plan)Check.Plans()[0]).Observations[0]).Images[0]).Name);
+			Assert.Equal(new[] { "All Observers", "Alice" }, Observers.TabPages.Cast<GroupPanel.TabPage>().Select(t => t.Text));
+		}
 	}
 }
