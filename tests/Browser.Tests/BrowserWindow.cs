@@ -105,6 +105,11 @@ namespace Browser.Tests
 			{
 				Assert(License.Valid, "licence (trial) valid");
 				BrowserForm.frmMain = Form = new BrowserForm();
+				// A scheduler that another test run has started is not this database's: its change
+				// events are not taken (the live-refresh test feeds the Browser's sink itself).
+				ALRINO.Scheduler.Interfaces.ISchedulerRemote remote = Field<ALRINO.Scheduler.Interfaces.ISchedulerRemote>("m_ISchedulerRemote");
+				if (remote != null)
+					remote.OnDatabaseChange -= new ALRINO.Scheduler.Interfaces.DatabaseChangeEventHandler(Field<BrowserForm.DBChangeEventSink>("m_ChgEvtSink").RemotableChangeEvent);
 				if (Form.StartupOK) Form.Show();
 				Application.DoEvents();
 			});
