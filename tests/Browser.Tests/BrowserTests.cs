@@ -340,6 +340,9 @@ namespace Browser.Tests
 			W.Do("mnuAddNewUser_Click");
 			Assert.Equal(2, Observers.TabPages.Count);
 			W.Do("mnuRenameUser_Click");
+			TypeTabLabel("");                                    // refused: blank name
+			Assert.Equal("New Observer", ((User)Check.Users()[0]).Name);
+			W.Do("mnuRenameUser_Click");
 			TypeTabLabel("Bob ");
 			User u = (User)Check.Users()[0];
 			Assert.Equal("Bob", u.Name);
@@ -381,6 +384,9 @@ namespace Browser.Tests
 			W.Click(W.Node("Galaxies", "M31 plan", "M31", "Lum"));
 			W.Do("mnuImgRename_Click");
 			TypeLabel("a/b");                                    // refused: invalid character
+			Assert.Equal("Lum", ((Image)CheckObservation().Images[0]).Name);
+			W.Do("mnuRename_Click");
+			TypeLabel("  ");                                     // refused: blank name
 			Assert.Equal("Lum", ((Image)CheckObservation().Images[0]).Name);
 			W.Do("mnuRename_Click");
 			TypeLabel(" Luminance ");
