@@ -1,22 +1,34 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Runtime.InteropServices;
-using System.Threading;
 
 namespace ALRINO.Scheduler
 {
 	/// <summary>
-	/// Holds a named mutex for as long as it lives: the first instance of a program gets it
-	/// (IsSingleInstance), a later one can bring the running instance's window to the front.
+	/// Holds a lock on a file named after the instance for as long as it lives: the first
+	/// instance of a program gets it (IsSingleInstance), a later one can bring the running
+	/// instance's window to the front. (A file lock rather than a named mutex, because Mono does
+	/// not share named mutexes between processes.)
 	/// </summary>
 	public class SingleProgramInstance : IDisposable
 	{
-		private Mutex m_Mutex;
+		private FileStream m_Lock;
 		private bool m_Owned;
 
 		public SingleProgramInstance(string name)
 		{
-			m_Mutex = new Mutex(true, name, out m_Owned);
+			m_Lock = new FileStream(Path.Combine(Path.GetTempPath(), name + ".lock"), FileMode.OpenOrCreate,
+				FileAccess.ReadWrite, FileShare.ReadWrite);
+			try
+			{
+				m_Lock.Lock(0, 1);
+				m_Owned = true;
+			}
+			catch (IOException)
+			{
+				m_Owned = false;
+			}
 		}
 
 		public bool IsSingleInstance
@@ -38,10 +50,10 @@ namespace ALRINO.Scheduler
 
 		public void Dispose()
 		{
-			if (m_Mutex == null) return;
-			if (m_Owned) m_Mutex.ReleaseMutex();
-			m_Mutex.Close();
-			m_Mutex = null;
+			if (m_Lock == null) return;
+			if (m_Owned) m_Lock.Unlock(0, 1);
+			m_Lock.Close();
+			m_Lock = null;
 		}
 
 		private const int SW_RESTORE = 9;
