@@ -226,6 +226,23 @@ namespace Browser.Tests
 		}
 
 		[Fact]
+		public void ObservationTimingAfterThePreviousOne()
+		{
+			W.Click(W.Node("Galaxies", "M31 plan"));
+			W.Do("mnuAddNew_Click");
+			TypeLabel("M32");
+			W.Click(W.Node("Galaxies", "M31 plan", "M32"));
+			Assert.True(W.Field<TextBox>("txtTFP").Visible);
+			Assert.True(W.Type("txtTFP", "600"));
+			Assert.True(W.Type("txtTol", "300"));
+			W.Do("btnSaveObs_Click");
+			Observation o = (Observation)CheckPlan(W.PlanID).Observations[1];
+			Assert.Equal(600, Convert.ToInt32(o.TimeFromPrevious));
+			Assert.Equal(300, Convert.ToInt32(o.TimingTolerance));
+			Assert.False(o.ImmediatelyAfterPrevious);
+		}
+
+		[Fact]
 		public void EditAndSaveImageSet()
 		{
 			W.Click(W.Node("Galaxies"));
