@@ -137,10 +137,11 @@ namespace ALRINO.Scheduler
 		{
 			m_CMD.CommandType = CommandType.Text;
 			// Positional placeholders: the Parameters.Add calls below keep the order of the ? marks.
-			m_CMD.CommandText = "UPDATE User_ SET Name = ?, Organization = ?, Email = ? WHERE ID=" + m_ID + ";";
+			m_CMD.CommandText = "UPDATE User_ SET Name = ?, Organization = ?, Email = ? WHERE ID = ?;";
 			m_CMD.Parameters.Add("Name", OleDbType.VarWChar).Value = m_Name ?? "";
 			m_CMD.Parameters.Add("Organization", OleDbType.VarWChar).Value = m_Organization ?? "";
 			m_CMD.Parameters.Add("Email", OleDbType.VarWChar).Value = m_Email ?? "";
+			m_CMD.Parameters.Add("ID", OleDbType.Integer).Value = m_ID;
 
 			m_DB.SafeExecuteNonQuery(m_CMD);
 			m_CMD.Parameters.Clear();

@@ -128,10 +128,6 @@ namespace ALRINO.Scheduler.VOEvent
             set { m_xctParam = value; }
         }
 
-        /// <summary>
-        /// The trailing underscore is needed because C# does not allow a member to have the same
-        /// name as its enclosing type.
-        /// </summary>
         [ElementInfoSeqClsCol("Description", "", XmlObjectBase.XmlElementType.Element)]
         public List<Description> Description
         {
@@ -139,6 +135,10 @@ namespace ALRINO.Scheduler.VOEvent
             set { m_xctDescription = value; }
         }
 
+        /// <summary>
+        /// The trailing underscore is needed because C# does not allow a member to have the same
+        /// name as its enclosing type.
+        /// </summary>
         [ElementInfoSeqClsCol("Group", "", XmlObjectBase.XmlElementType.Element)]
         public List<Group> Group_
         {
