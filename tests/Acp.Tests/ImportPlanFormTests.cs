@@ -22,13 +22,8 @@ public class ImportPlanFormTests : IDisposable
 
     public ImportPlanFormTests()
     {
-        Directory.CreateDirectory(Path.Combine(m_Dir, "ConstraintPlugIns"));
-        foreach (string name in new[] { "Horizon", "AirMass", "MoonAvoid", "SkyCondition" })
-            File.WriteAllText(Path.Combine(m_Dir, "ConstraintPlugIns", name + "Constraint.dll"), "");
-        System.Data.OleDb.JetDatabase.Create(Path.Combine(m_Dir, "SchedulerData.mdb"));
         Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(m_Dir, "registry"));
-        using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Exemplar\ACP Scheduler"))
-            key.SetValue("InstallPath", m_Dir);
+        ALRINO.Scheduler.StandIn.Program.Install(m_Dir);
         m_DB = new Database();
         m_DB.Connect();
         new User("Observer A", m_DB);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using ALRINO.Scheduler;
-using Microsoft.Win32;
 using System.Data.OleDb;
 using Xunit;
 
@@ -16,11 +15,7 @@ public class ImporterTests : IDisposable
     {
         string folder = Path.Combine(Path.GetTempPath(), "XmlTests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "registry"));
-        Directory.CreateDirectory(Path.Combine(folder, "ConstraintPlugIns"));
-        foreach (string name in new[] { "Horizon", "AirMass", "MoonAvoid", "SkyCondition" })
-            File.WriteAllBytes(Path.Combine(folder, "ConstraintPlugIns", name + "Constraint.dll"), new byte[0]);
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Exemplar\ACP Scheduler"))
-            key.SetValue("InstallPath", folder);
+        ALRINO.Scheduler.StandIn.Program.Install(folder);
         return folder;
     }
 
