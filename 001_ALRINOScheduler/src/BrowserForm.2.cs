@@ -45,6 +45,7 @@ namespace ALRINO.Scheduler
         }
         frmMain.BringToFront();
       }
+      KeepRefusal(sender, e);
     }
 
     private void txtTFP_Validate(object sender, System.ComponentModel.CancelEventArgs e)
@@ -77,6 +78,7 @@ namespace ALRINO.Scheduler
         }
         frmMain.BringToFront();
       }
+      KeepRefusal(sender, e);
     }
 
     private void txtTol_Validate(object sender, System.ComponentModel.CancelEventArgs e)
@@ -108,6 +110,17 @@ namespace ALRINO.Scheduler
           e.Cancel = true;
         }
       }
+      KeepRefusal(sender, e);
+    }
+
+    // A bound field's own Validating handler comes after the validators (the bindings are made
+    // when a node is clicked). Mono's sets e.Cancel from whether the text could be stored, so a
+    // refusal was lost: the focus moved on and the page's Save button got the click. A refused
+    // field stores nothing until its validator accepts it again.
+    private void KeepRefusal(object sender, System.ComponentModel.CancelEventArgs e)
+    {
+      foreach (Binding b in ((Control)sender).DataBindings)
+        b.DataSourceUpdateMode = e.Cancel ? DataSourceUpdateMode.Never : DataSourceUpdateMode.OnValidation;
     }
 
     private void MainForm_Parse(object sender, System.Windows.Forms.ConvertEventArgs e)

@@ -722,6 +722,7 @@ namespace ALRINO.Scheduler
                 ShowBalloon((TextBox)sender, "This field can't be empty.", "Input Error", SystemIcons.Exclamation);
                 e.Cancel = true;
             }
+            KeepRefusal(sender, e);
         }
 
         private void MainForm_ValidateString255(object sender, System.ComponentModel.CancelEventArgs e)
@@ -730,6 +731,7 @@ namespace ALRINO.Scheduler
 				ShowBalloon((TextBox)sender, "This field is limited to 255 characters.", "Input Error", SystemIcons.Exclamation);
 				e.Cancel = true;
 			}
+			KeepRefusal(sender, e);
         }
 
 		#endregion ACP Browser Validation

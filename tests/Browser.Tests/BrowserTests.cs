@@ -317,6 +317,23 @@ namespace Browser.Tests
 			Assert.False(Refuses("MainForm_ValidateNumericNonZero", "txtExposure", "0.5"));
 		}
 
+		[Fact]
+		public void RefusedFieldKeepsTheSaveButtonFromSaving()
+		{
+			W.Click(W.Node("Galaxies"));
+			W.Do("mnuExpandAll_Click");
+			W.Click(W.Node("Galaxies", "M31 plan", "M31", "Lum"));
+			TextBox exposure = W.Field<TextBox>("txtExposure");
+			Button save = W.Field<Button>("btnSaveImage");
+			BrowserWindow.UI(delegate { exposure.Select(); exposure.Text = "0"; });
+			W.Press(save);
+			Assert.Equal(60f, ((Image)CheckObservation().Images[0]).ExposureInterval);
+			Assert.Same(exposure, W.Form.ActiveControl);
+			BrowserWindow.UI(delegate { exposure.Text = "90"; });
+			W.Press(save);
+			Assert.Equal(90f, ((Image)CheckObservation().Images[0]).ExposureInterval);
+		}
+
 		/// <summary>Types a new label into the open in-place editor of the tree and presses Enter.</summary>
 		void TypeLabel(string text)
 		{

@@ -224,6 +224,19 @@ namespace Browser.Tests
 			});
 		}
 
+		/// <summary>A left mouse click on the button, pressed and released over it as the window gets it.</summary>
+		public void Press(Button b)
+		{
+			UI(delegate
+			{
+				MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+				IntPtr at = (IntPtr)((b.Height / 2) << 16 | (b.Width / 2));
+				wndProc.Invoke(b, new object[] { Message.Create(b.Handle, 0x201, (IntPtr)1, at) });   // WM_LBUTTONDOWN
+				wndProc.Invoke(b, new object[] { Message.Create(b.Handle, 0x202, IntPtr.Zero, at) }); // WM_LBUTTONUP
+				Application.DoEvents();
+			});
+		}
+
 		// ----- answers to modal dialogs -----
 
 		public static void Answer(Action<Form> a)
