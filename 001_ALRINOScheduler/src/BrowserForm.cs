@@ -445,6 +445,19 @@ namespace ALRINO.Scheduler
 			base.Dispose( disposing );
 		}
 
+		/// <summary>
+		/// The form's AutoScaleBaseSize scaling (on Mono, where the fonts are wider) resizes
+		/// tabBrowse, and Mono's TabControl resizes all its pages at once, before their own
+		/// controls are scaled: the anchored controls were moved by the page's growth and then
+		/// scaled as well, off the page. The pages lay out again once all is scaled.
+		/// </summary>
+		protected override void ScaleCore(float dx, float dy)
+		{
+			foreach (Control page in tabBrowse.Controls) page.SuspendLayout();
+			base.ScaleCore(dx, dy);
+			foreach (Control page in tabBrowse.Controls) page.ResumeLayout(false);
+		}
+
 		#endregion ACP Browser Constructor/Destructor
 	
 		#region ACP Browser Property Accesors

@@ -69,6 +69,18 @@ namespace Browser.Tests
 		}
 
 		[Fact]
+		public void EditPagesKeepTheirControlsInsideThePage()
+		{
+			// The form is scaled to the font as it is shown; the fields and Save button that keep to the
+			// page's right or bottom edge stay on the page.
+			string[] outside = W.UI(() => W.Field<TabControl>("tabBrowse").TabPages.Cast<TabPage>()
+				.SelectMany(p => p.Controls.Cast<Control>().Where(c => (c.Anchor & (AnchorStyles.Right | AnchorStyles.Bottom)) != 0
+					&& !p.ClientRectangle.Contains(c.Bounds)))
+				.Select(c => c.Name + " " + c.Bounds).ToArray());
+			Assert.Empty(outside);
+		}
+
+		[Fact]
 		public void BrowseTabsLazyTreeTooltipsAndExpandAll()
 		{
 			ClickTab(1);
