@@ -7,7 +7,6 @@ using System.Reflection.Emit;
 using System.Runtime.Remoting.Channels;
 using System.Threading;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using ALRINO.Scheduler;
 
 namespace Browser.Tests
@@ -67,12 +66,7 @@ namespace Browser.Tests
 		{
 			StartUI();
 			Dir = Path.Combine(Root, Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(Dir, "ConstraintPlugIns"));
-			foreach (string n in new[] { "Horizon", "AirMass", "MoonAvoid", "SkyCondition" })
-				File.WriteAllText(Path.Combine(Dir, "ConstraintPlugIns", n + "Constraint.dll"), "");
-			System.Data.OleDb.JetDatabase.Create(Path.Combine(Dir, "SchedulerData.mdb"));
-			using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"Software\Exemplar\ACP Scheduler"))
-				k.SetValue("InstallPath", Dir);
+			ALRINO.Scheduler.StandIn.Program.Install(Dir);
 
 			Database db = new Database();
 			db.Connect();
