@@ -16,6 +16,9 @@ namespace ALRINO.Scheduler
 		private void tvDB_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			TreeNode SelectedNode = tvDB.SelectedNode;
+			// Mono leaves a node selected when the tree is cleared above it (tab change, imports)
+			if(SelectedNode != null && SelectedNode.TreeView == null)
+				SelectedNode = null;
 			TreeNode ClickedNode = tvDB.GetNodeAt(e.X, e.Y);
 			// The previous node's custom highlight is cleared before the selection moves.
 			// Otherwise two nodes would show as highlighted.

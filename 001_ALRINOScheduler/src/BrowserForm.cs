@@ -458,6 +458,16 @@ namespace ALRINO.Scheduler
 			foreach (Control page in tabBrowse.Controls) page.ResumeLayout(false);
 		}
 
+		/// <summary>
+		/// Mono validates every selectable control before the form closes, also the fields of the
+		/// edit pages not shown, whose validators refuse them blank, so the form never closed.
+		/// Only the shown controls are validated.
+		/// </summary>
+		public override bool ValidateChildren()
+		{
+			return ValidateChildren(ValidationConstraints.Selectable | ValidationConstraints.Visible);
+		}
+
 		#endregion ACP Browser Constructor/Destructor
 	
 		#region ACP Browser Property Accesors

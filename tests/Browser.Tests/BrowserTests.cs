@@ -110,6 +110,23 @@ namespace Browser.Tests
 		}
 
 		[Fact]
+		public void ProjectOpensAfterTheObserverTabChangedUnderASelectedPlan()
+		{
+			ClickTab(1);
+			W.Click(W.Node("Galaxies", "M31 plan"));
+			ClickTab(0);                                         // the tree is cleared and reloaded
+			W.Click(W.Node("Galaxies"));
+			Assert.Equal(1, Page);
+		}
+
+		[Fact]
+		public void FreshWindowClosesOnDataExit()
+		{
+			W.Do("mnuBrowserExit_Click");
+			Assert.True(W.Form.IsDisposed);
+		}
+
+		[Fact]
 		public void LiveRefreshWhenTheSchedulerCompletesAPlan()
 		{
 			TreeNode node = W.Node("Galaxies", "M31 plan");
