@@ -20,6 +20,8 @@ namespace ALRINO.Scheduler
                 try { mainForm.c_CmdArgs = args; Application.Run(mainForm); }
                 catch (RemotingException) { MessageBox.Show("The connection to the scheduler has been lost", "VOEvent Receiver", MessageBoxButtons.OK, MessageBoxIcon.Hand); }
             }
+            else
+                mainForm.TrayIcon.Visible = false;  // a tray icon left for the finalizer fails Mono's exit
         }
     }
 }

@@ -245,13 +245,14 @@ namespace ALRINO.Scheduler
 		}
 
 		[Category("5. VOEvent XML Pre-Patcher")]
-		[DefaultValue("")]
+		[DefaultValue("cscript.exe")]
 		[Description("Path and name of executable for XML pre-patcher (default cscript.exe for the default MessageArchiver.js script). This may be a specific executable or cscript.exe to use a script for the pre-patcher. Will look first in the Scheduler\\ReceiverData folder, then in the windows 'system32' folder (e.g., for cscript.exe)")]
 		[DisplayName("Executable path")]
 		[PropertyOrderAttribute(70)]
 		public string PatcherExecutable
 		{
-			// Empty, as in DefaultValue, leaves the pre-patcher off.
+			// The fallback here is "", not the "cscript.exe" named in DefaultValue, so a missing
+			// key reads as empty while SetDefaults writes cscript.exe.
 			get{ return P.GetValue(m_sectPatcher, "executable path", ""); }
 			set{ P.SetValue(m_sectPatcher, "executable path", (value == "") ? null : value); }
 		}

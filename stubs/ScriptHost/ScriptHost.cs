@@ -1,7 +1,9 @@
 // Stand-in for the Windows script host cscript.exe (a host program that is not here): runs the
 // JavaScript file named on its command line with the Jint engine, giving the script only the
 // WScript members the Receiver's scripts use: Arguments.Named.Item/Exists, StdIn.ReadAll,
-// StdOut.Write, Echo and Quit. Host options such as //NoLogo are skipped.
+// StdOut.Write, Echo, Quit and CreateObject, which makes only a Scripting.FileSystemObject with
+// the few file members the pre-patcher MessageArchiver.js uses. Host options such as //NoLogo
+// are skipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +42,28 @@ namespace ScriptHost
         public void WriteLine(object text) { Console.Out.WriteLine(text); }
     }
 
+    public class TextStream
+    {
+        private readonly StreamWriter c_Writer;
+        internal TextStream(StreamWriter writer) { c_Writer = writer; }
+        public void Write(object text) { c_Writer.Write(text); }
+        public void Close() { c_Writer.Close(); }
+    }
+
+    public class FileSystemObject
+    {
+        public bool FolderExists(string path) { return Directory.Exists(path); }
+        public void CreateFolder(string path) { Directory.CreateDirectory(path); }
+        public bool FileExists(string path) { return File.Exists(path); }
+        public string BuildPath(string path, string name) { return Path.Combine(path, name); }
+
+        public TextStream CreateTextFile(string path, bool overwrite)
+        {
+            FileStream file = new FileStream(path, overwrite ? FileMode.Create : FileMode.CreateNew, FileAccess.Write);
+            return new TextStream(new StreamWriter(file, new System.Text.UTF8Encoding(false)));
+        }
+    }
+
     public class QuitException : Exception
     {
         public int Code;
@@ -53,6 +77,13 @@ namespace ScriptHost
         public TextOut StdOut { get; } = new TextOut();
         public void Echo(object text) { Console.Out.WriteLine(text); }
         public void Quit(int code) { throw new QuitException(code); }
+
+        public object CreateObject(string progId)
+        {
+            if (progId == "Scripting.FileSystemObject")
+                return new FileSystemObject();
+            throw new ArgumentException("Can't create object " + progId);
+        }
     }
 
     public static class Program

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -19,6 +21,8 @@ public class EventPipelineTests
         string xml = F.Rcvr.MakeEvent("SWF", 20, 0);
         Assert.Contains("role=\"ack\"", F.BrokerSend(xml));
         F.Rcvr.Tick();
+        // The default pre-patcher, MessageArchiver.js, keeps a copy of the message as it came
+        Assert.Contains(xml, Directory.GetFiles(Path.Combine(F.Dir, "ReceiverData", "Archive")).Select(File.ReadAllText));
 
         string project = F.Rcvr.ProjectFor(Ivorn(xml));
         Assert.NotNull(project);
