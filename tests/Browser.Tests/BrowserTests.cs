@@ -579,6 +579,68 @@ namespace Browser.Tests
 			Assert.Equal(3, Check.Plans().Count);
 		}
 
+		/// <summary>
+		/// Data › Import ACP Plan...: in its dialog, Compile... with a file of data/, then Import Plan
+		/// if that is on. The answer to the dialog holds the answering timer, so the file dialog gets a
+		/// timer of its own. Gives the dialog's log after each, and which of its buttons are off.
+		/// </summary>
+		string ImportAcpPlan(string file)
+		{
+			string log = null;
+			BrowserWindow.Answer(delegate (Form f)
+			{
+				Button compile = BrowserWindow.Buttons(f).First(b => b.Name == "btnCompile");
+				Button import = BrowserWindow.Buttons(f).First(b => b.Name == "btnImport");
+				Timer t = new Timer { Interval = 100 };
+				t.Tick += delegate
+				{
+					Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.Text == "Select ACP Observing Plan to Import");
+					if (d == null) return;
+					t.Stop();
+					BrowserWindow.TypeFile(d, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", file));
+				};
+				t.Start();
+				compile.PerformClick();
+				t.Dispose();
+				Control txtLog = f.Controls.Find("txtLog", true)[0];
+				log = txtLog.Text + (compile.Enabled ? "" : "\nCompile... is off");
+				if (!import.Enabled) log += "\nImport Plan is off";
+				else { import.PerformClick(); log += "\n" + txtLog.Text; }
+				f.Close();
+			});
+			W.Do("mnuImportAcpPlan_Click");
+			return log;
+		}
+
+		[Fact]
+		public void AcpPlanIsImportedAsNewProjectForTheObserver()
+		{
+			string log = ImportAcpPlan("sample-plan.txt");
+			Assert.Contains("Compiled successfully: 2 targets in plan", log);
+			Assert.Contains("New project sample-plan imported successfully.", log);
+
+			Project project = Check.Projects().Cast<Project>().Single(p => p.Name == "sample-plan");
+			Assert.Equal(W.UserID, project.UserID);
+			string[] rows = project.Plans.Cast<Plan>().SelectMany(p => p.Observations.Cast<Observation>()
+				.SelectMany(o => o.Images.Cast<Image>().Select(i => p.Name + "|" + o.RA.ToString("0.0000") + "|" + o.Dec.ToString("0.0000")
+					+ "|" + o.AutoFocus + "|" + i.Filter + "|" + i.RepeatCount + "|" + i.ExposureInterval + "|" + i.Binning))).ToArray();
+			Assert.Equal(new[] {
+				"NGC 7000|20.9797|44.3300|False|Red|5|60|2", "NGC 7000|20.9797|44.3300|False|Blue|3|120|2",
+				"M 57 (1 of 2)|18.8931|33.0292|True|V|4|30|1", "M 57 (1 of 2)|18.8931|33.0292|True|B|2|90|1",
+				"M 57 (2 of 2)|18.8931|33.0292|True|V|4|30|1", "M 57 (2 of 2)|18.8931|33.0292|True|B|2|90|1" }, rows);
+			Assert.Equal("Alice", Observers.SelectedTab.Text);
+		}
+
+		[Fact]
+		public void AcpPlanWithBadLineShowsTheErrorAndImportStaysOff()
+		{
+			string log = ImportAcpPlan("bad-plan.txt");
+			Assert.Contains("Line 5: unknown directive #exposure: #exposure 30", log);
+			Assert.Contains("Compilation failed.", log);
+			Assert.EndsWith("\nImport Plan is off", log);
+			Assert.Single(Check.Projects());
+		}
+
 		[Fact]
 		public void DatabaseExportAndImportReplacingEverything()
 		{

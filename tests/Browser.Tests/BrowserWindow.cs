@@ -246,11 +246,13 @@ namespace Browser.Tests
 		/// <summary>A file dialog: the name typed in, then Open or Save.</summary>
 		public static void AnswerFile(string path)
 		{
-			Answer(delegate (Form f)
-			{
-				Controls<ComboBox>(f).Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = path;
-				Buttons(f).First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-			});
+			Answer(f => TypeFile(f, path));
+		}
+
+		public static void TypeFile(Form f, string path)
+		{
+			Controls<ComboBox>(f).Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = path;
+			Buttons(f).First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
 		}
 
 		static void AnswerDialogs()

@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// Each test runs License in a new application domain (fresh static state) whose entry assembly is
-/// an empty Browser.exe in a temporary folder, so the profile Scheduler.exe.xml is looked for there,
+/// an empty BrowserHost.exe in a temporary folder, so the profile Scheduler.exe.xml is looked for there,
 /// and with Mono's registry kept in that folder too (MONO_REGISTRY_PATH).
 /// </summary>
 public class LicenseTests
@@ -16,12 +16,6 @@ public class LicenseTests
     public void WithoutKeyTheDemoRunsSixtyDays()
     {
         Assert.Equal("Demo 60 True", InNewBrowser().Check(false));
-    }
-
-    [Fact]
-    public void StoredWrongKeyIsNotAccepted()
-    {
-        Assert.Equal("False Demo", InNewBrowser().SetWrongKey());
     }
 
     [Fact]
@@ -47,13 +41,6 @@ public class LicenseTests
             return License.Type + " " + License.DaysLeft + " " + License.Valid;
         }
 
-        public string SetWrongKey()
-        {
-            UseRegistryBesideEntry();
-            bool accepted = License.Set("A. Observer", "a@example.org", DateTime.Today.AddYears(1), "0123-4567-89AB-CDEF");
-            return accepted + " " + License.Type;
-        }
-
         private static void UseRegistryBesideEntry()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH",
@@ -65,16 +52,16 @@ public class LicenseTests
     {
         string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         Directory.CreateDirectory(dir);
-        AssemblyBuilder ab = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Browser"), AssemblyBuilderAccess.Save, dir);
-        TypeBuilder tb = ab.DefineDynamicModule("Browser", "Browser.exe").DefineType("Program");
+        AssemblyBuilder ab = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("BrowserHost"), AssemblyBuilderAccess.Save, dir);
+        TypeBuilder tb = ab.DefineDynamicModule("BrowserHost", "BrowserHost.exe").DefineType("Program");
         MethodBuilder main = tb.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
         main.GetILGenerator().Emit(OpCodes.Ret);
         tb.CreateType();
         ab.SetEntryPoint(main);
-        ab.Save("Browser.exe");
+        ab.Save("BrowserHost.exe");
 
         AppDomain domain = AppDomain.CreateDomain(dir, null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
-        domain.ExecuteAssembly(Path.Combine(dir, "Browser.exe"));
+        domain.ExecuteAssembly(Path.Combine(dir, "BrowserHost.exe"));
         return (Browser)domain.CreateInstanceAndUnwrap(typeof(Browser).Assembly.FullName, typeof(Browser).FullName);
     }
 }

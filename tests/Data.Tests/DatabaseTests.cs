@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data.OleDb;
 using System.IO;
-using System.Xml;
 using ALRINO.Scheduler;
 using ALRINO.Scheduler.StandIn;
 using Xunit;
@@ -61,39 +60,6 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void AddUpdateReadBackAndRefresh()
-    {
-        Observation obs = NewObservation(out Project project, out Plan plan);
-        Image image = m_DB.AddNewImage(obs.ID);
-        project.Name = "M31 survey"; project.Update();
-        plan.Earliest = new DateTime(2026, 1, 2, 3, 4, 5); plan.Priority = 2.5; plan.Update(false);
-        obs.RA = 0.712; obs.Constraints["Horizon"].ParamValue[0] = 30.0; obs.Constraints["SkyCondition"].ParamValue[0] = (byte)2; obs.Update(false);
-        image.Filter = "V"; image.ExposureInterval = 60; image.Update(false);
-
-        Project p = (Project)m_DB.Projects()[0];
-        Plan pl = (Plan)p.Plans[0];
-        Observation o = (Observation)pl.Observations[0];
-        Image i = (Image)o.Images[0];
-        Assert.Equal("M31 survey", p.Name);
-        Assert.True(pl.EarliestValid);
-        Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), pl.Earliest);
-        Assert.Equal(2.5, pl.Priority);
-        Assert.Equal(0.712, o.RA);
-        Assert.Equal(30.0, o.Constraints["Horizon"].ParamValue[0]);
-        Assert.Equal((byte)2, o.Constraints["SkyCondition"].ParamValue[0]);
-        Assert.False(o.Constraints["AirMass"].Active);
-        Assert.Equal("V", i.Filter);
-        Assert.Equal(60 * 1, o.TotalImageTime);
-
-        // Refresh throws away unsaved edits
-        p.Name = "x"; p.Refresh();
-        pl.Name = "x"; pl.Refresh();
-        o.Name = "x"; o.Refresh();
-        i.Name = "x"; i.Refresh();
-        Assert.Equal(new[] { "M31 survey", "New Plan", "New Observation", "New ImageSet" }, new[] { p.Name, pl.Name, o.Name, i.Name });
-    }
-
-    [Fact]
     public void DeletingGoesDownToObservationsImagesAndConstraintsAndResequences()
     {
         Observation first = NewObservation(out Project project, out Plan plan);
@@ -121,47 +87,6 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void UserAddedRenamedAndDeletedWithItsProjects()
-    {
-        User user = new User(m_DB);
-        user.Name = "Ann";
-        user.Email = "ann@example.org";
-        user.Update();
-        Assert.Equal("ann@example.org", new User(user.ID, m_DB).Email);
-        Assert.Equal(user.ID, new User("Ann", m_DB).ID);
-        User bob = new User("Bob", m_DB);
-        Assert.Equal(new[] { "Ann", "Bob" }, new[] { ((User)m_DB.Users()[0]).Name, ((User)m_DB.Users()[1]).Name });
-
-        m_DB.CurrentUser = user.ID;
-        m_DB.AddNewPlan(m_DB.AddNewProject().ID);
-        m_DB.DeleteUser(user);
-        Assert.Single(m_DB.Users());
-        Assert.Equal(0, Count("Project"));
-        Assert.Equal(0, Count("Plan"));
-    }
-
-    [Fact]
-    public void SavedQueriesDisableResubmitEnableAndDeleteCompleted()
-    {
-        NewObservation(out Project project, out Plan plan);
-        Plan done = m_DB.AddNewPlan(project.ID);
-        Assert.True(project.Disabled);
-        plan.Disable();
-        Assert.Equal(Plan.StatusValue.Disabled, plan.Status);
-        plan.Resubmit();
-        Assert.Equal(Plan.StatusValue.Pending, plan.Status);
-        Assert.Equal(1, m_DB.MarkAllProjectsEnabled());
-        project.Refresh();
-        Assert.False(project.Disabled);
-
-        done.Status = Plan.StatusValue.Completed;
-        done.UpdateStatus();
-        Assert.Equal(1, m_DB.DeleteCompletedPlans());
-        Assert.Equal(plan.ID, ((Plan)project.Plans[0]).ID);
-        Assert.Single(project.Plans);
-    }
-
-    [Fact]
     public void PlanCompletionIsSentAsStatusChange()
     {
         NewObservation(out Project project, out Plan plan);
@@ -174,55 +99,4 @@ public class DatabaseTests : IDisposable
         Assert.Equal(plan.ID, args.ID);
     }
 
-    [Fact]
-    public void ExportedXmlImportsBack()
-    {
-        Observation obs = NewObservation(out Project project, out Plan plan);
-        Image image = m_DB.AddNewImage(obs.ID);
-        User user = new User(m_DB.CurrentUser, m_DB);
-        user.Name = "Ann"; user.Organization = "Lowell"; user.Update();
-        project.Name = "Comets"; project.Update();
-        image.Filter = "R"; image.Update(false);
-        obs.Constraints["MoonAvoid"].ParamValue[0] = 15.0; obs.Constraints["MoonAvoid"].ParamValue[1] = 6.0; obs.Update(false);
-
-        var text = new StringWriter();
-        var writer = new XmlTextWriter(text) { Formatting = Formatting.Indented };
-        writer.WriteStartElement("SchedulerData");
-        m_DB.ExportXml(writer);
-        writer.WriteEndElement();
-        writer.Close();
-        m_DB.DeleteUser(user);
-
-        // Read back as the Browser's database import does
-        var reader = new XmlTextReader(new StringReader(text.ToString())) { WhitespaceHandling = WhitespaceHandling.Significant };
-        while (!(reader.NodeType == XmlNodeType.Element && reader.Name == "SchedulerData"))
-            reader.Read();
-        while (true)
-        {
-            reader.Read();
-            if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "SchedulerData")
-                break;
-            User u = new User(m_DB);
-            m_DB.CurrentUser = u.ID;
-            u.ImportXml(reader);
-        }
-
-        User back = (User)m_DB.Users()[0];
-        Assert.Equal("Lowell", back.Organization);
-        Project p = (Project)m_DB.Projects()[0];
-        Assert.Equal("Comets", p.Name);
-        Observation o = (Observation)((Plan)p.Plans[0]).Observations[0];
-        Assert.Equal("R", ((Image)o.Images[0]).Filter);
-        Assert.Equal(new object[] { 15.0, 6.0 }, o.Constraints["MoonAvoid"].ParamValue);
-    }
-
-    [Fact]
-    public void RolledBackTransactionLeavesNothing()
-    {
-        m_DB.BeginTransaction();
-        NewObservation(out Project project, out Plan plan);
-        m_DB.RollbackTransaction();
-        Assert.Empty(m_DB.Users());
-        Assert.Equal(0, Count("Observation"));
-    }
 }

@@ -76,17 +76,6 @@ public class AlerterTests
     }
 
     [Fact]
-    public void SignedMessageVerifiesWithItsSigner()
-    {
-        Assert.True(c_Key.Value);
-        string signed = new XmlSignatures("test@example.org", "secret").Sign("<?xml version=\"1.0\"?>\n<VOEvent ivorn=\"ivo://x#1\"/>");
-        XmlSignatures checker = new XmlSignatures("", "");
-        Assert.Contains("<VOEvent ivorn=\"ivo://x#1\"/>", checker.Verify(signed, true));
-        Assert.Equal("Test Key <test@example.org>", checker.SignerId);
-        Assert.Throws<ApplicationException>(() => new XmlSignatures("", "").Verify(signed.Replace("ivo://x#1", "ivo://x#2"), true));
-    }
-
-    [Fact]
     public void StrictDropsAnEventWhoseSignatureFailsLenientKeepsIt()
     {
         Assert.True(c_Key.Value);

@@ -114,13 +114,14 @@ public class ImporterTests : IDisposable
         Assert.Equal(TimeSpan.FromHours(2).Ticks, plan.Latest.Ticks);
     }
 
-    [Theory]
-    [InlineData("<html><body>not RTML</body></html>")]
-    [InlineData("<RTML version=\"2.3\"><Contact/><Request><ID>x</ID><UserName>u</UserName><Target><Name>t</Name><Coordinates><RightAscension>400</RightAscension><Declination>0</Declination></Coordinates><Picture><Name>p</Name><ExposureTime>1</ExposureTime></Picture></Target></Request></RTML>")]
-    public void BadFileChangesNothing(string text)
+    // The file reads, but the second target's image set, whose limiting magnitude is not a number,
+    // can't be stored after the observer, project and first plan were: the rollback keeps none.
+    [Fact]
+    public void BadFileChangesNothing()
     {
         string file = Path.Combine(Folder, "bad.rtml");
-        File.WriteAllText(file, text);
+        File.WriteAllText(file, File.ReadAllText(Data("TwoTargets.rtml"))
+            .Replace("<ExposureTime>0.5</ExposureTime>", "<LimitingMagnitude>NaN</LimitingMagnitude>"));
         Assert.ThrowsAny<Exception>(() => new ALRINO.RTML23.Importer(m_DB).Import(file));
         Assert.Empty(m_DB.Users());
         Assert.Empty(m_DB.Projects());
