@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using ALRINO.Scheduler.SimpleVOEvent;
 using Xunit;
 
@@ -40,6 +42,33 @@ public class VOEventTests
             Assert.Equal(32.42, vo.ObsLat, 6);
             Assert.Equal(-110.73, vo.ObsLong, 6);
             Assert.Equal(2510.0, vo.ObsElev, 6);
+        }
+    }
+
+    // Numbers in the XML are dot-decimal whatever the machine's culture: read and written under de-DE.
+    [Fact]
+    public void CoordinatesAreCultureInvariant()
+    {
+        CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Document vo = new Document();
+            vo.XML = Data("GroundTopo.xml");
+            Assert.True(vo.RAExists && vo.DecExists && vo.ObsLatExists);
+            Assert.Equal(45.25, vo.RA, 6);
+            Assert.Equal(-12.5, vo.Dec, 6);
+            Assert.Equal(32.42, vo.ObsLat, 6);
+
+            Document made = new Document();
+            made.RA = 45.25;
+            made.ObsElev = 2510.5;
+            Assert.Contains("<C1>45.250000</C1>", made.XML);
+            Assert.Contains(">2510.5</C3>", made.XML);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = saved;
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using ALRINO.Scheduler.VOEvent;
 using LiquidTechnologies.Runtime.Net20;
@@ -672,12 +673,12 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 {
                     if (_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C1 != null)
                     {
-                        _ObsLong = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C1.Text);
+                        _ObsLong = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C1.Text, CultureInfo.InvariantCulture);
                         return true;
                     }
                     else if (_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position2D.Value2.C1 != null)
                     {
-                        _ObsLong = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position2D.Value2.C1.Text);
+                        _ObsLong = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position2D.Value2.C1.Text, CultureInfo.InvariantCulture);
                         return true;
                     }
                     else
@@ -705,7 +706,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C1 = new Double1();
                 // Four decimals are written, so precision beyond 0.0001 degrees is lost in the XML
                 // but kept in _ObsLong.
-                _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C1.Text = value.ToString("0.0000");
+                _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C1.Text = value.ToString("0.0000", CultureInfo.InvariantCulture);
                 _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C1.Pos_unit = Enumerations.PosUnitTypes.Deg;
             }
         }
@@ -722,12 +723,12 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 {
                     if (_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C2 != null)
                     {
-                        _ObsLat = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C2.Text);
+                        _ObsLat = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C2.Text, CultureInfo.InvariantCulture);
                         return true;
                     }
                     else if (_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position2D.Value2.C2 != null)
                     {
-                        _ObsLat = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position2D.Value2.C2.Text);
+                        _ObsLat = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position2D.Value2.C2.Text, CultureInfo.InvariantCulture);
                         return true;
                     }
                     else
@@ -754,7 +755,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 _ObsLat = value;
                 _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Name2 = "Lat";
                 _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C2 = new Double1();
-                _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C2.Text = value.ToString("0.0000");
+                _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C2.Text = value.ToString("0.0000", CultureInfo.InvariantCulture);
                 _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C2.Pos_unit = Enumerations.PosUnitTypes.Deg;
             }
         }
@@ -771,7 +772,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 {
                     if (_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C3 != null)
                     {
-                        _ObsElev = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C3.Text);
+                        _ObsElev = double.Parse(_VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C3.Text, CultureInfo.InvariantCulture);
                         return true;
                     }
                     else
@@ -799,7 +800,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Name3 = "Elev";
                 _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C3 = new Double1();
                 // Elevation is written in metres to one decimal place.
-                _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C3.Text = value.ToString("0.0");
+                _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C3.Text = value.ToString("0.0", CultureInfo.InvariantCulture);
                 _VO.WhereWhen.ObsDataLocation.ObservatoryLocation.AstroCoords.Position3D.Value3.C3.Pos_unit = Enumerations.PosUnitTypes.M;
             }
         }
@@ -845,11 +846,11 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                     // all, C1 is taken as RA. With names present but no match, RA counts as
                     // absent.
                     if (p2d.IsValidName1 && p2d.Name1 == "RA")
-                        _RA = double.Parse(p2d.Value2.C1.Text);
+                        _RA = double.Parse(p2d.Value2.C1.Text, CultureInfo.InvariantCulture);
                     else if (p2d.IsValidName2 && p2d.Name2 == "RA")
-                        _RA = double.Parse(p2d.Value2.C2.Text);
+                        _RA = double.Parse(p2d.Value2.C2.Text, CultureInfo.InvariantCulture);
                     else if (!p2d.IsValidName1 && !p2d.IsValidName2)
-                        _RA = double.Parse(p2d.Value2.C1.Text);
+                        _RA = double.Parse(p2d.Value2.C1.Text, CultureInfo.InvariantCulture);
                     else
                         return false;
                 }
@@ -881,7 +882,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Value2.C1= new Double1();
                 // Six decimals, about 0.0036 arcseconds, are written; the cached _RA keeps full
                 // precision.
-                _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Value2.C1.Text = value.ToString("0.000000");
+                _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Value2.C1.Text = value.ToString("0.000000", CultureInfo.InvariantCulture);
             }
         }
         /// <summary>
@@ -900,11 +901,11 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                     if (p2d.IsValidUnit)
                         u = p2d.Unit;
                     if (p2d.IsValidName1 && p2d.Name1 == "Dec")
-                        _DE = double.Parse(p2d.Value2.C1.Text);
+                        _DE = double.Parse(p2d.Value2.C1.Text, CultureInfo.InvariantCulture);
                     else if (p2d.IsValidName2 && p2d.Name2 == "Dec")
-                        _DE = double.Parse(p2d.Value2.C2.Text);
+                        _DE = double.Parse(p2d.Value2.C2.Text, CultureInfo.InvariantCulture);
                     else if (!p2d.IsValidName1 && !p2d.IsValidName2)
-                        _DE = double.Parse(p2d.Value2.C2.Text);
+                        _DE = double.Parse(p2d.Value2.C2.Text, CultureInfo.InvariantCulture);
                     else 
                         return false;
                 }
@@ -933,7 +934,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 _DE = value;
                 _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Name2 = "Dec";
                 _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Value2.C2 = new Double1();
-                _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Value2.C2.Text = value.ToString("0.000000");
+                _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Value2.C2.Text = value.ToString("0.000000", CultureInfo.InvariantCulture);
             }
         }
         /// <summary>
@@ -949,7 +950,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                     Position2D p2d = _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D;
                     if (p2d.Error2Radius == null)
                         return false;
-                    _ErrorRad = double.Parse(p2d.Error2Radius.Text);
+                    _ErrorRad = double.Parse(p2d.Error2Radius.Text, CultureInfo.InvariantCulture);
                     return true;
                 }
                 catch (Exception) { return false; }
@@ -969,7 +970,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 CreateTargetCoordsIf();
                 _ErrorRad = value;
                 _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Error2Radius = new Double1();
-                _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Error2Radius.Text = value.ToString("0.0000");
+                _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Position2D.Error2Radius.Text = value.ToString("0.0000", CultureInfo.InvariantCulture);
             }
         }
         /// <summary>
@@ -1053,9 +1054,9 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                         return true;
                     }
                     if (ti.JDTime != null)
-                        jd = double.Parse(ti.JDTime.Text);
+                        jd = double.Parse(ti.JDTime.Text, CultureInfo.InvariantCulture);
                     else if (ti.MJDTime != null)
-                        jd=double.Parse(ti.MJDTime.Text)+2400000.5;
+                        jd=double.Parse(ti.MJDTime.Text, CultureInfo.InvariantCulture)+2400000.5;
                     else return false;
                 }
                 catch (Exception) { return false; }
