@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using ALRINO.Scheduler.SimpleVOEvent;
 using Xunit;
@@ -70,6 +71,44 @@ public class VOEventTests
         {
             Thread.CurrentThread.CurrentCulture = saved;
         }
+    }
+
+    // A target position in hours is refused on every query, not only on the first.
+    [Fact]
+    public void NonDegreePositionIsRefusedEachTime()
+    {
+        Document vo = new Document();
+        vo.XML = Data("GroundTopo.xml").Replace("<Position2D unit=\"deg\">", "<Position2D unit=\"h\">");
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.Throws<VOEventFormatException>(() => vo.RAExists);
+            Assert.Throws<VOEventFormatException>(() => vo.DecExists);
+        }
+    }
+
+    // A document read once more, or written out twice, holds only its own values and entries.
+    [Fact]
+    public void RereadAndRewriteKeepOnlyTheDocument()
+    {
+        Document vo = new Document();
+        vo.XML = Data("SwiftBatGrb.xml");
+        Assert.Equal(217.132, vo.RA, 6);
+        vo.XML = Data("GroundTopo.xml");
+        Assert.Equal(45.25, vo.RA, 6);
+        Assert.Single(vo.Parameters);
+        Assert.Equal(1, Regex.Matches(vo.XML, "<Param ").Count);
+        Assert.Equal(1, Regex.Matches(vo.XML, "<Param ").Count);
+    }
+
+    // The observation time of an event given in JD can be replaced.
+    [Fact]
+    public void ObsDateTimeSetOnJulianDateEvent()
+    {
+        Document vo = new Document();
+        vo.XML = Data("GroundTopo.xml").Replace("<ISOTime>2009-11-02T21:31:17</ISOTime>", "<JDTime>2455138.4</JDTime>");
+        Assert.True(vo.ObsDateTimeExists);
+        vo.ObsDateTime = new DateTime(2009, 11, 3, 1, 2, 3, DateTimeKind.Utc);
+        Assert.Contains("<ISOTime>2009-11-03T01:02:03", vo.XML);
     }
 
     [Theory]

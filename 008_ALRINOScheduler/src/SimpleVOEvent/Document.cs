@@ -93,6 +93,12 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 _VO.Citations = new Citations();
             }
         }
+        private static void RemoveGroups<T>(IList<T> groups, Predicate<T> match)
+        {
+            for (int i = groups.Count - 1; i >= 0; i--)
+                if (match(groups[i]))
+                    groups.RemoveAt(i);
+        }
         private XmlDateTime DateTimeToXml(DateTime t, bool mil)
         {
             // Milliseconds are kept only when mil is true; every caller shown passes false, so
@@ -147,14 +153,14 @@ namespace ALRINO.Scheduler.SimpleVOEvent
         /// </summary>
         public string XML
         {
-            // Each read appends every cached list to the model's groups again, so the model is
-            // never cleared first. Groups the model already held, plus those from any earlier read
-            // of this property, stay in place, and reading XML twice will duplicate entries.
+            // Each cached list replaces the model's groups of its kind, so entries read from the
+            // model, or written by an earlier read of this property, are not duplicated.
             get
             {
                 if (_HowDescs != null)
                 {
                     AssureHow();
+                    RemoveGroups(_VO.How.How_Groups, g => g.ChoiceSelectedElement == "Description");
                     foreach (Description desc in _HowDescs)
                     {
                         How_Group group = new How_Group();
@@ -165,6 +171,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_HowRefs != null)
                 {
                     AssureHow();
+                    RemoveGroups(_VO.How.How_Groups, g => g.ChoiceSelectedElement == "Reference");
                     foreach (Reference r in _HowRefs)
                     {
                         How_Group group = new How_Group();
@@ -175,6 +182,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_WhatDescs != null)
                 {
                     AssureWhat();
+                    RemoveGroups(_VO.What.What_Groups, g => g.ChoiceSelectedElement == "Description");
                     foreach (Description desc in _WhatDescs)
                     {
                         What_Group group = new What_Group();
@@ -185,6 +193,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_WhatRefs != null)
                 {
                     AssureWhat();
+                    RemoveGroups(_VO.What.What_Groups, g => g.ChoiceSelectedElement == "Reference");
                     foreach (Reference r in _WhatRefs)
                     {
                         What_Group group = new What_Group();
@@ -195,6 +204,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_Params != null)
                 {
                     AssureWhat();
+                    RemoveGroups(_VO.What.What_Groups, g => g.ChoiceSelectedElement == "Param");
                     foreach (Parameter p in _Params)
                     {
                         What_Group group = new What_Group();
@@ -205,6 +215,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_ParamGrps != null)
                 {
                     AssureWhat();
+                    RemoveGroups(_VO.What.What_Groups, g => g.ChoiceSelectedElement == "Group");
                     foreach (ParameterGroup g in _ParamGrps)
                     {
                         What_Group group = new What_Group();
@@ -215,6 +226,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_CitesIvorns != null)
                 {
                     AssureCitations();
+                    RemoveGroups(_VO.Citations.Citations_Groups, g => g.ChoiceSelectedElement == "EventIVORN");
                     foreach (IVORN iv in _CitesIvorns)
                     {
                         Citations_Group group = new Citations_Group();
@@ -225,6 +237,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_CitesDescs != null)
                 {
                     AssureCitations();
+                    RemoveGroups(_VO.Citations.Citations_Groups, g => g.ChoiceSelectedElement == "Description");
                     foreach (Description desc in _CitesDescs)
                     {
                         Citations_Group group = new Citations_Group();
@@ -235,6 +248,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_CitesRefs != null)
                 {
                     AssureCitations();
+                    RemoveGroups(_VO.Citations.Citations_Groups, g => g.ChoiceSelectedElement == "Reference");
                     foreach (Reference r in _CitesRefs)
                     {
                         Citations_Group group = new Citations_Group();
@@ -245,6 +259,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 if (_Infs != null)
                 {
                     AssureWhy();
+                    _VO.Why.Inferences.Clear();
                     foreach (Inference i in _Infs)
                     {
                         _VO.Why.Inferences.Add(i.ToVOInference());
@@ -347,9 +362,14 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                     XmlSerializationContext context = XmlSerializationContext.Default;
                     context.IgnoreUnknownAttributes = true;
                     context.IgnoreUnknownElements = true;
-                    // Only the model is refilled here. The cached fields (_RA, _Date, the lists
-                    // and so on) are not reset, so values cached before a second parse hide the
-                    // new document's values.
+                    // The cached fields (_RA, _Date, the lists and so on) are reset and the model
+                    // refilled, so they are read again from the new document.
+                    _coordSys = "?"; _ObsId = "";
+                    _RA = _DE = _ErrorRad = _ObsLong = _ObsLat = _ObsElev = double.NaN;
+                    _Date = _ObsDate = DateTime.MinValue;
+                    _Desc = _WhoDesc = null; _Author = null; _WhoRef = null;
+                    _HowDescs = _WhatDescs = _CitesDescs = null; _HowRefs = _WhatRefs = _CitesRefs = null;
+                    _Params = null; _ParamGrps = null; _CitesIvorns = null; _Infs = null;
                     _VO.FromXml(orig,context);
                 }
                 catch (Exception e)
@@ -855,11 +875,13 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                         return false;
                 }
                 catch (Exception) { return false; }
-                // The unit check comes after the parse, so _RA is already cached in a unit other
-                // than degrees. A later call returns true from the NaN check at 788 without
-                // throwing.
+                // The unit check comes after the parse, so the value read in another unit is
+                // dropped from the cache again and every call refuses it.
                 if (u != ALRINO.Scheduler.VOEvent.Enumerations.PosUnitTypes.Deg)
+                {
+                    _RA = double.NaN;
                     throw new VOEventFormatException("Coordinates in " + u.ToString() + " are not supported.");
+                }
                 return true;
             }
         }
@@ -910,10 +932,12 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                         return false;
                 }
                 catch (Exception) { return false; }
-                // _DE has already been cached before this throw, so the exception is raised only
-                // on the first call.
+                // As for RA, the value read in another unit is not kept cached.
                 if (u != ALRINO.Scheduler.VOEvent.Enumerations.PosUnitTypes.Deg)
+                {
+                    _DE = double.NaN;
                     throw new VOEventFormatException("Coordinates in "+u.ToString()+" are not supported.");
+                }
                 return true;
             }
         }
@@ -1081,9 +1105,10 @@ namespace ALRINO.Scheduler.SimpleVOEvent
             {
                 CreateTargetCoordsIf();
                 _ObsDate = value;
-                // ISOTime text is set on a path that CreateTargetCoordsIf creates only when no
-                // target field exists. A document parsed with another Time form may not have this
-                // path, so the setter would throw.
+                // CreateTargetCoordsIf builds the path only when no target field exists. A document
+                // parsed with a JD or MJD time has no ISOTime, so one is made; it is read first.
+                if (_VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Time.TimeInstant.ISOTime == null)
+                    _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Time.TimeInstant.ISOTime = new ISOTime();
                 _VO.WhereWhen.ObsDataLocation.ObservationLocation.AstroCoords.Time.TimeInstant.ISOTime.Text =
                     DateTimeToXml(value, false).ToString();
             }
