@@ -329,16 +329,16 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                     if (orig.Contains("ivorn=\"ivo://nvo.caltech.edu/voeventnet#catot"))
                     {
                         // The greedy pattern captures the text of the last ISOTime in the
-                        // document. The replacement at 302 is also greedy, so the span from the
-                        // first <ISOTime> to the last </ISOTime> collapses into one element.
+                        // document. The replacement below is lazy, so each ISOTime element is
+                        // replaced on its own and the text between them is kept.
                         r = new Regex(".*<ISOTime>(.*)</ISOTime>.*", RegexOptions.Singleline);
                         string t = r.Replace(orig, "$1");
-                        if (!t.Contains("-")) // e.g. missing '-' groups
+                        // Text shorter than eight characters is left for the time checks to
+                        // refuse, as any other malformed time.
+                        if (!t.Contains("-") && t.Length >= 8) // e.g. missing '-' groups
                         {
-                            // This needs at least eight characters, otherwise Substring throws an
-                            // exception that this setter does not catch.
                             string ut = t.Substring(0, 4) + "-" + t.Substring(4, 2) + "-" + t.Substring(6, 2) + "T00:00:00";
-                            r = new Regex("<ISOTime>(.*)</ISOTime>", RegexOptions.Singleline);
+                            r = new Regex("<ISOTime>(.*?)</ISOTime>", RegexOptions.Singleline);
                             orig = r.Replace(orig, "<ISOTime>" + ut + "</ISOTime>");
                         }
                     }
@@ -667,13 +667,15 @@ namespace ALRINO.Scheduler.SimpleVOEvent
             set
             {
                 _Author = value;
-                // AuthorIVORN is written only when its text is not empty. An empty IVORN keeps any
-                // value the model already has, while the cached _Author holds the new one.
+                // AuthorIVORN is written only when its text is not empty. An empty IVORN removes
+                // any value the model already has, as the cached _Author holds none.
                 if (value.IVORN.Text != "")
                 {
                     AssureWho();
                     _VO.Who.AuthorIVORN = value.IVORN.ToVOIvorn();
                 }
+                else if (_VO.Who != null)
+                    _VO.Who.AuthorIVORN = null;
                 AssureWho();
                 _VO.Who.Author = value.ToVOAuthor();
             }
