@@ -127,10 +127,9 @@ public class TargetType: XmlCommonBase
 		{ 
 			if ( value != m_IsValidPlanet ) 
 			{
-				// Routing through the Planet setter clears every choice branch and selects Planet
-				// before the flag is written; setting false therefore leaves no branch selected
-				// but still names "Planet" in ChoiceSelectedElement.
-				Planet = "";
+				// Clears every choice branch and selects Planet, or no branch for false, before
+				// the flag is written.
+				ClearChoice(value ? "Planet" : "");
 				m_IsValidPlanet = value; 
 			}
 		}
@@ -162,9 +161,9 @@ public class TargetType: XmlCommonBase
 		{ 
 			if ( value != m_IsValidOrbitalElements ) 
 			{
-				// As with IsValidPlanet, the setter clears the other branches first, so toggling
-				// this flag discards any Coordinates or Planet value.
-				OrbitalElements = "";
+				// As with IsValidPlanet, the other branches are cleared first, so toggling this
+				// flag discards any Coordinates or Planet value.
+				ClearChoice(value ? "OrbitalElements" : "");
 				m_IsValidOrbitalElements = value; 
 			}
 		}

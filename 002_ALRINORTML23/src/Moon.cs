@@ -123,10 +123,9 @@ namespace ALRINO.RTML23
 			{
 				if (value != m_IsValidPhase)
 				{
-					// Going through the Phase setter clears the other branches and marks Phase
-					// selected; the flag is then set to the requested value, so setting false
-					// leaves nothing selected.
-					Phase =  0.00f;
+					// Clears the other branches and marks Phase selected, or nothing for false; the
+					// flag is then set to the requested value.
+					ClearChoice(value ? "Phase" : "");
 					m_IsValidPhase = value;
 				}
 			}
@@ -152,7 +151,7 @@ namespace ALRINO.RTML23
 			{
 				if (value != m_IsValidDown)
 				{
-					Down =  false;
+					ClearChoice(value ? "Down" : "");
 					m_IsValidDown = value;
 				}
 			}

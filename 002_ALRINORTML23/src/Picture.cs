@@ -265,7 +265,7 @@ namespace ALRINO.RTML23
             }
             set
             {
-                // The schema attribute gives this element a range of 0 to 16. The check runs
+                // The schema attribute gives this element a range above 0 up to 16. The check runs
                 // before the flag and field change, so if it throws, the previous value and flag
                 // are kept.
                 base.CheckElementRestriction(3, value);
@@ -284,10 +284,9 @@ namespace ALRINO.RTML23
             {
                 if (value != this.m_IsValidBinning)
                 {
-                    // The reset value 0 is the bottom of the allowed range, so it passes the
-                    // restriction check. The flag is overwritten afterwards for the same reason as
-                    // in IsValidCount.
-                    this.Binning = 0;
+                    // The reset value 0 is below the allowed range, so it is stored in the field
+                    // and not passed through the setter's restriction check.
+                    this.m_Binning = 0;
                     this.m_IsValidBinning = value;
                 }
             }

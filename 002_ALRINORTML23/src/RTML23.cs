@@ -657,10 +657,9 @@ namespace ALRINO.RTML23
       {
         if (value != this.m_IsValidExposureTime)
         {
-          // This goes through the ExposureTime setter, which calls ClearChoice. Flipping this flag
-          // either way therefore also discards any LimitingMagnitude and records ExposureTime as
-          // the selected element.
-          this.ExposureTime = 0.0f;
+          // Flipping this flag either way discards any LimitingMagnitude; ExposureTime is recorded
+          // as the selected element for true, none for false.
+          this.ClearChoice(value ? "ExposureTime" : "");
           this.m_IsValidExposureTime = value;
         }
       }
@@ -695,16 +694,16 @@ namespace ALRINO.RTML23
       {
         if (value != this.m_IsValidLimitingMagnitude)
         {
-          // As above, this goes through the setter, so toggling this flag also clears ExposureTime
-          // and never leaves both branches valid.
-          this.LimitingMagnitude = 0.0f;
+          // As above, toggling this flag also clears ExposureTime and never leaves both branches
+          // valid.
+          this.ClearChoice(value ? "LimitingMagnitude" : "");
           this.m_IsValidLimitingMagnitude = value;
         }
       }
     }
     /// <summary>
     /// Holds the name of the branch last set: "ExposureTime", "LimitingMagnitude", or "" before any
-    /// branch is set.
+    /// branch is set or after its flag is cleared.
     /// </summary>
     public string ChoiceSelectedElement { get { return this._validElement; } }
     public override string Namespace
@@ -927,8 +926,9 @@ namespace ALRINO.RTML23
       {
         if (value != this.m_IsValidDither)
         {
-          // This goes through the Dither setter, so toggling this flag also drops any Offset.
-          this.Dither = 0.0f;
+          // Toggling this flag also drops any Offset. The reset value 0 is not passed through the
+          // setter, whose restriction requires more than 0.0.
+          this.ClearChoice(value ? "Dither" : "");
           this.m_IsValidDither = value;
         }
       }
@@ -959,7 +959,8 @@ namespace ALRINO.RTML23
       }
     }
     /// <summary>
-    /// Holds "Dither", "Offset", or "" when nothing is selected or Offset was set to null.
+    /// Holds "Dither", "Offset", or "" when nothing is selected, Offset was set to null or
+    /// IsValidDither cleared.
     /// </summary>
     public string ChoiceSelectedElement { get { return this._validElement; } }
     public override string Namespace

@@ -137,10 +137,9 @@ namespace ALRINO.RTML23
 			{
 				if (value != m_IsValidPlanet)
 				{
-					// Uses the Planet setter so selecting this branch clears Coordinates and
-					// OrbitalElements; the flag then takes the requested value, and false leaves
-					// no branch selected.
-					Planet =  "";
+					// Clears every branch as the Planet setter does, selecting Planet for true and,
+					// as a null Coordinates does, no branch for false; the flag then takes the value.
+					ClearChoice(value ? "Planet" : "");
 					m_IsValidPlanet = value;
 				}
 			}
@@ -169,7 +168,7 @@ namespace ALRINO.RTML23
 				{
 					// Same pattern as IsValidPlanet: clears the other branches, then applies the
 					// requested flag.
-					OrbitalElements =  "";
+					ClearChoice(value ? "OrbitalElements" : "");
 					m_IsValidOrbitalElements = value;
 				}
 			}

@@ -378,9 +378,9 @@ public abstract class XmlCommonBase : XmlGeneratedClass
 			{ 
 				if (value != m_IsValidAirmass)
 				{
-					// Unlike Extinct and Seeing, this assignment passes through the Airmass
-					// setter's restriction check with a value of zero before the flag is written.
-					Airmass = 0;
+					// Unlike Extinct and Seeing, the value is reset in the field: the Airmass
+					// setter's restriction would refuse the reset value of zero.
+					m_Airmass = 0;
 					m_IsValidAirmass = value;
 				}
 			}

@@ -126,4 +126,28 @@ public class ImporterTests : IDisposable
         Assert.Empty(m_DB.Users());
         Assert.Empty(m_DB.Projects());
     }
+
+    // Clearing the flag of the selected target form leaves no form selected.
+    [Fact]
+    public void ClearedTargetFormIsNotSelected()
+    {
+        ALRINO.RTML23.Target_Choice target = new ALRINO.RTML23.Target_Choice();
+        target.Planet = "Mars";
+        target.IsValidPlanet = false;
+        Assert.Equal("", target.ChoiceSelectedElement);
+        target.OrbitalElements = "C/2009 R1";
+        target.IsValidOrbitalElements = false;
+        Assert.Equal("", target.ChoiceSelectedElement);
+    }
+
+    // The Airmass flag can be switched on and off.
+    [Fact]
+    public void AirmassFlagSwitches()
+    {
+        ALRINO.RTML23.Schedule schedule = new ALRINO.RTML23.Schedule();
+        schedule.IsValidAirmass = true;
+        Assert.True(schedule.IsValidAirmass);
+        schedule.IsValidAirmass = false;
+        Assert.False(schedule.IsValidAirmass);
+    }
 }
