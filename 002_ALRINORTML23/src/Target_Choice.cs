@@ -123,7 +123,7 @@ namespace ALRINO.RTML23
 			return m_Planet;}
 			set{
 			// Normalises the incoming text before it is stored, then clears the other branches.
-			value = WhitespaceUtils.Preserve(value);
+			value = WhitespaceUtils.Collapse(value);
 				ClearChoice("Planet");
 			m_IsValidPlanet = true;
 			m_Planet = value;}
@@ -152,7 +152,7 @@ namespace ALRINO.RTML23
 			}
 			return m_OrbitalElements;}
 			set{
-			value = WhitespaceUtils.Preserve(value);
+			value = WhitespaceUtils.Collapse(value);
 				ClearChoice("OrbitalElements");
 			m_IsValidOrbitalElements = true;
 			m_OrbitalElements = value;}
