@@ -457,8 +457,9 @@ namespace ALRINO.ACP
 				File = (string)Conversions.ChangeType(_FileWrapper[0], typeof(string));
 			}
 			
-			// Targets are gathered only when Read succeeds. Nothing here clears m_Targets, so each
-			// successful Read appends to the targets already held.
+			// Targets are gathered only when Read succeeds. Those of an earlier Read are dropped
+			// first, so the list holds the last plan read only.
+			m_Targets.Clear();
 			if (_Result) 
 			{
 				IEnumerator obj = ((IEnumerable)NewLateBinding.LateGet(m_Plan, null, "Targets", new object[0], null, null, null)).GetEnumerator();
