@@ -96,8 +96,8 @@ public class VOEventTests
         vo.XML = Data("GroundTopo.xml");
         Assert.Equal(45.25, vo.RA, 6);
         Assert.Single(vo.Parameters);
-        Assert.Equal(1, Regex.Matches(vo.XML, "<Param ").Count);
-        Assert.Equal(1, Regex.Matches(vo.XML, "<Param ").Count);
+        Assert.Single(Regex.Matches(vo.XML, "<Param "));
+        Assert.Single(Regex.Matches(vo.XML, "<Param "));
     }
 
     // The observation time of an event given in JD can be replaced.
