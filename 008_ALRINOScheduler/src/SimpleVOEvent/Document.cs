@@ -329,8 +329,8 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                     if (orig.Contains("ivorn=\"ivo://nvo.caltech.edu/voeventnet#catot"))
                     {
                         // The greedy pattern captures the text of the last ISOTime in the
-                        // document. The replacement below is lazy, so each ISOTime element is
-                        // replaced on its own and the text between them is kept.
+                        // document. The replacement below is lazy, so each ISOTime element gets
+                        // the converted time on its own and the text between them is kept.
                         r = new Regex(".*<ISOTime>(.*)</ISOTime>.*", RegexOptions.Singleline);
                         string t = r.Replace(orig, "$1");
                         // Text shorter than eight characters is left for the time checks to
