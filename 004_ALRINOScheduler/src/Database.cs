@@ -365,9 +365,8 @@ namespace ALRINO.Scheduler
 			{
 				m_CMD.CommandType = CommandType.StoredProcedure;
 				m_CMD.CommandText = "SelectObservationToAcquire";
-				OleDbDataReader rdr = SafeReadOneRow(m_CMD);
-				Observation NewObj = new Observation(rdr, this);
-				rdr.Close();
+				// null when no observation waits to be acquired
+				Observation NewObj = SafeReadOptionalObservation(m_CMD);
 				m_CMD.CommandType = CommandType.Text;
 				return NewObj;
 			}

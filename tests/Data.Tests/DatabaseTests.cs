@@ -1,7 +1,10 @@
 using System;
 using System.Collections;
 using System.Data.OleDb;
+using System.Globalization;
 using System.IO;
+using System.Threading;
+using System.Xml;
 using ALRINO.Scheduler;
 using ALRINO.Scheduler.StandIn;
 using Xunit;
@@ -98,5 +101,13 @@ public class DatabaseTests : IDisposable
         Assert.Equal(Database.ChangeTypeValue.Status, args.ChangeType);
         Assert.Equal(plan.ID, args.ID);
     }
+
+	[Fact]
+	public void NoObservationToAcquireIsNullAndLeavesTheCommandFree()
+	{
+		NewObservation(out Project project, out Plan plan);
+		Assert.Null(m_DB.ObservationToAcquire);
+		Assert.Equal(1, Count("Observation"));
+	}
 
 }
