@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Xml;
 
 namespace ALRINO.Scheduler
@@ -299,19 +300,19 @@ namespace ALRINO.Scheduler
 			m_CMD.CommandType = System.Data.CommandType.Text;
 			// Text fields are bound as ? parameters in this order: Name, Description, Filter,
 			// FailureReason, Directory. OleDb binds by position, so the AddWithValue calls below
-			// must keep that order. Numeric values are formatted into the SQL text in the current
+			// must keep that order. Numeric values are formatted into the SQL text in the invariant
 			// culture.
 			m_CMD.CommandText = "UPDATE Image_ SET "
 				+ "Name = ?, "
 				+ "Description = ?, "
 				+ "Sequence = "				+ m_Sequence + ", "
 				+ "Filter = ?, "
-				+ "ExposureInterval = "			+ m_ExposureInterval.ToString("0.00") + ", "
-				+ "LimitingMagnitude = "		+ m_LimitingMagnitude.ToString("0.00") + ", "
+				+ "ExposureInterval = "			+ m_ExposureInterval.ToString("0.00", CultureInfo.InvariantCulture) + ", "
+				+ "LimitingMagnitude = "		+ m_LimitingMagnitude.ToString("0.00", CultureInfo.InvariantCulture) + ", "
 				+ "Binning="				+ m_Binning + ", "
 				+ "RepeatCount = "			+ m_RepeatCount + ", "
 				+ "AutoStack = "			+ m_AutoStack + ", "
-				+ "Dither = "				+ m_Dither + ", "
+				+ "Dither = "				+ m_Dither.ToString(CultureInfo.InvariantCulture) + ", "
 				+ "DarkFrame = "			+ m_DarkFrame + ", "
 				+ "Status = "				+ (short)m_Status + ", "
 				+ "StartTime = "			+ m_DB.GetSqlDateTime(m_StartTime, m_StartTimeValid) + ", "
@@ -798,11 +799,10 @@ namespace ALRINO.Scheduler
 
 						cmd.CommandText += ParamName[i] + " = ";
 
-						// Only string values are bound as ? parameters. Other values go into the
-						// SQL through ToString, so their text form must be valid SQL in the
-						// current culture (for example 1.5 and not 1,5). OleDb binds ? by
-						// position, so parameters must be added in the same order the ? marks
-						// appear.
+						// Only string values are bound as ? parameters. Dates go into the SQL as
+						// #...# literals and other values as invariant text (1.5, not 1,5).
+						// OleDb binds ? by position, so parameters must be added in the same
+						// order the ? marks appear.
 						if (m_ParamValue[i] == null)
 							cmd.CommandText += "NULL";
 						else if (ParamType[i] == typeof(string))
@@ -810,8 +810,10 @@ namespace ALRINO.Scheduler
 							cmd.CommandText += "?";
 							cmd.Parameters.AddWithValue("p" + i, m_ParamValue[i].ToString());
 						}
+						else if (m_ParamValue[i] is DateTime)
+							cmd.CommandText += m_DB.GetSqlDateTime((DateTime)m_ParamValue[i], true);
 						else
-							cmd.CommandText += m_ParamValue[i].ToString();
+							cmd.CommandText += Convert.ToString(m_ParamValue[i], CultureInfo.InvariantCulture);
 					}
 
 					cmd.CommandText += " WHERE ObservationID=" + m_Parent.ID + ";";
@@ -841,8 +843,10 @@ namespace ALRINO.Scheduler
 							cmd.CommandText += "?";
 							cmd.Parameters.AddWithValue("p" + i, m_ParamValue[i].ToString());
 						}
+						else if (m_ParamValue[i] is DateTime)
+							cmd.CommandText += m_DB.GetSqlDateTime((DateTime)m_ParamValue[i], true);
 						else
-							cmd.CommandText += m_ParamValue[i].ToString();
+							cmd.CommandText += Convert.ToString(m_ParamValue[i], CultureInfo.InvariantCulture);
 					}
 
 					cmd.CommandText += ");";

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Collections;
 using System.Xml;
 
@@ -433,9 +434,9 @@ namespace ALRINO.Scheduler
 				+ ", StartTime = " + m_DB.GetSqlDateTime( m_StartTime, m_StartTimeValid )
 				+ ", CompletionTime = " + m_DB.GetSqlDateTime( m_CompletionTime, m_CompletionTimeValid )
 				+ ", FailureReason = ?"
-				+ ", RightAscension = " + m_RA
-				+ ", Declination = " + m_Dec
-				+ ", PositionAngle = " + m_PA
+				+ ", RightAscension = " + m_RA.ToString( CultureInfo.InvariantCulture )
+				+ ", Declination = " + m_Dec.ToString( CultureInfo.InvariantCulture )
+				+ ", PositionAngle = " + m_PA.ToString( CultureInfo.InvariantCulture )
 				+ ", OrbitalElements = ?"
 				+ ", Planet = ?"
 				+ ", FlatField = " + m_FlatField

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Collections;
 
 namespace ALRINO.Scheduler
@@ -627,7 +628,7 @@ namespace ALRINO.Scheduler
 			m_CMD.CommandText = "UPDATE Plan SET Name = ?"
 				+", Description = ?"
 				+", BasePriority = "+m_BasePriority
-				+", Priority = "+m_Priority
+				+", Priority = "+m_Priority.ToString(CultureInfo.InvariantCulture)
 				+", BestEfforts = "+m_BestEfforts
 				+", MonitorInterval = "+m_MonitorInterval
 				+", TimeStamp_ = "+m_DB.GetSqlDateTime(m_TimeStamp, m_TimeStampValid)

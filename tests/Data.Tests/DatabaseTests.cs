@@ -110,4 +110,42 @@ public class DatabaseTests : IDisposable
 		Assert.Equal(1, Count("Observation"));
 	}
 
+	[Fact]
+	public void FractionsAreSavedUnderACommaCulture()
+	{
+		Observation observation = NewObservation(out Project project, out Plan plan);
+		Image image = m_DB.AddNewImage(observation.ID);
+		CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			plan.Priority = 1.5;
+			plan.Update(false);
+			observation.RA = 12.5;
+			observation.Dec = -30.25;
+			observation.PA = 1.5;
+			Constraint moon = observation.Constraints["MoonAvoid"];
+			moon.ParamValue[0] = 30.5;
+			moon.ParamValue[1] = 2.5;
+			observation.Update(false);
+			moon.ParamValue[0] = 40.5;
+			observation.Update(false);
+			image.ExposureInterval = 1.5f;
+			image.LimitingMagnitude = 15.5f;
+			image.Dither = 0.5f;
+			image.Update(false);
+		}
+		finally
+		{
+			Thread.CurrentThread.CurrentCulture = culture;
+		}
+
+		plan.Refresh();
+		observation.Refresh();
+		image.Refresh();
+		Assert.Equal(1.5, plan.Priority);
+		Assert.Equal(new[] { 12.5, -30.25, 1.5 }, new[] { observation.RA, observation.Dec, observation.PA });
+		Assert.Equal(new object[] { 40.5, 2.5 }, observation.Constraints["MoonAvoid"].ParamValue);
+		Assert.Equal(new[] { 1.5f, 15.5f, 0.5f }, new[] { image.ExposureInterval, image.LimitingMagnitude, image.Dither });
+	}
 }
