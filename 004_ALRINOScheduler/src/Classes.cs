@@ -441,7 +441,7 @@ namespace ALRINO.Scheduler
 			{
 				// Each pass reads three nodes: start tag, text, end tag. This only works for
 				// simple elements with text and no whitespace nodes between them. An empty element
-				// such as <Name/> would put the loop out of step.
+				// such as <Name/> is one node, read as an empty value.
 				if (!X.Read()) break;
 				if (X.NodeType == XmlNodeType.EndElement && X.Name == "ImageSet") break;
 
@@ -450,12 +450,12 @@ namespace ALRINO.Scheduler
 
 				// Element Value
 
-				if (!X.Read()) break;
-				string ElementValue = X.Value;
+				if (!X.IsEmptyElement && !X.Read()) break;
+				string ElementValue = X.IsEmptyElement ? "" : X.Value;
 
 				// End element
 
-				if (!X.Read()) break;
+				if (!X.IsEmptyElement && !X.Read()) break;
 
 				// Set values
 

@@ -644,12 +644,12 @@ namespace ALRINO.Scheduler
 					{
 						// Simple elements are expected as start tag, text, end tag. The first Read
 						// moves to the text and the second to the end tag, so the outer Read then
-						// moves to the next sibling. An empty element such as <Name/> would break
-						// this step order.
-						if ( X.Read() == false )
+						// moves to the next sibling. An empty element such as <Name/> is one node
+						// and gives an empty value.
+						if ( X.IsEmptyElement == false && X.Read() == false )
 							break;
-						string	Data = X.Value;
-						if ( X.Read() == false )
+						string	Data = X.IsEmptyElement ? "" : X.Value;
+						if ( X.IsEmptyElement == false && X.Read() == false )
 							break;
 						switch ( Name )
 						{
@@ -758,14 +758,14 @@ namespace ALRINO.Scheduler
 								int	j = Int32.Parse( X.GetAttribute( "column" ) ) - 1;
 								string	Type = X.GetAttribute( "type" );
 
-								if ( X.Read() == false )
+								if ( X.IsEmptyElement == false && X.Read() == false )
 									break;
 								else
 								{
 
-									string	Data = X.Value;
+									string	Data = X.IsEmptyElement ? "" : X.Value;
 
-									if ( X.Read() == false )
+									if ( X.IsEmptyElement == false && X.Read() == false )
 										break;
 									else
 									{

@@ -785,8 +785,7 @@ namespace ALRINO.Scheduler
 				throw new Exception("Import sync error - Node not <Plan>");
 
 			// Each field element is consumed as three reads: start tag, text node, end tag. An
-			// empty element such as <Description/> breaks this pattern and misaligns the following
-			// reads.
+			// empty element such as <Name/> is a single node and gives an empty value.
 			while (X.Read())
 			{
 				// Check for end of plan:
@@ -805,11 +804,11 @@ namespace ALRINO.Scheduler
 
 				// Other nodes:
 				string Node = X.Name;
-				if (!X.Read())
+				if (!X.IsEmptyElement && !X.Read())
 					break;
 
-				string V = X.Value;
-				if (!X.Read())
+				string V = X.IsEmptyElement ? "" : X.Value;
+				if (!X.IsEmptyElement && !X.Read())
 					break;
 
 				// Unknown element names are read and ignored. Parse failures throw and skip the

@@ -360,13 +360,13 @@ namespace ALRINO.Scheduler
 
 				// Other nodes:
 				string Node = X.Name;
-				// Field elements must be simple start, text, end triples; an empty element
-				// misaligns the reads that follow.
-				if (!X.Read())
+				// Field elements must be simple start, text, end triples, or an empty element,
+				// which gives an empty value.
+				if (!X.IsEmptyElement && !X.Read())
 					break;
 
-				string V = X.Value;
-				if (!X.Read())
+				string V = X.IsEmptyElement ? "" : X.Value;
+				if (!X.IsEmptyElement && !X.Read())
 					break;
 
 				switch (Node)

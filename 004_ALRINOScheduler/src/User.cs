@@ -218,11 +218,11 @@ namespace ALRINO.Scheduler
 
 				// Other nodes:
 				string Node = X.Name;
-				if (!X.Read())
+				if (!X.IsEmptyElement && !X.Read())
 					break;
 
-				string V = X.Value;
-				if (!X.Read())
+				string V = X.IsEmptyElement ? "" : X.Value;
+				if (!X.IsEmptyElement && !X.Read())
 					break;
 
 				switch (Node)

@@ -111,6 +111,50 @@ public class DatabaseTests : IDisposable
 	}
 
 	[Fact]
+	public void EmptyNamesComeBackFromExportAndImport()
+	{
+		Observation observation = NewObservation(out Project project, out Plan plan);
+		Image image = m_DB.AddNewImage(observation.ID);
+		image.Name = "";
+		image.Filter = "V";
+		image.Update(false);
+		observation.Name = "";
+		observation.Update(false);
+		plan.Name = "";
+		plan.Update(false);
+		project.Name = "";
+		project.Update();
+		User user = m_DB.User(m_DB.CurrentUser);
+		user.Name = "";
+		user.Update();
+
+		// Written and read back as the Browser's database export and import do.
+		StringWriter text = new StringWriter();
+		XmlTextWriter writer = new XmlTextWriter(text);
+		writer.Formatting = Formatting.Indented;
+		user.ExportXml(writer);
+		writer.Flush();
+		XmlTextReader reader = new XmlTextReader(new StringReader(text.ToString()));
+		reader.WhitespaceHandling = WhitespaceHandling.Significant;
+		reader.Read();
+		User copy = new User(m_DB);
+		m_DB.CurrentUser = copy.ID;
+		copy.ImportXml(reader);
+
+		copy.Refresh();
+		Assert.Equal("", copy.Name);
+		Project copyProject = (Project)Assert.Single(m_DB.Projects());
+		Assert.Equal("", copyProject.Name);
+		Plan copyPlan = (Plan)Assert.Single(copyProject.Plans);
+		Assert.Equal("", copyPlan.Name);
+		Observation copyObservation = (Observation)Assert.Single(copyPlan.Observations);
+		Assert.Equal("", copyObservation.Name);
+		Image copyImage = (Image)Assert.Single(copyObservation.Images);
+		Assert.Equal("", copyImage.Name);
+		Assert.Equal("V", copyImage.Filter);
+	}
+
+	[Fact]
 	public void FractionsAreSavedUnderACommaCulture()
 	{
 		Observation observation = NewObservation(out Project project, out Plan plan);
