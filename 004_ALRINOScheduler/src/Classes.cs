@@ -431,10 +431,8 @@ namespace ALRINO.Scheduler
 
 		public void ImportXml(XmlTextReader X)
 		{
-			// This passes unless the node is both not an element and not named ImageSet, so an
-			// element with another name gets through. The reader must already sit on the opening
-			// <ImageSet> tag.
-			if (X.NodeType != XmlNodeType.Element && X.Name != "ImageSet")
+			// The reader must already sit on the opening <ImageSet> tag.
+			if (X.NodeType != XmlNodeType.Element || X.Name != "ImageSet")
 				throw new Exception("Import sync error - Node not <ImageSet>");
 
 			while (true)

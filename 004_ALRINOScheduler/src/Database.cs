@@ -566,11 +566,11 @@ namespace ALRINO.Scheduler
 				catch (Exception e)
 				{
 					System.Diagnostics.Debug.Assert(e != null);
-					if (Attempts >= (RETRY_COUNT - 1))
-						throw new Exception("Database reading failed");
 					if (rdr != null)
 						rdr.Close();
 					rdr = null;
+					if (Attempts >= (RETRY_COUNT - 1))
+						throw new Exception("Database reading failed");
 					Retval.Clear();
 					System.Threading.Thread.Sleep(RETRY_DELAY);
 					continue;

@@ -620,7 +620,7 @@ namespace ALRINO.Scheduler
 		public void ImportXml( XmlTextReader X )
 		{
 			if ( ( X.NodeType != XmlNodeType.Element )
-				&& ( X.Name != "Observation" ) )
+				|| ( X.Name != "Observation" ) )
 			{
 				throw new Exception( "Import sync error - Node not <Observation>" );
 			}

@@ -653,8 +653,14 @@ namespace ALRINO.Scheduler
 			m_CMD.Parameters.Add("FailureReason", OleDbType.VarWChar).Value = m_FailureReason ?? "";
 
 			// Execute the command:
-			m_DB.SafeExecuteNonQuery(m_CMD);
-			m_CMD.Parameters.Clear();
+			try
+			{
+				m_DB.SafeExecuteNonQuery(m_CMD);
+			}
+			finally
+			{
+				m_CMD.Parameters.Clear();
+			}
 
 			// Editing is reset only after the write succeeds; if SafeExecuteNonQuery throws, the
 			// flag stays set.
@@ -781,7 +787,7 @@ namespace ALRINO.Scheduler
 		// -> leaves with reader at </Plan>
 		public void ImportXml(System.Xml.XmlTextReader X)
 		{
-			if (X.NodeType != System.Xml.XmlNodeType.Element && X.Name != "Plan")
+			if (X.NodeType != System.Xml.XmlNodeType.Element || X.Name != "Plan")
 				throw new Exception("Import sync error - Node not <Plan>");
 
 			// Each field element is consumed as three reads: start tag, text node, end tag. An

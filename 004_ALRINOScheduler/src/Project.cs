@@ -339,7 +339,7 @@ namespace ALRINO.Scheduler
 		// -> leaves with reader at </Project>
 		public void ImportXml(System.Xml.XmlTextReader X)
 		{
-			if (X.NodeType != System.Xml.XmlNodeType.Element && X.Name != "Project")
+			if (X.NodeType != System.Xml.XmlNodeType.Element || X.Name != "Project")
 				throw new Exception("Import sync error - Node not <Project>");
 
 			while (X.Read())
