@@ -201,6 +201,9 @@ namespace ALRINO.Network
             // read fails and exits rather than retrying.
             _Disposing = true;
             Close();
+            // A server's listening socket is closed as well, which ends the accept loop in Listener.
+            if (_tcpListener != null)
+                _tcpListener.Stop();
         }
 
         /// <summary>
@@ -229,7 +232,7 @@ namespace ALRINO.Network
         /// <param name="HandleMessage">Message handler callback</param>
         public void Listener(string addr, int port, MessageHandler HandleMessage)
         {
-            while (true)
+            while (!_Disposing)
             {
                 try
                 {
@@ -242,14 +245,16 @@ namespace ALRINO.Network
                         IPAddress ipaddr;
                         // "any", compared case-insensitively, binds to all local interfaces. Any
                         // other text must parse as an IP address, otherwise the exception is
-                        // caught and retried on the next iteration.
+                        // caught and retried after the retry interval.
                         if (addr.ToLower() == "any")
                             ipaddr = IPAddress.Any;
                         else
                             ipaddr = IPAddress.Parse(addr);
                         _LogHdlr("Listening for incoming connections on " + ipaddr.ToString() + ":" + port.ToString() + "...");
-                        _tcpListener = new TcpListener(ipaddr, port);
-                        _tcpListener.Start();
+                        // kept only once it listens, so a port in use is tried again as well
+                        TcpListener listener = new TcpListener(ipaddr, port);
+                        listener.Start();
+                        _tcpListener = listener;
                     }
                     // This blocks until a client connects. The listener is created once and reused
                     // by every later iteration, while only the client and stream are replaced.
@@ -274,11 +279,14 @@ namespace ALRINO.Network
                 }
                 catch (Exception ex)
                 {
-                    // Failures are logged and the loop goes on to accept the next connection, so
-                    // this method never returns.
+                    // Failures are logged and the loop goes on to accept the next connection, until
+                    // Dispose is called.
                     if (_DebugLog)
                         _LogHdlr(ex.ToString());
                     _LogHdlr(ex.Message);
+                    // a listener that could not be opened waits before the next try
+                    if (_tcpListener == null && !_Disposing)
+                        Thread.Sleep(_ReconnIntv);
                 }
             }
         }
@@ -296,7 +304,7 @@ namespace ALRINO.Network
             string s = "";
   
             // loop until app exits
-            while (true)
+            while (!_Disposing)
             {
                 // if we don't have a connection, connect
                 if (_tcpClient == null)
@@ -347,6 +355,13 @@ namespace ALRINO.Network
                     // dispatch the message handling to the appropriate place
                     if (_DebugLog)
                         _LogHdlr("Got a message");
+                    if (_DebugLog)
+                        _LogHdlr("Sending response...");
+                    // The handler and the send sit inside the try block, so an exception from either
+                    // one drops the connection and leads to a reconnect.
+                    _send(HandleMessage(s));
+                    if (_DebugLog)
+                        _LogHdlr("...sent");
                 }
                 catch (Exception ex)
                 {
@@ -368,13 +383,6 @@ namespace ALRINO.Network
                     _LogHdlr("  Retrying...");
                     continue;
                 }
-                if (_DebugLog)
-                    _LogHdlr("Sending response...");
-                // The handler and the send sit outside the try block, so an exception from either
-                // one leaves this method instead of triggering a reconnect.
-                _send(HandleMessage(s));
-                if (_DebugLog)
-                    _LogHdlr("...sent");
             }
         }
 
@@ -400,15 +408,20 @@ namespace ALRINO.Network
             if (_DebugLog)
                 _LogHdlr("...connected.");
 
-            _send(smsg);
-            if (_DebugLog)
-                _LogHdlr("Message sent...");
-            sresp = _receive();
-            if (_DebugLog)
-                _LogHdlr("... remote responded");
-            // The connection is closed only when the exchange succeeds. If _send or _receive
-            // throws, the client stays open until Close is called again.
-            Close();
+            // The connection is closed whether or not the exchange succeeds.
+            try
+            {
+                _send(smsg);
+                if (_DebugLog)
+                    _LogHdlr("Message sent...");
+                sresp = _receive();
+                if (_DebugLog)
+                    _LogHdlr("... remote responded");
+            }
+            finally
+            {
+                Close();
+            }
 
             return sresp;
         }
