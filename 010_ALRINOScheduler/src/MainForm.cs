@@ -112,6 +112,8 @@ namespace ALRINO.Scheduler
         string c_FakeAlert;
         // Contains raw event message read off TCP stream to signal handler, or "" when nothing to do
         string c_EventXml;
+        // Taken to hand c_EventXml and c_FakeAlert between threads (the strings themselves get replaced)
+        readonly object c_EventLock = new object();
         // name of the event that generated the most recent plan (if any)
         string c_LastVOName;
         // alert message assigned by the event filter program 
@@ -320,7 +322,7 @@ namespace ALRINO.Scheduler
                 {
                 try
                     {
-                    if (c_Conf.CompletionAlertMode != Alerter.AlerterMode.Disabled) // do this only if it was done before
+                    if (c_ChgEvtSink != null) // do this only if it was done before
                         {
                         // detach the change event sink
                         c_Sch.OnPlanCompletion -= c_ChgEvtSink.RemotableChangeEvent;
@@ -500,14 +502,14 @@ namespace ALRINO.Scheduler
 
                 // get incoming XML
                 string eventXml;
-                lock (c_EventXml) // event handler thread might got more
+                lock (c_EventLock) // event handler thread might got more
                     {
                     eventXml = c_EventXml;
                     c_EventXml = "";
                     }
 
                 string fake;
-                lock (c_FakeAlert) // might be filled in by the UI thread
+                lock (c_EventLock) // might be filled in by the UI thread
                     {
                     fake = c_FakeAlert;
                     c_FakeAlert = "";
@@ -1010,6 +1012,7 @@ namespace ALRINO.Scheduler
                     Logger.Log("Database error: " + ex.ToString(), LogLevel.Brief);
                     MessageBox.Show("Database error: " + ex.Message, "VOEvent Receiver", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Close();
+                    return;
                     }
 
                 if (timeCritical)
@@ -1107,7 +1110,7 @@ namespace ALRINO.Scheduler
                 }
 
             // Schedule this event to the dispacher thread for processing
-            lock (c_FakeAlert)
+            lock (c_EventLock)
                 {
                 c_FakeAlert = Template;
                 }
@@ -1207,7 +1210,7 @@ namespace ALRINO.Scheduler
             response =
 @"<?xml version='1.0' encoding='UTF-8'?>
 
-<trn:Transport role=""imalive"" version=""0.1""  xmlns:trn=""http://www.telescope-networks.org/xml/Transport/v0.1"" xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:schemaLocation=""http://www.telescope-networks.org/xml/Transport/v0.1 http://www.telescope-networks.org/schema/Transport-v0.1.xsd"">
+<trn:Transport role=""iamalive"" version=""0.1""  xmlns:trn=""http://www.telescope-networks.org/xml/Transport/v0.1"" xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:schemaLocation=""http://www.telescope-networks.org/xml/Transport/v0.1 http://www.telescope-networks.org/schema/Transport-v0.1.xsd"">
     <Origin>ivo://uk.org.estar/estar.ex#</Origin>
     <Response>ivo://#IVOI##</Response>
     <TimeStamp>#DATE#</TimeStamp>
@@ -1236,7 +1239,7 @@ namespace ALRINO.Scheduler
             else
                 {
                 // pass actual messages along
-                lock (c_EventXml)
+                lock (c_EventLock)
                     {
                     Logger.Log("Got a real message... queued", LogLevel.Debug);
                     // we might clobber previous message, if scheduler were not as responsive as broker
@@ -1244,7 +1247,7 @@ namespace ALRINO.Scheduler
                     }
 
                 // and respond to broker
-                response = response.Replace("role=\"imalive\"", "role=\"ack\"");
+                response = response.Replace("role=\"iamalive\"", "role=\"ack\"");
                 }
 
             // fix the origin to reflect owner of this socket
@@ -1336,9 +1339,11 @@ namespace ALRINO.Scheduler
 
             Process P = new Process();
             if (File.Exists(folder + "\\" + c_Conf.FilterExecutable))
-                P.StartInfo.FileName = c_Conf.FilterExecutable;
+                P.StartInfo.FileName = folder + "\\" + c_Conf.FilterExecutable;
             else if (File.Exists(Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\" + c_Conf.FilterExecutable))
                 P.StartInfo.FileName = Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\" + c_Conf.FilterExecutable;
+            else
+                return "|~eVOEvent filter " + c_Conf.FilterExecutable + " not found! This event will be discarded|";
 
             string cscriptParam = "";
             if (c_Conf.FilterExecutable.ToLower().StartsWith("cscript"))
@@ -1380,6 +1385,9 @@ namespace ALRINO.Scheduler
                 return "|~e" + message + "|";
                 }
 
+            outputStream.Close();
+            errorStream.Close();
+            P.Close();
             return output;
             }
 
@@ -1391,7 +1399,7 @@ namespace ALRINO.Scheduler
 
             Process P = new Process();
             if (File.Exists(c_Conf.Path + "\\ReceiverData\\" + c_Conf.PatcherExecutable))
-                P.StartInfo.FileName = c_Conf.PatcherExecutable;
+                P.StartInfo.FileName = c_Conf.Path + "\\ReceiverData\\" + c_Conf.PatcherExecutable;
             else if (File.Exists(Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\" + c_Conf.PatcherExecutable))
                 P.StartInfo.FileName = Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\" + c_Conf.PatcherExecutable;
 
@@ -1435,6 +1443,9 @@ namespace ALRINO.Scheduler
                 return "";
                 }
 
+            outputStream.Close();
+            errorStream.Close();
+            P.Close();
             return output;
             }
 

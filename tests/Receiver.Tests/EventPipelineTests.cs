@@ -49,6 +49,38 @@ public class EventPipelineTests
     }
 
     [Fact]
+    public void FilterIsRunFromReceiverDataAndAMissingOneDropsTheEvent()
+    {
+        string local = Path.Combine(F.Dir, "ReceiverData", "LocalFilter.sh");
+        File.WriteAllText(local, "#!/bin/sh\ncat >/dev/null\necho 'LOCAL|~iLocal filter|SwiftGRB'\n");
+        System.Diagnostics.Process.Start("chmod", "+x \"" + local + "\"").WaitForExit();
+        try
+        {
+            F.Rcvr.SetFilter("LocalFilter.sh", "");
+            Assert.Equal("LOCAL|~iLocal filter|SwiftGRB", ((string)F.Rcvr.Call("FilterEvent", F.Rcvr.MakeEvent("SWF", 20, 0), "")).Trim());
+
+            // A filter in neither folder: the event is dropped and the timer goes on
+            F.Rcvr.SetFilter("NoSuchFilter.exe", "");
+            int before = F.Rcvr.ProjectCount();
+            Assert.Contains("role=\"ack\"", F.BrokerSend(F.Rcvr.MakeEvent("SWF", 20, 0)));
+            F.Rcvr.Tick();
+            Assert.Equal(before, F.Rcvr.ProjectCount());
+            Assert.True(F.Rcvr.TimerEnabled);
+        }
+        finally
+        {
+            F.Rcvr.SetFilter("cscript.exe", "DefaultEventFilter.js");
+        }
+    }
+
+    [Fact]
+    public void HeartbeatIsAnsweredWithIamalive()
+    {
+        string reply = F.BrokerSend("<trn:Transport role=\"iamalive\" version=\"0.1\" xmlns:trn=\"http://www.telescope-networks.org/xml/Transport/v0.1\"><Origin>ivo://test.broker#</Origin></trn:Transport>");
+        Assert.Contains("role=\"iamalive\"", reply);
+    }
+
+    [Fact]
     public void TestEventsTooOldAreDroppedTooLowAreHeldObservableMakePlans()
     {
         int before = F.Rcvr.ProjectCount();

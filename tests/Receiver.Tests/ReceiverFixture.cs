@@ -196,6 +196,14 @@ public class Harness : MarshalByRefObject
         c_Form.Config.SignatureCheckMode = mode;
     }
 
+    public void SetFilter(string executable, string arguments)
+    {
+        c_Form.Config.FilterExecutable = executable;
+        c_Form.Config.FilterArguments = arguments;
+    }
+
+    public bool TimerEnabled { get { return ((System.Windows.Forms.Timer)Field("tmrAlert")).Enabled; } }
+
     public void Start(int brokerPort, int followupPort)
     {
         // Settings as a user would make them in the grid before the start
