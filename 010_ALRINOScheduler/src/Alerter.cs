@@ -125,13 +125,20 @@ namespace ALRINO.Scheduler
                     Plan P = null;
                     string voPath = "";
                     string webDocRoot = c_Sch.WebDocRoot;
-                    Plan eventPlan = c_DB.Plan( chgArgs.ID );
-                    // Only plans whose project has a received VOEvent file qualify; the project ID
-                    // is padded to ten digits, e.g. 42 gives 0000000042.xml.
-                    voPath = webDocRoot + "\\VOEvent\\events\\rcvd\\" + eventPlan.Project.ID.ToString( "0000000000" ) + ".xml";
+                    Plan eventPlan;
+                    Plan.StatusValue P_status;
+                    // The plan, its project and status are read under the database lock, as in
+                    // SendVoAlert.
+                    lock ( c_DB )
+                    {
+                        eventPlan = c_DB.Plan( chgArgs.ID );
+                        // Only plans whose project has a received VOEvent file qualify; the project ID
+                        // is padded to ten digits, e.g. 42 gives 0000000042.xml.
+                        voPath = webDocRoot + "\\VOEvent\\events\\rcvd\\" + eventPlan.Project.ID.ToString( "0000000000" ) + ".xml";
+                        P_status = eventPlan.Status;
+                    }
                     if ( File.Exists( voPath ) )
                     {
-                        Plan.StatusValue P_status = eventPlan.Status;
                         Logger.Log( "Dequeued change in Plan " + eventPlan.ID.ToString() + " - current status " + P_status.ToString(), LogLevel.Debug );
                         // Any other status drops the event for good, since it has already been
                         // removed from the queue.
@@ -253,10 +260,8 @@ namespace ALRINO.Scheduler
             list.Add( new Parameter( "BasePixelScale", "instr.pixel", scale.ToString( "0.00" ), "arcsec", "" ) );
             list.Add( new Parameter( "PlateCoordFrame", "pos.frame", "FK5", "", "" ) );
             list.Add( new Parameter( "DataAccess", "meta.ref.url",
-                HttpUtility.UrlEncode(
-                  c_Sch.WebUrlBase + "VOEvent/eventdata.asp?eid=" + projID +
-                  "&ivorn=" + obsIvorn + "&date=" + newVo.Date.ToString( "s" )
-                ),
+                c_Sch.WebUrlBase + "VOEvent/eventdata.asp?eid=" + projID +
+                "&ivorn=" + HttpUtility.UrlEncode( obsIvorn ) + "&date=" + HttpUtility.UrlEncode( newVo.Date.ToString( "s" ) ),
                "", ""
             )
             );
@@ -304,12 +309,7 @@ namespace ALRINO.Scheduler
                     notes = new List<Description>();
                     notes.Add( new Description( "No coordinate/PA info is available due to plate solution failure.", "text/plain" ) );
                     Logger.Log( "[Alerter] No WCS in " + imgPath + "\\" + fname, LogLevel.Debug );
-                    try
-                    { plate.DetachFITS(); }
-                    catch ( Exception ) { }
-                    // An image with no plate solution is skipped entirely, so the note built above
-                    // is never sent.
-                    continue;
+                    // The image goes on without coordinates, and the note is sent with its group.
                 }
                 try
                 {
@@ -319,7 +319,7 @@ namespace ALRINO.Scheduler
                     list.Add( new Parameter( "Filter", "instr.filter", plate.FilterName, "", "" ) );
                     list.Add( new Parameter( "Binning", "instr.binning", plate.BinningHoriz.ToString(), "", "" ) );
                     list.Add( new Parameter( "AirMass", "obs.airMass", plate.Airmass.ToString( "0.000" ), "", "" ) );
-                    list.Add( new Parameter( "Data", "meta.ref.url", HttpUtility.UrlEncode( imgUrl + fname ), "", "" ) );
+                    list.Add( new Parameter( "Data", "meta.ref.url", HttpUtility.UrlPathEncode( imgUrl + fname ), "", "" ) );
                     // Ndx advances only for images actually added, so group numbers stay
                     // consecutive.
                     newVo.ParameterGroups.Add( new ParameterGroup( "Image " + Ndx++, "", list, notes, null ) );

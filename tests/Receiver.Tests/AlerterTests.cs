@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading;
 using ALRINO.Network;
@@ -70,6 +71,11 @@ public class AlerterTests
         Assert.Contains("60.0", vo);
         Assert.Contains(">R<", vo.Replace("value=\"R\"", ">R<"));
         Assert.Contains(Ivorn(xml), F.FollowUps.ToString());
+        // Links whose query values alone are encoded
+        Uri access = new Uri(WebUtility.HtmlDecode(Regex.Match(vo, "name=\"DataAccess\"[^>]*value=\"([^\"]*)\"").Groups[1].Value));
+        Assert.Equal(Ivorn(xml), Uri.UnescapeDataString(Regex.Match(access.Query, "[?&]ivorn=([^&]*)").Groups[1].Value));
+        Uri data = new Uri(WebUtility.HtmlDecode(Regex.Match(vo, "name=\"Data\"[^>]*value=\"([^\"]*)\"").Groups[1].Value));
+        Assert.EndsWith(Path.GetFileName(string.Format(image, 1)), Uri.UnescapeDataString(data.AbsolutePath));
         XmlSignatures checker = new XmlSignatures("", "");
         checker.Verify(vo, false);
         Assert.Equal("Test Key <test@example.org>", checker.SignerId);
@@ -84,6 +90,8 @@ public class AlerterTests
         {
             F.Rcvr.SetSignatureCheck(MainForm.SignatureCheckMode.Strict);
             Assert.NotNull(EventMakesPlan(signer.Sign(F.Rcvr.MakeEvent("US1", 20, 0))));
+            // also a document without an XML declaration
+            Assert.NotNull(EventMakesPlan(signer.Sign(Regex.Replace(F.Rcvr.MakeEvent("US1", 20, 0), @"^<\?xml.*?\?>\s*", ""))));
             string forged = signer.Sign(F.Rcvr.MakeEvent("US1", 20, 0)).Replace("engineering test", "engineering tezt");
             Assert.Null(EventMakesPlan(forged));
 
