@@ -33,7 +33,7 @@ namespace ALRINO.Network
         public string Sign(string xml)
         {
             xml = xml.Trim();
-            Match m = Regex.Match(xml, @"(\<\?xml.*?\>)(\s*)([\s\S]*)");
+            Match m = Regex.Match(xml, @"(\<\?xml.*?\>)?(\s*)([\s\S]*)");
             string xml_decl = m.Groups[1].Value;
             string body = m.Groups[3].Value;
 
@@ -74,11 +74,13 @@ namespace ALRINO.Network
             }
             catch (Exception e)
             {
+                p.Close();
                 throw new ApplicationException("Pipe I/O to GPG failed: " + e.Message);
             }
-            if(p.ExitCode != 0) throw new ApplicationException
-                ("GPG exited with error status " + p.ExitCode + ": " + error);
+            int exitCode = p.ExitCode;
             p.Close();
+            if(exitCode != 0) throw new ApplicationException
+                ("GPG exited with error status " + exitCode + ": " + error);
 
             // Re-format output for XML embedding
             string signed_r = xml_decl + "\n<!--\n";
@@ -138,11 +140,13 @@ namespace ALRINO.Network
             }
             catch (Exception e)
             {
+                p.Close();
                 throw new ApplicationException("Pipe I/O to GPG failed: " + e.Message);
             }
-            if(p.ExitCode != 0) throw new ApplicationException
-                ("GPG exited with error status " + p.ExitCode + ": " + error);
+            int exitCode = p.ExitCode;
             p.Close();
+            if(exitCode != 0) throw new ApplicationException
+                ("GPG exited with error status " + exitCode + ": " + error);
 
             // Strip off gpg: prefixes
             error = Regex.Replace(error, "gpg: ", "");
