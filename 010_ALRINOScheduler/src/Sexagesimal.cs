@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace ALRINO.Scheduler
@@ -43,15 +44,15 @@ namespace ALRINO.Scheduler
                 return 0.0;
             }
 
-            Double Value = Convert.ToDouble( mc[0].Value );
+            Double Value = Convert.ToDouble( mc[0].Value, CultureInfo.InvariantCulture );
 
             if ( mc.Count > 1 )
             {
-                Value += Convert.ToDouble( mc[1].Value ) / 60.0;
+                Value += Convert.ToDouble( mc[1].Value, CultureInfo.InvariantCulture ) / 60.0;
 
                 if ( mc.Count > 2 )
                 {
-                    Value += Convert.ToDouble( mc[2].Value ) / 3600.0;
+                    Value += Convert.ToDouble( mc[2].Value, CultureInfo.InvariantCulture ) / 3600.0;
                 }
             }
 
