@@ -88,13 +88,13 @@ namespace ALRINO.Scheduler
                 }
             }
 
-            String V3 = Decimals.ToString( Format );
+            String V3 = Decimals.ToString( Format, CultureInfo.InvariantCulture );
             // Rounding can turn 59.99 seconds into "60"; carry it into minutes and, if needed,
             // into the whole part.
             if ( V3.Substring( 0, 2 ) == "60" )
             {
                 Decimals = 0.0;
-                V3 = Decimals.ToString( Format );
+                V3 = Decimals.ToString( Format, CultureInfo.InvariantCulture );
 
                 V2++;
                 if ( V2 == 60 )

@@ -13,6 +13,8 @@ public class SexagesimalTests
         try
         {
             Assert.Equal(12.510139, Sexagesimal.Parse("12 30 36.5"), 6);
+            // what it writes, it reads back
+            Assert.Equal(12.510139, Sexagesimal.Parse(Sexagesimal.FormatHMS(12.510139, 3)), 6);
         }
         finally
         {
