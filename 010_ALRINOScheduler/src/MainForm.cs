@@ -690,7 +690,11 @@ namespace ALRINO.Scheduler
 
                         // We have a match
                         Alert2 = (timeCritical ? "Time-critical " : "") + "VOEvent received for " + eventName + " ";
-                        if (!VO.RAExists || !VO.DecExists)
+                        // coordinates in a unit other than degrees count as none
+                        bool hasCoords;
+                        try { hasCoords = VO.RAExists && VO.DecExists; }
+                        catch (SimpleVOEvent.VOEventFormatException) { hasCoords = false; }
+                        if (!hasCoords)
                             {
                             Alert2 += "but it has no coordinate information.";
                             ShowTrayBalloon(c_BalloonAlertTitle, Alert2, ToolTipIcon.Info);

@@ -74,6 +74,16 @@ public class EventPipelineTests
     }
 
     [Fact]
+    public void EventWithCoordinatesInHoursIsDroppedAndTheTimerGoesOn()
+    {
+        int before = F.Rcvr.ProjectCount();
+        Assert.Contains("role=\"ack\"", F.BrokerSend(F.Rcvr.MakeEvent("SWF", 20, 0).Replace("<Position2D unit=\"deg\">", "<Position2D unit=\"h\">")));
+        F.Rcvr.Tick();
+        Assert.Equal(before, F.Rcvr.ProjectCount());
+        Assert.True(F.Rcvr.TimerEnabled);
+    }
+
+    [Fact]
     public void HeartbeatIsAnsweredWithIamalive()
     {
         string reply = F.BrokerSend("<trn:Transport role=\"iamalive\" version=\"0.1\" xmlns:trn=\"http://www.telescope-networks.org/xml/Transport/v0.1\"><Origin>ivo://test.broker#</Origin></trn:Transport>");
