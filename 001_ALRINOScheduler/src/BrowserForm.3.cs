@@ -509,10 +509,18 @@ namespace ALRINO.Scheduler
 			XR.WhitespaceHandling = WhitespaceHandling.Significant;
 			XR.Read();
 			// This skips the XML declaration and the comment that export writes ahead of
-			// SchedulerData.
+			// SchedulerData. A file that ends without it is refused.
 			while(!(XR.NodeType == XmlNodeType.Element && XR.Name == "SchedulerData"))
-				XR.Read();
-			float Version = float.Parse(XR.GetAttribute("version"));
+				if(!XR.Read())
+				{
+					MessageBox.Show("This file does not contain database level export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					XR.Close();
+					return;
+				}
+			// A missing or unreadable version is refused below as incompatible.
+			float Version;
+			if(!float.TryParse(XR.GetAttribute("version"), out Version))
+				Version = float.NaN;
 			float MyVersion = m_DB.Version;
 			// The file must share the database's whole-number version and must not be newer. For
 			// example, with the database at 1.05, a file at 1.02 is accepted; 2.00 is rejected

@@ -251,10 +251,20 @@ namespace ALRINO.Scheduler
 			xmlFile.WhitespaceHandling = WhitespaceHandling.Significant;
 			xmlFile.Read();
 			// Skip the declaration and the leading comment written by export until the
-			// SchedulerData root is reached.
+			// SchedulerData root is reached. A file that ends without it is refused.
 			while (xmlFile.NodeType != XmlNodeType.Element ||
-				xmlFile.Name != "SchedulerData") xmlFile.Read();
-			float version = float.Parse(xmlFile.GetAttribute("version"));
+				xmlFile.Name != "SchedulerData")
+				if (!xmlFile.Read())
+				{
+					MessageBox.Show("This file does not contain export data.", "Database Import",
+						MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					xmlFile.Close();
+					return;
+				}
+			// A missing or unreadable version is refused below as incompatible.
+			float version;
+			if (!float.TryParse(xmlFile.GetAttribute("version"), out version))
+				version = float.NaN;
 			float dbVersion = m_DB.Version;
 			// The major version must match and the file must not be newer. For a database at 2.10,
 			// a file at 2.05 is accepted, while 2.20 and 1.90 are both refused.
@@ -475,8 +485,18 @@ namespace ALRINO.Scheduler
 			xmlFile.Read();
 
 			while (xmlFile.NodeType != XmlNodeType.Element ||
-				xmlFile.Name != "SchedulerData") xmlFile.Read();
-			float version = float.Parse(xmlFile.GetAttribute("version"));
+				xmlFile.Name != "SchedulerData")
+				if (!xmlFile.Read())
+				{
+					MessageBox.Show("This file does not contain export data.", "Database Import",
+						MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					xmlFile.Close();
+					return;
+				}
+			// A missing or unreadable version is refused below as incompatible.
+			float version;
+			if (!float.TryParse(xmlFile.GetAttribute("version"), out version))
+				version = float.NaN;
 			float dbVersion = m_DB.Version;
 			if (Math.Floor(version) != Math.Floor(dbVersion) || version>dbVersion)
 			{

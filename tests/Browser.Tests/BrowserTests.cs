@@ -579,6 +579,24 @@ namespace Browser.Tests
 			Assert.Equal(3, Check.Plans().Count);
 		}
 
+		[Fact]
+		public void ImportsRefuseAFileWithoutExportData()
+		{
+			string file = Path.Combine(W.Dir, "other.xml");
+			File.WriteAllText(file, "<?xml version=\"1.0\"?>\n<Settings version=\"2.00\" />\n");
+			BrowserWindow.AnswerButton("Yes");
+			BrowserWindow.AnswerFile(file);
+			Assert.True(W.DoWithin(10000, "mnuImportDatabase_Click"), "the database import hangs");
+			W.Click(W.Node("Galaxies"));
+			BrowserWindow.AnswerFile(file);
+			Assert.True(W.DoWithin(10000, "mnuImport_Click"), "the plan import hangs");
+			ClickTab(1);
+			BrowserWindow.AnswerFile(file);
+			Assert.True(W.DoWithin(10000, "mnuImportProject_Click"), "the project import hangs");
+			Assert.Single(Check.Users());
+			Assert.Single(Check.Plans());
+		}
+
 		/// <summary>
 		/// Data › Import ACP Plan...: in its dialog, Compile... with a file of data/, then Import Plan
 		/// if that is on. The answer to the dialog holds the answering timer, so the file dialog gets a

@@ -147,6 +147,31 @@ namespace Browser.Tests
 			UI(delegate { m.Invoke(Form, new object[] { sender ?? Form, e ?? EventArgs.Empty }); Application.DoEvents(); });
 		}
 
+		/// <summary>
+		/// Calls the handler as Do does, but waits for it only so long: false if it has not returned
+		/// by then, and then it is stopped where it is and the window's thread goes on.
+		/// </summary>
+		public bool DoWithin(int ms, string handler)
+		{
+			MethodInfo m = typeof(BrowserForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+			ManualResetEvent done = new ManualResetEvent(false);
+			Exception err = null;
+			s_Ctx.Post(delegate
+			{
+				try { m.Invoke(Form, new object[] { Form, EventArgs.Empty }); Application.DoEvents(); }
+				catch (Exception e)
+				{
+					if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0) Thread.ResetAbort();
+					else err = e;
+				}
+				done.Set();
+			}, null);
+			bool ended = done.WaitOne(ms);
+			if (!ended) { s_UI.Abort(); done.WaitOne(); }
+			if (err != null) throw new TargetInvocationException(err);
+			return ended;
+		}
+
 		public T Field<T>(string name)
 		{
 			return (T)typeof(BrowserForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
