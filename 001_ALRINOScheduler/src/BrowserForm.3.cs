@@ -677,6 +677,9 @@ namespace ALRINO.Scheduler
             
 			tvDB.CollapseAll();
 			int DeletedPlanCount = m_DB.DeleteCompletedPlans();
+			// The change event of this deletion names no plan, so the tree is reloaded here.
+			tvDB.Nodes.Clear();
+			TreeLoadProjectsAndPlans();
 		}
 
 		private void mnuHelpContents_Click(object sender, System.EventArgs e)

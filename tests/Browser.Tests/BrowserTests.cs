@@ -511,6 +511,7 @@ namespace Browser.Tests
 			BrowserWindow.AnswerButton("Yes");
 			W.Do("mnuDeleteAllCompleted_Click");
 			Assert.Equal(0, Check.Plans().Count);
+			Assert.Null(W.Node("Galaxies", "M31 plan"));
 		}
 
 		[Fact]
