@@ -597,28 +597,35 @@ namespace ALRINO.Scheduler
 				XR.Read();			
 
 			// Loop thru and load the data, oh boy!
-			while(true)
+			// Whatever the file holds, the window is left working: file closed, tree shown, timer on.
+			try
 			{
-				// Each pass reads in one user, and the loop ends at the closing SchedulerData tag.
-				XR.Read();
-				if(XR.NodeType == XmlNodeType.EndElement && XR.Name == "SchedulerData")
+				while(true)
 				{
-					break;
-				}
+					// Each pass reads in one user, and the loop ends at the closing SchedulerData tag.
+					XR.Read();
+					if(XR.NodeType == XmlNodeType.EndElement && XR.Name == "SchedulerData")
+					{
+						break;
+					}
 
-				// The new user is made current before its XML is read in.
-				User U = new User(m_DB);
-				m_DB.CurrentUser = U.ID;
-				U.ImportXml(XR);
-				TabPage TP = new TabPage(U.Name);
-				TP.Tag = U;
-				gpUserPanel.TabPages.Add(TP);
+					// The new user is made current before its XML is read in.
+					User U = new User(m_DB);
+					m_DB.CurrentUser = U.ID;
+					U.ImportXml(XR);
+					TabPage TP = new TabPage(U.Name);
+					TP.Tag = U;
+					gpUserPanel.TabPages.Add(TP);
+				}
 			}
-			XR.Close();
-			TreeLoadProjectsAndPlans();
-			refreshTimer.Enabled = true;
-			Cursor.Current = Cursors.Default;
-			tvDB.EndUpdate();
+			finally
+			{
+				XR.Close();
+				TreeLoadProjectsAndPlans();
+				refreshTimer.Enabled = true;
+				Cursor.Current = Cursors.Default;
+				tvDB.EndUpdate();
+			}
 			MessageBox.Show(this, "Database import successful.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 		}
 

@@ -675,5 +675,16 @@ namespace Browser.Tests
 			Assert.Equal("Lum", ((Image)((Observation)((Plan)Check.Plans()[0]).Observations[0]).Images[0]).Name);
 			Assert.Equal(new[] { "All Observers", "Alice" }, Observers.TabPages.Cast<GroupPanel.TabPage>().Select(t => t.Text));
 		}
+
+		[Fact]
+		public void DatabaseImportThatFailsPartwayLeavesTheWindowWorking()
+		{
+			string file = Export("mnuExportDatabase_Click");
+			File.WriteAllText(file, File.ReadAllText(file).Replace("</User>", "</User><Project />"));
+			BrowserWindow.AnswerButton("Yes");
+			Assert.ThrowsAny<Exception>(() => Import("mnuImportDatabase_Click", file));
+			Assert.True(W.Field<Timer>("refreshTimer").Enabled);
+			using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }   // closed
+		}
 	}
 }
