@@ -188,7 +188,7 @@ namespace ALRINO.Scheduler
     private void gpUserPanel_AfterLabelEdit(object sender, System.Windows.Forms.LabelEditEventArgs e)
     {
       User u = (User)gpUserPanel.SelectedTab.Tag;
-      if (e.Label == "")
+      if (e.Label.Trim() == "")
       {
         UserBalloon("The name cannot be empty. Try again.",
           "Renaming an Observer", System.Drawing.SystemIcons.Exclamation);

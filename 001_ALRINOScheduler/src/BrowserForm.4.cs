@@ -517,12 +517,16 @@ namespace ALRINO.Scheduler
 					xmlFile.Name == "SchedulerData") break;
 
 				// Only Project elements are accepted here. Projects imported before a mismatch
-				// remain in the database and the tree.
+				// remain in the database and the tree, and no success is reported.
 				if(xmlFile.Name != "Project")
 				{
 					MessageBox.Show("This file does not contain Project export data.", "Database Import",
 						MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					break;
+					xmlFile.Close();
+					refreshTimer.Enabled = true;
+					Cursor.Current = Cursors.Default;
+					tvDB.EndUpdate();
+					return;
 				}
 				Project prjData = m_DB.AddNewProject();
 				TreeNode newNode = tvDB.Nodes.Add(prjData.Name);
