@@ -18,8 +18,9 @@ namespace ALRINO.Scheduler
     {
         #region Methods
 		/// <summary>
-		/// Docking follows Controls.Add order, so tabBrowse (Fill) must stay added before the
-		/// edge-docked bar, panel and status bar.
+		/// Docking follows Controls.Add order, last added first. blockerBar1 is added first, so it
+		/// docks last, over the top of tabBrowse (Fill): it hides the tab buttons, as the code alone
+		/// chooses the page, and each page's content starts below it.
 		/// </summary>
 		private void InitializeComponent() 
 		{
