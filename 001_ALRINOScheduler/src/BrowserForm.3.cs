@@ -684,9 +684,12 @@ namespace ALRINO.Scheduler
             
 			tvDB.CollapseAll();
 			int DeletedPlanCount = m_DB.DeleteCompletedPlans();
-			// The change event of this deletion names no plan, so the tree is reloaded here.
+			// The change event of this deletion names no plan, so the tree is reloaded here, and
+			// the page of what was selected goes with its node.
 			tvDB.Nodes.Clear();
 			TreeLoadProjectsAndPlans();
+			tabBrowse.SelectedIndex = 0;
+			blockerBar1.Title = "ACP Scheduler";
 		}
 
 		private void mnuHelpContents_Click(object sender, System.EventArgs e)

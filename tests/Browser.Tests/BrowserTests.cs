@@ -512,6 +512,7 @@ namespace Browser.Tests
 			W.Do("mnuDeleteAllCompleted_Click");
 			Assert.Equal(0, Check.Plans().Count);
 			Assert.Null(W.Node("Galaxies", "M31 plan"));
+			Assert.Equal(0, Page);
 		}
 
 		[Fact]
