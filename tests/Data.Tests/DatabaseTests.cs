@@ -102,94 +102,94 @@ public class DatabaseTests : IDisposable
         Assert.Equal(plan.ID, args.ID);
     }
 
-	[Fact]
-	public void NoObservationToAcquireIsNullAndLeavesTheCommandFree()
-	{
-		NewObservation(out Project project, out Plan plan);
-		Assert.Null(m_DB.ObservationToAcquire);
-		Assert.Equal(1, Count("Observation"));
-	}
+    [Fact]
+    public void NoObservationToAcquireIsNullAndLeavesTheCommandFree()
+    {
+        NewObservation(out Project project, out Plan plan);
+        Assert.Null(m_DB.ObservationToAcquire);
+        Assert.Equal(1, Count("Observation"));
+    }
 
-	[Fact]
-	public void EmptyNamesComeBackFromExportAndImport()
-	{
-		Observation observation = NewObservation(out Project project, out Plan plan);
-		Image image = m_DB.AddNewImage(observation.ID);
-		image.Name = "";
-		image.Filter = "V";
-		image.Update(false);
-		observation.Name = "";
-		observation.Update(false);
-		plan.Name = "";
-		plan.Update(false);
-		project.Name = "";
-		project.Update();
-		User user = m_DB.User(m_DB.CurrentUser);
-		user.Name = "";
-		user.Update();
+    [Fact]
+    public void EmptyNamesComeBackFromExportAndImport()
+    {
+        Observation observation = NewObservation(out Project project, out Plan plan);
+        Image image = m_DB.AddNewImage(observation.ID);
+        image.Name = "";
+        image.Filter = "V";
+        image.Update(false);
+        observation.Name = "";
+        observation.Update(false);
+        plan.Name = "";
+        plan.Update(false);
+        project.Name = "";
+        project.Update();
+        User user = m_DB.User(m_DB.CurrentUser);
+        user.Name = "";
+        user.Update();
 
-		// Written and read back as the Browser's database export and import do.
-		StringWriter text = new StringWriter();
-		XmlTextWriter writer = new XmlTextWriter(text);
-		writer.Formatting = Formatting.Indented;
-		user.ExportXml(writer);
-		writer.Flush();
-		XmlTextReader reader = new XmlTextReader(new StringReader(text.ToString()));
-		reader.WhitespaceHandling = WhitespaceHandling.Significant;
-		reader.Read();
-		User copy = new User(m_DB);
-		m_DB.CurrentUser = copy.ID;
-		copy.ImportXml(reader);
+        // Written and read back as the Browser's database export and import do.
+        StringWriter text = new StringWriter();
+        XmlTextWriter writer = new XmlTextWriter(text);
+        writer.Formatting = Formatting.Indented;
+        user.ExportXml(writer);
+        writer.Flush();
+        XmlTextReader reader = new XmlTextReader(new StringReader(text.ToString()));
+        reader.WhitespaceHandling = WhitespaceHandling.Significant;
+        reader.Read();
+        User copy = new User(m_DB);
+        m_DB.CurrentUser = copy.ID;
+        copy.ImportXml(reader);
 
-		copy.Refresh();
-		Assert.Equal("", copy.Name);
-		Project copyProject = (Project)Assert.Single(m_DB.Projects());
-		Assert.Equal("", copyProject.Name);
-		Plan copyPlan = (Plan)Assert.Single(copyProject.Plans);
-		Assert.Equal("", copyPlan.Name);
-		Observation copyObservation = (Observation)Assert.Single(copyPlan.Observations);
-		Assert.Equal("", copyObservation.Name);
-		Image copyImage = (Image)Assert.Single(copyObservation.Images);
-		Assert.Equal("", copyImage.Name);
-		Assert.Equal("V", copyImage.Filter);
-	}
+        copy.Refresh();
+        Assert.Equal("", copy.Name);
+        Project copyProject = (Project)Assert.Single(m_DB.Projects());
+        Assert.Equal("", copyProject.Name);
+        Plan copyPlan = (Plan)Assert.Single(copyProject.Plans);
+        Assert.Equal("", copyPlan.Name);
+        Observation copyObservation = (Observation)Assert.Single(copyPlan.Observations);
+        Assert.Equal("", copyObservation.Name);
+        Image copyImage = (Image)Assert.Single(copyObservation.Images);
+        Assert.Equal("", copyImage.Name);
+        Assert.Equal("V", copyImage.Filter);
+    }
 
-	[Fact]
-	public void FractionsAreSavedUnderACommaCulture()
-	{
-		Observation observation = NewObservation(out Project project, out Plan plan);
-		Image image = m_DB.AddNewImage(observation.ID);
-		CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-		Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-		try
-		{
-			plan.Priority = 1.5;
-			plan.Update(false);
-			observation.RA = 12.5;
-			observation.Dec = -30.25;
-			observation.PA = 1.5;
-			Constraint moon = observation.Constraints["MoonAvoid"];
-			moon.ParamValue[0] = 30.5;
-			moon.ParamValue[1] = 2.5;
-			observation.Update(false);
-			moon.ParamValue[0] = 40.5;
-			observation.Update(false);
-			image.ExposureInterval = 1.5f;
-			image.LimitingMagnitude = 15.5f;
-			image.Dither = 0.5f;
-			image.Update(false);
-		}
-		finally
-		{
-			Thread.CurrentThread.CurrentCulture = culture;
-		}
+    [Fact]
+    public void FractionsAreSavedUnderACommaCulture()
+    {
+        Observation observation = NewObservation(out Project project, out Plan plan);
+        Image image = m_DB.AddNewImage(observation.ID);
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            plan.Priority = 1.5;
+            plan.Update(false);
+            observation.RA = 12.5;
+            observation.Dec = -30.25;
+            observation.PA = 1.5;
+            Constraint moon = observation.Constraints["MoonAvoid"];
+            moon.ParamValue[0] = 30.5;
+            moon.ParamValue[1] = 2.5;
+            observation.Update(false);
+            moon.ParamValue[0] = 40.5;
+            observation.Update(false);
+            image.ExposureInterval = 1.5f;
+            image.LimitingMagnitude = 15.5f;
+            image.Dither = 0.5f;
+            image.Update(false);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
 
-		plan.Refresh();
-		observation.Refresh();
-		image.Refresh();
-		Assert.Equal(1.5, plan.Priority);
-		Assert.Equal(new[] { 12.5, -30.25, 1.5 }, new[] { observation.RA, observation.Dec, observation.PA });
-		Assert.Equal(new object[] { 40.5, 2.5 }, observation.Constraints["MoonAvoid"].ParamValue);
-		Assert.Equal(new[] { 1.5f, 15.5f, 0.5f }, new[] { image.ExposureInterval, image.LimitingMagnitude, image.Dither });
-	}
+        plan.Refresh();
+        observation.Refresh();
+        image.Refresh();
+        Assert.Equal(1.5, plan.Priority);
+        Assert.Equal(new[] { 12.5, -30.25, 1.5 }, new[] { observation.RA, observation.Dec, observation.PA });
+        Assert.Equal(new object[] { 40.5, 2.5 }, observation.Constraints["MoonAvoid"].ParamValue);
+        Assert.Equal(new[] { 1.5f, 15.5f, 0.5f }, new[] { image.ExposureInterval, image.LimitingMagnitude, image.Dither });
+    }
 }
