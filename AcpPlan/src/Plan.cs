@@ -462,22 +462,21 @@ namespace ALRINO.ACP
 			m_Targets.Clear();
 			if (_Result) 
 			{
-				IEnumerator obj = ((IEnumerable)NewLateBinding.LateGet(m_Plan, null, "Targets", new object[0], null, null, null)).GetEnumerator();
+				IEnumerator enumerator = ((IEnumerable)NewLateBinding.LateGet(m_Plan, null, "Targets", new object[0], null, null, null)).GetEnumerator();
 				try
 				{
-					while (obj.MoveNext())
+					while (enumerator.MoveNext())
 					{
 						// GetObjectValue copies a boxed value type so each Target keeps its own
 						// copy; COM objects pass through unchanged.
-						object i = RuntimeHelpers.GetObjectValue(obj.Current);
-						m_Targets.Add(new Target(i));
+						m_Targets.Add(new Target(RuntimeHelpers.GetObjectValue(enumerator.Current)));
 					}
 				}
 				finally
 				{
 					// Disposes the enumerator as foreach would, even when a Target constructor
 					// throws partway through. The targets added before the throw stay in the list.
-					IDisposable _Disposable = obj as IDisposable;
+					IDisposable _Disposable = enumerator as IDisposable;
 					if (_Disposable != null)
 					{
 						_Disposable.Dispose();
