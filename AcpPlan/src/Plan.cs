@@ -65,9 +65,6 @@ namespace ALRINO.ACP
 			// Slot 0 carries the FakeUtil and slot 2 the user; the other slots are passed as
 			// given.
 			object[] _Args = {m_Util, null, User, false, null};
-			// This is the same array reference, so values the call writes back are read through
-			// it.
-			object[] _ArgsWrapper = _Args;
 			// true marks the slots whose values may be copied back. The checks below read these
 			// flags after the call.
 			bool[] _CopyBack = {true, false, true, false, false};
@@ -77,12 +74,12 @@ namespace ALRINO.ACP
 			{
 				// Throws if the plan object leaves something in slot 0 that cannot convert to
 				// FakeUtil.
-				m_Util = (FakeUtil)Conversions.ChangeType(_ArgsWrapper[0], typeof(FakeUtil));
+				m_Util = (FakeUtil)Conversions.ChangeType(_Args[0], typeof(FakeUtil));
 			}
 			
 			if (_CopyBack[2]) 
 			{
-				User = (string)Conversions.ChangeType(_ArgsWrapper[2], typeof(string));
+				User = (string)Conversions.ChangeType(_Args[2], typeof(string));
 			}
 		}
 
@@ -448,13 +445,12 @@ namespace ALRINO.ACP
 		public bool Read(string File)
 		{
 			object[] _File = {File};
-			object[] _FileWrapper = _File;
 			bool[] _CopyBack = {true};
 			// Read returns a value, so it is invoked through LateGet rather than LateCall.
 			bool _Result = Conversions.ToBoolean(NewLateBinding.LateGet(m_Plan, null, "Read", _File, null, null, _CopyBack));
 			if (_CopyBack[0]) 
 			{
-				File = (string)Conversions.ChangeType(_FileWrapper[0], typeof(string));
+				File = (string)Conversions.ChangeType(_File[0], typeof(string));
 			}
 			
 			// Targets are gathered only when Read succeeds. Those of an earlier Read are dropped
