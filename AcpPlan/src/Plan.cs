@@ -289,9 +289,8 @@ namespace ALRINO.ACP
 					// These calls keep the Visual Basic Err state in step. Any read failure yields
 					// DateTime.MinValue, which callers must test for.
 					ProjectData.SetProjectError(ex);
-					DateTime _Default = DateTime.MinValue;
 					ProjectData.ClearProjectError();
-					return _Default;
+					return DateTime.MinValue;
 				}
 			}
 			set
