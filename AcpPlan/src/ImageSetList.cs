@@ -23,8 +23,7 @@ namespace ALRINO.ACP
 		/// </summary>
 		public void Add(object newItem)
 		{
-			ImageSet _Temp = new ImageSet(newItem);
-			m_Images.Add(_Temp);
+			m_Images.Add(new ImageSet(newItem));
 		}
 
 
