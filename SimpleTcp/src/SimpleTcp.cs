@@ -63,7 +63,7 @@ namespace ALRINO.Network
             _Disposing = false;
             _DoingReconn = false;
             _LogHdlr = new Logger(ConsoleLogger);
-            _NotifHdlr = new Notifier(NullNotifier);
+            _NotifHdlr = new Notifier(ConsoleNotifier);
             _DebugLog = false;
             // The retry wait is kept in milliseconds, because it is passed directly to
             // Thread.Sleep.
@@ -96,7 +96,7 @@ namespace ALRINO.Network
         /// Default Notification method
         /// </summary>
         /// <param name="msg"></param>
-        void NullNotifier(string msg, NotifierMessageType type)
+        void ConsoleNotifier(string msg, NotifierMessageType type)
         {
             Console.WriteLine("[" + type.ToString() + "]" + msg);
         }
