@@ -423,7 +423,7 @@ namespace ALRINO.Scheduler
             String eventName = "";
             String filterMessage = "";
             String signerId = "";
-            String Alert2 = "";
+            String eventAlert = "";
             bool timeCritical = false;
             ToolTipIcon filterIcon = ToolTipIcon.Info;
 
@@ -689,16 +689,16 @@ namespace ALRINO.Scheduler
                             }
 
                         // We have a match
-                        Alert2 = (timeCritical ? "Time-critical " : "") + "VOEvent received for " + eventName + " ";
+                        eventAlert = (timeCritical ? "Time-critical " : "") + "VOEvent received for " + eventName + " ";
                         // coordinates in a unit other than degrees count as none
                         bool hasCoords;
                         try { hasCoords = VO.RAExists && VO.DecExists; }
                         catch (SimpleVOEvent.VOEventFormatException) { hasCoords = false; }
                         if (!hasCoords)
                             {
-                            Alert2 += "but it has no coordinate information.";
-                            ShowTrayBalloon(c_BalloonAlertTitle, Alert2, ToolTipIcon.Info);
-                            Logger.Log(Alert2, LogLevel.Verbose);
+                            eventAlert += "but it has no coordinate information.";
+                            ShowTrayBalloon(c_BalloonAlertTitle, eventAlert, ToolTipIcon.Info);
+                            Logger.Log(eventAlert, LogLevel.Verbose);
 
                             // Restore the timer so this procedure will run again
                             tmrAlert.Enabled = true;
@@ -710,9 +710,9 @@ namespace ALRINO.Scheduler
                             TimeSpan alertAge = c_Sch.ClockUtcNow - VO.ObsDateTime;
                             if (alertAge.TotalMinutes > c_Conf.MaximumAge)
                                 {
-                                Alert2 += "but it is too old.";
-                                ShowTrayBalloon(c_BalloonAlertTitle, Alert2, ToolTipIcon.Info);
-                                Logger.Log(Alert2, LogLevel.Verbose);
+                                eventAlert += "but it is too old.";
+                                ShowTrayBalloon(c_BalloonAlertTitle, eventAlert, ToolTipIcon.Info);
+                                Logger.Log(eventAlert, LogLevel.Verbose);
 
                                 // Restore the timer so this procedure will run again
                                 tmrAlert.Enabled = true;
@@ -729,13 +729,13 @@ namespace ALRINO.Scheduler
                             c_LastVOTemplate = templateName;
                             c_LastVOTimeCrit = timeCritical;
 
-                            Alert2 += "but it is not yet observable.";
-                            ShowTrayBalloon(c_BalloonAlertTitle, Alert2, ToolTipIcon.Info);
+                            eventAlert += "but it is not yet observable.";
+                            ShowTrayBalloon(c_BalloonAlertTitle, eventAlert, ToolTipIcon.Info);
 
                             if (c_Conf.EnableEmailAlerts)
-                                c_Sch.SendEmail(c_BalloonAlertTitle, Alert2);
+                                c_Sch.SendEmail(c_BalloonAlertTitle, eventAlert);
 
-                            Logger.Log(Alert2, LogLevel.Verbose);
+                            Logger.Log(eventAlert, LogLevel.Verbose);
 
                             // Restore the timer so this procedure will run again
                             tmrAlert.Enabled = true;
@@ -752,20 +752,20 @@ namespace ALRINO.Scheduler
                 // a new event that got this far is processed right away, otherwise check the pending one
                 if ((VO == null) && (c_LastVO != null))
                     {
-                    Alert2 = "Old time-critical alert for " + c_LastVOName + " ";
+                    eventAlert = "Old time-critical alert for " + c_LastVOName + " ";
                     if (c_LastVO.ObsDateTimeExists)
                         {
                         if ((c_Sch.ClockUtcNow - c_LastVO.ObsDateTime).TotalMinutes > c_Conf.MaximumAge)
                             {
-                            Alert2 += "has become too old.";
-                            ShowTrayBalloon(c_BalloonAlertTitle, Alert2, ToolTipIcon.Info);
+                            eventAlert += "has become too old.";
+                            ShowTrayBalloon(c_BalloonAlertTitle, eventAlert, ToolTipIcon.Info);
 
                             if (c_Conf.EnableEmailAlerts)
-                                c_Sch.SendEmail(c_BalloonAlertTitle, Alert2);
+                                c_Sch.SendEmail(c_BalloonAlertTitle, eventAlert);
 
                             c_LastVO = null;
                             c_LastXml = "";
-                            Logger.Log(Alert2, LogLevel.Verbose);
+                            Logger.Log(eventAlert, LogLevel.Verbose);
 
                             // Restore the timer so this procedure will run again
                             tmrAlert.Enabled = true;
@@ -779,7 +779,7 @@ namespace ALRINO.Scheduler
                         tmrAlert.Enabled = true;
                         return;
                         }
-                    Alert2 += "has become observable";
+                    eventAlert += "has become observable";
                     }
 
                 if (VO == null)
@@ -805,12 +805,12 @@ namespace ALRINO.Scheduler
                 // warn if scheduler not running
                 if (!c_Sch.DispatcherEnabled)
                     {
-                    String Alert3 = eventName + " is observable but the scheduler is disabled! Will still schedule observations.";
+                    String Alert = eventName + " is observable but the scheduler is disabled! Will still schedule observations.";
 
                     if (c_Conf.EnableEmailAlerts)
-                        c_Sch.SendEmail(c_BalloonAlertTitle, Alert3);
+                        c_Sch.SendEmail(c_BalloonAlertTitle, Alert);
 
-                    Logger.Log(Alert3, LogLevel.Brief);
+                    Logger.Log(Alert, LogLevel.Brief);
                     }
 
                 // cancel old observable time crit so we don't also induce spurious double alerts
@@ -896,14 +896,14 @@ namespace ALRINO.Scheduler
                         }
 
                     P.Update();
-                    Alert2 += "- Scheduling observations!";
-                    c_Sch.PopTrayBalloon(c_BalloonAlertTitle, Alert2, ToolTipIcon.Info);
+                    eventAlert += "- Scheduling observations!";
+                    c_Sch.PopTrayBalloon(c_BalloonAlertTitle, eventAlert, ToolTipIcon.Info);
 
                     if (c_Conf.EnableEmailAlerts)
-                        c_Sch.SendEmail(c_BalloonAlertTitle, Alert2, P.ContactEmail);
+                        c_Sch.SendEmail(c_BalloonAlertTitle, eventAlert, P.ContactEmail);
 
-                    Logger.Log(Alert2, LogLevel.Brief);
-                    c_Sch.Log(Alert2);
+                    Logger.Log(eventAlert, LogLevel.Brief);
+                    c_Sch.Log(eventAlert);
 
                     // save the event message to disk so remote clients can see it when they get our rtml
                     try
@@ -924,12 +924,12 @@ namespace ALRINO.Scheduler
                         {
                         c_DB.RollbackTransaction();          // get out of the catch clause with clean db
                         c_DB.DeleteProject(P);         // immediately clean up the cruft
-                        Alert2 = "Failed to cache VOEvent message: " + wx.Message;
-                        Logger.Log(Alert2, LogLevel.Brief);
-                        ShowTrayBalloon(c_BalloonAlertTitle, Alert2, ToolTipIcon.Error);
+                        eventAlert = "Failed to cache VOEvent message: " + wx.Message;
+                        Logger.Log(eventAlert, LogLevel.Brief);
+                        ShowTrayBalloon(c_BalloonAlertTitle, eventAlert, ToolTipIcon.Error);
 
                         if (c_Conf.EnableEmailAlerts)
-                            c_Sch.SendEmail(c_BalloonAlertTitle, Alert2);
+                            c_Sch.SendEmail(c_BalloonAlertTitle, eventAlert);
 
                         // Restore the timer so this procedure will run again
                         tmrAlert.Enabled = true;
