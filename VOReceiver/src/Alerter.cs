@@ -402,8 +402,7 @@ namespace ALRINO.Scheduler
             // JD2451544.5 is January 1, 2000 @ 00:00UT
             // There are 8.64e11 Ticks per day
             double d = (double)dt.Ticks - 630822816000000000;
-            double res = 2451544.5 + d / 8.64e11;
-            return res;
+            return 2451544.5 + d / 8.64e11;
         }
 
         private void ShowTrayBalloon( string message, ToolTipIcon icon )

@@ -1573,9 +1573,8 @@ namespace ALRINO.Scheduler
         //================================== _sphDist ==================================
         double _sphDist(double a1, double d1, double a2, double d2)
             {
-            double a, c, result;
+            double a, c;
             double degRad = DEGRAD;
-            double tmp;
 
             // Convert from spherical to Cartesian coordinates.
 
@@ -1595,10 +1594,8 @@ namespace ALRINO.Scheduler
                 c += a * a;
                 }
             c = c / 4.0;
-            tmp = 1.0 - c;
 
-            result = RADDEG * 2.0 * Math.Atan2(Math.Sqrt(c), Math.Sqrt(Math.Max(0.0, tmp)));
-            return result;
+            return RADDEG * 2.0 * Math.Atan2(Math.Sqrt(c), Math.Sqrt(Math.Max(0.0, 1.0 - c)));
             }
 
         //================================== OpenHelp ==================================

@@ -297,7 +297,7 @@ namespace ALRINO.Scheduler
 				// Empty strings and NaN numbers count as unset; in that case the user is warned
 				// and Disabled is stored instead of the requested mode, so the grid shows the
 				// request as refused.
-				if ((int)value != (int)Alerter.AlerterMode.Disabled)
+				if (value != Alerter.AlerterMode.Disabled)
 				{
 					if ( AuthorName == "" || AuthorEmail == "" || AuthorOrganization == "" ||
 						Double.IsNaN(ScopeAperture) || Double.IsNaN(ScopeFocalLength) ||
