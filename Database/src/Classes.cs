@@ -610,7 +610,7 @@ namespace ALRINO.Scheduler
 			// Up to 10 attempts, 500 ms apart, so a read that keeps failing blocks the caller for
 			// about 5 seconds before the final exception. A failure anywhere in the try, reader
 			// included, sends control to a retry.
-			for (n=0; n<10; n++)
+			for (n=0; n<Database.RETRY_COUNT; n++)
 			{
 				try
 				{
@@ -643,7 +643,7 @@ namespace ALRINO.Scheduler
 					if (D != null) D.Close();
 					D = null;
 
-					System.Threading.Thread.Sleep(500);
+					System.Threading.Thread.Sleep(Database.RETRY_DELAY);
 
 					continue; // retry
 				}
