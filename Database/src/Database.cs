@@ -592,8 +592,7 @@ namespace ALRINO.Scheduler
 			m_CMD.CommandText = "SELECT  Max(ID) AS NewID FROM " + table + ";";
 			int NewID = (int)SafeExecuteScalar(m_CMD);
 			m_CMD.CommandText = "SELECT * FROM " + table + " WHERE ID = " + NewID + ";";
-			OleDbDataReader rdr = SafeReadOneRow(m_CMD);
-			return rdr;
+			return SafeReadOneRow(m_CMD);
 		}
 
 		/// <summary>
@@ -610,8 +609,7 @@ namespace ALRINO.Scheduler
 			if (count > 0)
 			{
 				m_CMD.CommandText = "SELECT  Max(Sequence) + 1 AS NxtSeq FROM " + Table + " WHERE " + Parent + "ID = " + ParentID + " GROUP BY " + Parent + "ID;";
-				int NextSequence = (int)SafeExecuteScalar(m_CMD);
-				return NextSequence;
+				return (int)SafeExecuteScalar(m_CMD);
 			}
 			else
 				return 0;
@@ -619,8 +617,7 @@ namespace ALRINO.Scheduler
 
 		public User AddNewUser()
 		{
-			User NewObj = new User(this);
-			return NewObj;
+			return new User(this);
 		}
 		public Project AddNewProject()
 		{
@@ -1189,8 +1186,7 @@ namespace ALRINO.Scheduler
 			{
 				try
 				{
-					Object retval = C.ExecuteScalar();
-					return retval;
+					return C.ExecuteScalar();
 				}
 				catch(Exception e)
 				{
@@ -1208,8 +1204,7 @@ namespace ALRINO.Scheduler
 			{
 				try
 				{
-					int retval = C.ExecuteNonQuery();
-					return retval;
+					return C.ExecuteNonQuery();
 				}
 				catch(Exception e)
 				{
