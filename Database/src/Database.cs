@@ -1283,10 +1283,10 @@ namespace ALRINO.Scheduler
 			string[] CDefs = ColumnDefs.Split(',');
 			foreach (string ColumnDef in CDefs)
 			{
-				string[] AA = ColumnDef.Split('=');
+				string[] NameAndType = ColumnDef.Split('=');
 				string query = "ALTER TABLE " + ConstraintTableName + " ADD COLUMN "
-					+ AA[0].Trim() + " ";
-				string type = AA[1].Trim().ToLower();
+					+ NameAndType[0].Trim() + " ";
+				string type = NameAndType[1].Trim().ToLower();
 				int size = 50, size_paren_start, size_paren_end;
 				size_paren_start = type.IndexOf('(');
 				if (size_paren_start != -1)
