@@ -328,20 +328,20 @@ namespace ALRINO.Scheduler
 							tvDB.EndUpdate();
 							return;
 						}
-						Observation obsData2 = m_DB.AddNewObservation(((Plan)m_SelectedNode.Tag).ID);
-						newNode = m_SelectedNode.Nodes.Add(obsData2.Name);
-						newNode.Tag = obsData2;
+						Observation observation = m_DB.AddNewObservation(((Plan)m_SelectedNode.Tag).ID);
+						newNode = m_SelectedNode.Nodes.Add(observation.Name);
+						newNode.Tag = observation;
 						// The Sequence is read before ImportXml so it can be restored afterwards.
-						short sequence = obsData2.Sequence;
-						obsData2.ImportXml(xmlFile);
+						short sequence = observation.Sequence;
+						observation.ImportXml(xmlFile);
 						// The imported data overwrites the Sequence given to the new record, so
 						// the saved value is put back and the import is appended after the
 						// existing siblings rather than taking the exported position.
-						obsData2.Sequence = sequence;
-						obsData2.Update(true);
-						newNode.Text = obsData2.Name;
+						observation.Sequence = sequence;
+						observation.Update(true);
+						newNode.Text = observation.Name;
 						SetObservationIcon(newNode);
-						ArrayList images = obsData2.Images;
+						ArrayList images = observation.Images;
 						foreach (Image imageData in images)
 						{
 							TreeNode newImageNode = newNode.Nodes.Add(imageData.Name);
@@ -360,16 +360,16 @@ namespace ALRINO.Scheduler
 							tvDB.EndUpdate();
 							return;
 						}
-						Image imageData2 = m_DB.AddNewImage(((Observation)m_SelectedNode.Tag).ID);
-						newNode = m_SelectedNode.Nodes.Add(imageData2.Name);
-						newNode.Tag = imageData2;
-						short seq = imageData2.Sequence;
-						imageData2.ImportXml(xmlFile);
+						Image image = m_DB.AddNewImage(((Observation)m_SelectedNode.Tag).ID);
+						newNode = m_SelectedNode.Nodes.Add(image.Name);
+						newNode.Tag = image;
+						short seq = image.Sequence;
+						image.ImportXml(xmlFile);
 						// As with observations, the new record keeps its own Sequence so it lands
 						// at the end of the selected observation's ImageSets.
-						imageData2.Sequence = seq;
-						imageData2.Update(true);
-						newNode.Text = imageData2.Name;
+						image.Sequence = seq;
+						image.Update(true);
+						newNode.Text = image.Name;
 						SetImageIcon(newNode);
 						break;
 				}

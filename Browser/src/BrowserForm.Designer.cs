@@ -26,7 +26,7 @@ namespace ALRINO.Scheduler
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BrowserForm));
-			ALRINO.Scheduler.Controls.TabPageCollection gpUserPanel2 = new ALRINO.Scheduler.Controls.TabPageCollection();
+			ALRINO.Scheduler.Controls.TabPageCollection userTabPages = new ALRINO.Scheduler.Controls.TabPageCollection();
 			this.mnuMain = new System.Windows.Forms.MainMenu(this.components);
 			this.mnuData = new System.Windows.Forms.MenuItem();
 			this.mnuImportAcpPlan = new System.Windows.Forms.MenuItem();
@@ -1820,7 +1820,7 @@ namespace ALRINO.Scheduler
 			this.gpUserPanel.Size = new System.Drawing.Size(230, 537);
 			this.gpUserPanel.TabHeight = 20;
 			this.gpUserPanel.TabIndex = 7;
-			this.gpUserPanel.TabPages = gpUserPanel2;
+			this.gpUserPanel.TabPages = userTabPages;
 			this.gpUserPanel.TransparentColor = System.Drawing.Color.Magenta;
 			this.gpUserPanel.UpImage = ((System.Drawing.Image)(resources.GetObject("gpUserPanel.UpImage")));
 			this.gpUserPanel.TabPageMouseDown += new System.Windows.Forms.MouseEventHandler(this.gpUserPanel_TabPageMouseDown);

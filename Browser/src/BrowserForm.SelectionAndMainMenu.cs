@@ -385,29 +385,29 @@ namespace ALRINO.Scheduler
 			else
 			{
 				NodeType NT = GetNodeType(TN);
-				string TN2 = "";
+				string tip = "";
 				switch(NT)
 				{
 					case NodeType.Root:
-						TN2 = "";
+						tip = "";
 						break;
 					case NodeType.Project:
-						TN2 = ((Project)TN.Tag).Description;
+						tip = ((Project)TN.Tag).Description;
 						break;
 					case NodeType.Plan:
-						TN2 = ((Plan)TN.Tag).Description;
+						tip = ((Plan)TN.Tag).Description;
 						break;
 					case NodeType.Observation:
-						TN2 = ((Observation)TN.Tag).Description;
+						tip = ((Observation)TN.Tag).Description;
 						break;
 					case NodeType.ImageSet:
-						TN2 = ((Image)TN.Tag).Description;
+						tip = ((Image)TN.Tag).Description;
 						break;
 				}
 				// The tip is set only when the text changes, so moving within one node does not
 				// reset it on every mouse move.
-				if(TN2 != tipTreeInfo.GetToolTip(tvDB))
-					tipTreeInfo.SetToolTip(tvDB, TN2);
+				if(tip != tipTreeInfo.GetToolTip(tvDB))
+					tipTreeInfo.SetToolTip(tvDB, tip);
 			}
 		}
 

@@ -697,11 +697,11 @@ namespace ALRINO.Scheduler
 
         private void SetObservationLabel(TreeNode N)
         {
-			Observation image = (Observation)N.Tag;
-			if (image.SetCount > 1)
-				N.Text = image.Name + " (" + image.SetCount + ")";
+			Observation observation = (Observation)N.Tag;
+			if (observation.SetCount > 1)
+				N.Text = observation.Name + " (" + observation.SetCount + ")";
 			else
-				N.Text = image.Name;
+				N.Text = observation.Name;
         }
 
         private void SetImageIcon(TreeNode N)
