@@ -655,8 +655,7 @@ namespace ALRINO.Scheduler
 			fldBrowse.ShowNewFolderButton = true;
 			fldBrowse.RootFolder = Environment.SpecialFolder.Desktop;
 			fldBrowse.SelectedPath = m_LastFolder;
-			DialogResult dr = fldBrowse.ShowDialog(this);
-			if (dr != DialogResult.OK) return "-";
+			if (fldBrowse.ShowDialog(this) != DialogResult.OK) return "-";
 			m_LastFolder = fldBrowse.SelectedPath;
 			// The chosen folder is stored in the profile so the next browse starts there.
 			m_Profile.SetValue("browser", "last folder", m_LastFolder);

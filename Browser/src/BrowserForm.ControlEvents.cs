@@ -343,7 +343,7 @@ namespace ALRINO.Scheduler
             switch (c.ParamTypeString[0])
             {
               case "True/False":
-                ((object[])c.ParamValue)[0] = (bool)true;
+                ((object[])c.ParamValue)[0] = true;
                 break;
               case "Sky":
                 ((object[])c.ParamValue)[0] = cbSkyCondition.SelectedValue;
@@ -370,7 +370,7 @@ namespace ALRINO.Scheduler
               switch (c.ParamTypeString[0])
               {
                 case "True/False":
-                  ((object[])c.ParamValue)[1] = (bool)true;
+                  ((object[])c.ParamValue)[1] = true;
                   break;
                 default:
                   try
@@ -413,8 +413,7 @@ namespace ALRINO.Scheduler
       // does.
       if (e.CurrentValue != e.NewValue)
       {
-        EventArgs eA = new EventArgs();
-        MainForm_FieldChanged(sender, eA);
+        MainForm_FieldChanged(sender, new EventArgs());
       }
 
       Constraint c = (Constraint)clbConstraints.Items[e.Index];
@@ -551,8 +550,7 @@ namespace ALRINO.Scheduler
       // The dialog starts at the last folder chosen, and a new choice is saved to the profile so
       // it is used next time.
       fldBrowse.SelectedPath = m_LastFolder;
-      DialogResult res = fldBrowse.ShowDialog();
-      if (res == DialogResult.OK)
+      if (fldBrowse.ShowDialog() == DialogResult.OK)
       {
         txtImageDir.Focus();
         txtImageDir.Text = fldBrowse.SelectedPath;
@@ -582,9 +580,9 @@ namespace ALRINO.Scheduler
           // The bindings are cleared before adding, because binding the same property twice
           // throws. The fields then follow the newly chosen observer.
           txtOrganization.DataBindings.Clear();
-          txtOrganization.DataBindings.Add("Text", (User)newTab.Tag,"Organization");
+          txtOrganization.DataBindings.Add("Text", newTab.Tag,"Organization");
           txtEmail.DataBindings.Clear();
-          txtEmail.DataBindings.Add("Text", (User)newTab.Tag, "Email");
+          txtEmail.DataBindings.Add("Text", newTab.Tag, "Email");
           blockerBar1.Title = "Observer: " + ((User)newTab.Tag).Name;
           tabBrowse.SelectedIndex = 5;
           m_SelectedNode = tvDB.SelectedNode = null; //prevents context menu from appearing

@@ -559,9 +559,8 @@ namespace ALRINO.Scheduler
 
 			// Delete any existing users
 			ArrayList Users = m_DB.Users();
-			foreach(Object o in Users)
+			foreach(User U in Users)
 			{
-				User U = (User)o;
 				// The loop starts at tab 1 to find the tab for this user before the user is
 				// deleted from the database.
 				int User1TabIndex = 1; // Skip the add new user tab

@@ -402,7 +402,7 @@ namespace ALRINO.Scheduler
 				//
 				// Register the remote object with the sponsor which is now responsible for renewing the lease should time expire and initiate garbage collection
 				//
-				m_ChgEvtSponsor.Register((MarshalByRefObject)m_ChgEvtSink);
+				m_ChgEvtSponsor.Register(m_ChgEvtSink);
 			}
 			catch (Exception)
 			{
@@ -426,7 +426,7 @@ namespace ALRINO.Scheduler
 					{
 						m_ISchedulerRemote.OnDatabaseChange -= new DatabaseChangeEventHandler(m_ChgEvtSink.RemotableChangeEvent);
 						m_SchedulerRemoteSponsor.Unregister((MarshalByRefObject)m_ISchedulerRemote);
-						m_ChgEvtSponsor.Unregister((MarshalByRefObject)m_ChgEvtSink);
+						m_ChgEvtSponsor.Unregister(m_ChgEvtSink);
 						m_ISchedulerRemote = null;
 						ChannelServices.UnregisterChannel(m_Channel);
 					}
