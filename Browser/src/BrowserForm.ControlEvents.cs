@@ -584,12 +584,12 @@ namespace ALRINO.Scheduler
           txtEmail.DataBindings.Clear();
           txtEmail.DataBindings.Add("Text", newTab.Tag, "Email");
           blockerBar1.Title = "Observer: " + ((User)newTab.Tag).Name;
-          tabBrowse.SelectedIndex = 5;
+          tabBrowse.SelectedIndex = (int)NodeType.User;
           m_SelectedNode = tvDB.SelectedNode = null; //prevents context menu from appearing
         }
         else
         {
-          tabBrowse.SelectedIndex = 0;
+          tabBrowse.SelectedIndex = (int)NodeType.Root;
           blockerBar1.Title = "ACP Scheduler";
           tvDB.ContextMenu = null;
           gpUserPanel.ContextMenu = null;

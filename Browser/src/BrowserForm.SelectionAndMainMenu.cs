@@ -35,7 +35,7 @@ namespace ALRINO.Scheduler
 
 			if(ClickedNode == null)
 			{
-				tabBrowse.SelectedIndex = 0;
+				tabBrowse.SelectedIndex = (int)NodeType.Root;
 				blockerBar1.Title = "ACP Scheduler";
 				tvDB.ContextMenu = null;
 				gpUserPanel.ContextMenu = null;
@@ -581,7 +581,7 @@ namespace ALRINO.Scheduler
 			gpUserPanel.SelectedIndex = 0;
 			tvDB.Nodes.Clear();
 			gpUserPanel.TabPages[0].AddControl(tvDB);
-			tabBrowse.SelectedIndex = 0;
+			tabBrowse.SelectedIndex = (int)NodeType.Root;
 			blockerBar1.Title = "ACP Scheduler";
 			Refresh();
 
@@ -687,7 +687,7 @@ namespace ALRINO.Scheduler
 			// the page of what was selected goes with its node.
 			tvDB.Nodes.Clear();
 			TreeLoadProjectsAndPlans();
-			tabBrowse.SelectedIndex = 0;
+			tabBrowse.SelectedIndex = (int)NodeType.Root;
 			blockerBar1.Title = "ACP Scheduler";
 		}
 

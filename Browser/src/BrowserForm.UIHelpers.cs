@@ -423,7 +423,7 @@ namespace ALRINO.Scheduler
 				TreeNode treeNode = tvDB.SelectedNode;
 				// The user tab doesn't depend on the tree selection, so a missing node only ends
 				// the lookup for the other tabs.
-				if (treeNode == null && tabBrowse.SelectedIndex != 5) return false;
+				if (treeNode == null && tabBrowse.SelectedIndex != (int)NodeType.User) return false;
 
 				switch (tabBrowse.SelectedIndex)
 				{
@@ -454,7 +454,7 @@ namespace ALRINO.Scheduler
 			{
 				TreeNode treeNode = tvDB.SelectedNode;
 				// With no node selected, setting the value does nothing except on the user tab.
-				if (treeNode == null && tabBrowse.SelectedIndex != 5) return;
+				if (treeNode == null && tabBrowse.SelectedIndex != (int)NodeType.User) return;
 
 				switch (tabBrowse.SelectedIndex)
 				{

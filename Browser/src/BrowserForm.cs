@@ -624,7 +624,7 @@ namespace ALRINO.Scheduler
 				tvDB_MouseDown(this, e);
 			} else {				// It's a project tab node
 				m_SelectedNode.Remove();
-				tabBrowse.SelectedIndex = 0;
+				tabBrowse.SelectedIndex = (int)NodeType.Root;
                 blockerBar1.Title = "ACP Scheduler";
 				tvDB.ContextMenu = null;
 				gpUserPanel.ContextMenu = null;
