@@ -297,13 +297,13 @@ namespace ALRINO.Scheduler
 			tvDB.ValidateLabelEdit += new TreeLE.ValidateLabelEditEventHandler(this.tvDB_ValidateLabelEdit);
 
             // Sky-Conditions Combo box
-			ArrayList arr1 = new ArrayList();
-            arr1.Add(new NameValue("Excellent", 3));
-            arr1.Add(new NameValue("Good", 2));
-            arr1.Add(new NameValue("Fair", 1));
-            arr1.Add(new NameValue("Poor", 0));
-            cbSkyCondition.MaxDropDownItems = arr1.Count;
-            cbSkyCondition.DataSource = arr1;
+			ArrayList skyConditions = new ArrayList();
+            skyConditions.Add(new NameValue("Excellent", 3));
+            skyConditions.Add(new NameValue("Good", 2));
+            skyConditions.Add(new NameValue("Fair", 1));
+            skyConditions.Add(new NameValue("Poor", 0));
+            cbSkyCondition.MaxDropDownItems = skyConditions.Count;
+            cbSkyCondition.DataSource = skyConditions;
             cbSkyCondition.DisplayMember = "Name";
             cbSkyCondition.ValueMember = "Value";
 
@@ -499,8 +499,7 @@ namespace ALRINO.Scheduler
         private void TreeLoadProjectsAndPlans()
         {
 			tvDB.BeginUpdate();
-            ArrayList arr = m_DB.Projects();
-			foreach (Project P in arr)
+			foreach (Project P in m_DB.Projects())
 			{
 				TreeNode node = tvDB.Nodes.Add(P.Name);
 				node.Tag = P;
