@@ -5,7 +5,7 @@ namespace ALRINO.RTML23
   /// <summary>
   /// Who to contact about the requests: name, e-mail and organisation, each optional.
   /// </summary>
-  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Class, "Contact", "", true, false)]
+  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Contact", "", true, false)]
   public class Contact : XmlCommonBase
   {
     protected bool m_IsValidUser;

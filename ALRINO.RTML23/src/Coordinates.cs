@@ -6,7 +6,7 @@ namespace ALRINO.RTML23
 	/// RightAscension and Declination are mandatory; DateTime is optional and only written when
 	/// IsValidDateTime is true.
 	/// </summary>
-	[XmlObjectInfoAttribute( XmlElementGroupType.ElementGroup, XmlElementType.ElementGroup,  "Coordinates","",true,false)]	
+	[XmlObjectInfoAttribute( XmlElementGroupType.Sequence, XmlElementType.Element,  "Coordinates","",true,false)]	
 	public  class Coordinates : XmlCommonBase
 	{
 		#region Variables

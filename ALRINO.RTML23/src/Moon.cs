@@ -6,7 +6,7 @@ namespace ALRINO.RTML23
 	/// Choice group: at most one of Phase, Down or Lorentzian is set, and ChoiceSelectedElement
 	/// names it.
 	/// </summary>
-	[XmlObjectInfoAttribute( XmlElementGroupType.ChoiceGroup, XmlElementType.ElementGroup,  "Moon","",false,false)]	
+	[XmlObjectInfoAttribute( XmlElementGroupType.Choice, XmlElementType.Element,  "Moon","",false,false)]	
 	public  class Moon : XmlCommonBase
 	{
 		#region Variables
@@ -156,7 +156,7 @@ namespace ALRINO.RTML23
 				}
 			}
 		}
-		[ElementInfoChoiceClsOpt(((string)"Moon_Seq"), ((string)""), XmlObjectBase.XmlElementType.XmlSeqObject, typeof(Lorentzian))]	
+		[ElementInfoChoiceClsOpt(((string)"Moon_Seq"), ((string)""), XmlObjectBase.XmlElementType.PseudoElement, typeof(Lorentzian))]	
 		public  Lorentzian Lorentzian
 		{
  			get{ return m_Lorentzian;}

@@ -236,7 +236,7 @@ namespace ALRINO.RTML23
             }
         }
 
-        [ElementInfoSeqClsMnd("Picture_Choice", "", XmlElementType.ComplexType, typeof (ExposureSpec), false)]
+        [ElementInfoSeqClsMnd("Picture_Choice", "", XmlElementType.PseudoElement, typeof (ExposureSpec), false)]
         public ExposureSpec ExposureSpec
         {
             get
@@ -329,7 +329,7 @@ namespace ALRINO.RTML23
             }
         }
 
-        [ElementInfoSeqClsOpt("Picture_ChoiceA", "", XmlElementType.ComplexType, typeof (ExposureOption))]
+        [ElementInfoSeqClsOpt("Picture_ChoiceA", "", XmlElementType.PseudoElement, typeof (ExposureOption))]
         public ExposureOption ExposureOption
         {
             get

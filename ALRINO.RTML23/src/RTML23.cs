@@ -7,7 +7,7 @@ namespace ALRINO.RTML23
   /// One observation request. ID and UserName are mandatory strings that start empty. The other
   /// scalar values carry validity flags and throw on read until set.
   /// </summary>
-  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Class, "Request", "", true, false)]
+  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Request", "", true, false)]
   public class Request : XmlCommonBase
   {
     protected bool m_IsValidBestefforts;
@@ -331,7 +331,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqClsOpt("Schedule", "", XmlObjectBase.XmlElementType.Class, typeof(Schedule))]
+    [ElementInfoSeqClsOpt("Schedule", "", XmlObjectBase.XmlElementType.Element, typeof(Schedule))]
     public Schedule Schedule
     {
       get
@@ -429,7 +429,7 @@ namespace ALRINO.RTML23
     /// There is no setter; callers add to the collection created in Init. Clone fills its copy with
     /// deep copies of each Target.
     /// </summary>
-    [ElementInfoSeqClsCol("Target", "", XmlObjectBase.XmlElementType.Class)]
+    [ElementInfoSeqClsCol("Target", "", XmlObjectBase.XmlElementType.Element)]
     public XmlObjectCollection<Target> Targets
     {
       get
@@ -438,7 +438,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqClsOpt("Correction", "", XmlObjectBase.XmlElementType.Class, typeof(Correction))]
+    [ElementInfoSeqClsOpt("Correction", "", XmlObjectBase.XmlElementType.Element, typeof(Correction))]
     public Correction Correction
     {
       get
@@ -473,7 +473,7 @@ namespace ALRINO.RTML23
   /// <summary>
   /// The East and West hour-angle limits. Both are mandatory and start at 0.
   /// </summary>
-  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Class, "HourAngleRange", "", true, false)]
+  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "HourAngleRange", "", true, false)]
   public class HourAngleRange : XmlCommonBase
   {
     protected float m_East;
@@ -563,7 +563,7 @@ namespace ALRINO.RTML23
   /// A choice between ExposureTime and LimitingMagnitude. Setting one clears the other, and reading
   /// a branch that is not set throws.
   /// </summary>
-  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Pseudo, "Picture_Choice", "", false, false)]
+  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.PseudoElement, "Picture_Choice", "", false, false)]
   public class ExposureSpec : XmlCommonBase
   {
     protected bool m_IsValidExposureTime;
@@ -722,7 +722,7 @@ namespace ALRINO.RTML23
   /// The document root: a version attribute, a mandatory Contact, and the Request collection. Clone
   /// deep-copies the Contact and every Request.
   /// </summary>
-  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Class, "RTML", "", true, false)]
+  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "RTML", "", true, false)]
   public class RTML : XmlCommonBase
   {
     protected Enumerations.RTML_Version m_Version;
@@ -788,7 +788,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqClsMnd("Contact", "", XmlObjectBase.XmlElementType.Class, typeof(Contact), true)]
+    [ElementInfoSeqClsMnd("Contact", "", XmlObjectBase.XmlElementType.Element, typeof(Contact), true)]
     public Contact Contact
     {
       get
@@ -808,7 +808,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqClsCol("Request", "", XmlObjectBase.XmlElementType.Class)]
+    [ElementInfoSeqClsCol("Request", "", XmlObjectBase.XmlElementType.Element)]
     public XmlObjectCollection<Request> Requests
     {
       get
@@ -832,7 +832,7 @@ namespace ALRINO.RTML23
   /// A choice between Dither and Offset. Setting one clears the other, and reading Dither when it
   /// is not set throws.
   /// </summary>
-  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Pseudo, "Picture_ChoiceA", "", false, false)]
+  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.PseudoElement, "Picture_ChoiceA", "", false, false)]
   public class ExposureOption : XmlCommonBase
   {
     protected bool m_IsValidDither;
@@ -934,7 +934,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoChoiceClsOpt("Picture_ChoiceA_Seq", "", XmlObjectBase.XmlElementType.Pseudo, typeof(Offset))]
+    [ElementInfoChoiceClsOpt("Picture_ChoiceA_Seq", "", XmlObjectBase.XmlElementType.PseudoElement, typeof(Offset))]
     public Offset Offset
     {
       get

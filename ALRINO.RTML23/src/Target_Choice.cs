@@ -6,7 +6,7 @@ namespace ALRINO.RTML23
 	/// Exactly one target form is held at a time: Coordinates, Planet or OrbitalElements;
 	/// ChoiceSelectedElement reports which.
 	/// </summary>
-	[XmlObjectInfoAttribute( XmlElementGroupType.ChoiceGroup, XmlElementType.XmlSeqObject,  "Target_Choice","",false,false)]	
+	[XmlObjectInfoAttribute( XmlElementGroupType.Choice, XmlElementType.PseudoElement,  "Target_Choice","",false,false)]	
 	public  class Target_Choice : XmlCommonBase
 	{
 		#region Variables
@@ -95,7 +95,7 @@ namespace ALRINO.RTML23
 			get { return ""; }
 		}
 
-		[ElementInfoChoiceClsOpt(((string)"Coordinates"), ((string)""), XmlObjectBase.XmlElementType.ElementGroup, typeof(Coordinates))]	
+		[ElementInfoChoiceClsOpt(((string)"Coordinates"), ((string)""), XmlObjectBase.XmlElementType.Element, typeof(Coordinates))]	
 		public  Coordinates Coordinates
 		{
  			get{ return m_Coordinates;}

@@ -6,7 +6,7 @@ namespace ALRINO.RTML23
 	/// Both Earliest and Latest are mandatory sequence elements, so a serialized range always
 	/// carries both bounds.
 	/// </summary>
-	[XmlObjectInfoAttribute( XmlElementGroupType.ElementGroup, XmlElementType.ElementGroup,  "TimeRange","",true,false)]	
+	[XmlObjectInfoAttribute( XmlElementGroupType.Sequence, XmlElementType.Element,  "TimeRange","",true,false)]	
 	public  class TimeRange : XmlCommonBase
 	{
 		#region Variables

@@ -19,7 +19,7 @@ public abstract class XmlCommonBase : XmlGeneratedClass
 	/// Sequence holding the right ascension and declination offsets. Both are mandatory and
 	/// range-checked on assignment.
 	/// </summary>
-	[XmlObjectInfoAttribute( XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Sequence, "Picture_ChoiceA_Seq", "", false, false)]
+	[XmlObjectInfoAttribute( XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.PseudoElement, "Picture_ChoiceA_Seq", "", false, false)]
 	public class Offset : XmlCommonBase
 	{
 		protected float m_RA;
@@ -100,7 +100,7 @@ public abstract class XmlCommonBase : XmlGeneratedClass
 	/// Sequence holding the distance and width values. Both are mandatory and range-checked on
 	/// assignment.
 	/// </summary>
-	[XmlObjectInfoAttribute( XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Sequence, "Moon_Seq", "", false, false)]
+	[XmlObjectInfoAttribute( XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.PseudoElement, "Moon_Seq", "", false, false)]
 	public class Lorentzian : XmlCommonBase
 	{
 		protected float m_Distance;
