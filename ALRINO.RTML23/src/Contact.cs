@@ -57,7 +57,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimOpt("User", "", "IsValidUser", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimOpt("User", "", "IsValidUser", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string User
     {
       get
@@ -92,7 +92,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimOpt("Email", "", "IsValidEmail", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimOpt("Email", "", "IsValidEmail", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string Email
     {
       get
@@ -127,7 +127,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimOpt("Organization", "", "IsValidOrganization", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimOpt("Organization", "", "IsValidOrganization", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string Organization
     {
       get

@@ -108,7 +108,7 @@ namespace ALRINO.RTML23
             }
         }
 
-        [AttributeInfoPrimitive("count", "", "IsValidCount", Conversions.ConversionType.xsdUnsignedInt, null, WhitespaceUtils.WhitespaceRule.CollapseToSpace, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("count", "", "IsValidCount", Conversions.ConversionType.type_unsignedInt, null, WhitespaceUtils.WhitespaceRule.CollapseToSpace, null, "", -1, -1, "", "", "", "", -1)]
         public uint Count
         {
             get
@@ -147,7 +147,7 @@ namespace ALRINO.RTML23
             }
         }
 
-        [AttributeInfoPrimitive("autostack", "", "IsValidAutostack", Conversions.ConversionType.xsdBoolean, null, WhitespaceUtils.WhitespaceRule.CollapseToSpace, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("autostack", "", "IsValidAutostack", Conversions.ConversionType.type_boolean, null, WhitespaceUtils.WhitespaceRule.CollapseToSpace, null, "", -1, -1, "", "", "", "", -1)]
         public bool Autostack
         {
             get
@@ -183,7 +183,7 @@ namespace ALRINO.RTML23
             }
         }
 
-        [ElementInfoSeqPrimMnd("Name", "", Conversions.ConversionType.xsdString, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
+        [ElementInfoSeqPrimMnd("Name", "", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
         public string Name
         {
             get
@@ -199,7 +199,7 @@ namespace ALRINO.RTML23
             }
         }
 
-        [ElementInfoSeqPrimOpt("Description", "", "IsValidDescription", Conversions.ConversionType.xsdString, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
+        [ElementInfoSeqPrimOpt("Description", "", "IsValidDescription", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
         public string Description
         {
             get
@@ -252,7 +252,7 @@ namespace ALRINO.RTML23
             }
         }
 
-        [ElementInfoSeqPrimOpt("Binning", "", "IsValidBinning", Conversions.ConversionType.xsdUnsignedInt, null, WhitespaceUtils.WhitespaceRule.CollapseToSpace, "", -1, -1, "", "16", "0", "", -1)]
+        [ElementInfoSeqPrimOpt("Binning", "", "IsValidBinning", Conversions.ConversionType.type_unsignedInt, null, WhitespaceUtils.WhitespaceRule.CollapseToSpace, "", -1, -1, "", "16", "0", "", -1)]
         public uint Binning
         {
             get
@@ -292,7 +292,7 @@ namespace ALRINO.RTML23
             }
         }
 
-        [ElementInfoSeqPrimOpt("Filter", "", "IsValidFilter", Conversions.ConversionType.xsdString, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
+        [ElementInfoSeqPrimOpt("Filter", "", "IsValidFilter", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
         public string Filter
         {
             get

@@ -120,7 +120,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [AttributeInfoPrimitive("bestefforts", "", "IsValidBestefforts", Conversions.ConversionType.Boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", - 1, - 1, "", "", "", "", - 1)]
+    [AttributeInfoPrimitive("bestefforts", "", "IsValidBestefforts", Conversions.ConversionType.type_boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", - 1, - 1, "", "", "", "", - 1)]
     public bool Bestefforts
     {
       get
@@ -163,7 +163,7 @@ namespace ALRINO.RTML23
     /// <summary>
     /// A mandatory element with no validity flag. It starts as "" from Init and is always readable.
     /// </summary>
-    [ElementInfoSeqPrimMnd("ID", "", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimMnd("ID", "", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string ID
     {
       get
@@ -177,7 +177,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimMnd("UserName", "", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimMnd("UserName", "", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string UserName
     {
       get
@@ -191,7 +191,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimOpt("Observers", "", "IsValidObservers", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimOpt("Observers", "", "IsValidObservers", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string Observers
     {
       get
@@ -226,7 +226,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimOpt("Description", "", "IsValidDescription", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimOpt("Description", "", "IsValidDescription", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string Description
     {
       get
@@ -261,7 +261,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimOpt("Reason", "", "IsValidReason", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimOpt("Reason", "", "IsValidReason", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string Reason
     {
       get
@@ -296,7 +296,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimOpt("Project", "", "IsValidProject", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimOpt("Project", "", "IsValidProject", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string Project
     {
       get
@@ -352,7 +352,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimOpt("Telescope", "", "IsValidTelescope", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoSeqPrimOpt("Telescope", "", "IsValidTelescope", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", - 1, - 1, "", "", "", "", - 1)]
     public string Telescope
     {
       get
@@ -518,7 +518,7 @@ namespace ALRINO.RTML23
     /// before it is stored. If the check throws, the old value stays. Index 0 selects East's
     /// restriction.
     /// </summary>
-    [ElementInfoSeqPrimMnd("East", "", Conversions.ConversionType.Float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "-12.0", "", "", "24.0", - 1)]
+    [ElementInfoSeqPrimMnd("East", "", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "-12.0", "", "", "24.0", - 1)]
     public float East
     {
       get
@@ -532,7 +532,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoSeqPrimMnd("West", "", Conversions.ConversionType.Float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "-12.0", "", "", "24.0", - 1)]
+    [ElementInfoSeqPrimMnd("West", "", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "-12.0", "", "", "24.0", - 1)]
     public float West
     {
       get
@@ -625,7 +625,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoChoicePrimOpt("ExposureTime", "", "IsValidExposureTime", Conversions.ConversionType.Float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "0.0", "", "", "", - 1)]
+    [ElementInfoChoicePrimOpt("ExposureTime", "", "IsValidExposureTime", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "0.0", "", "", "", - 1)]
     public float ExposureTime
     {
       get
@@ -665,7 +665,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoChoicePrimOpt("LimitingMagnitude", "", "IsValidLimitingMagnitude", Conversions.ConversionType.Float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "", "", "", "", - 1)]
+    [ElementInfoChoicePrimOpt("LimitingMagnitude", "", "IsValidLimitingMagnitude", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "", "", "", "", - 1)]
     public float LimitingMagnitude
     {
       get
@@ -894,7 +894,7 @@ namespace ALRINO.RTML23
       }
     }
     
-    [ElementInfoChoicePrimOpt("Dither", "", "IsValidDither", Conversions.ConversionType.Float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "", "", "0.0", "", - 1)]
+    [ElementInfoChoicePrimOpt("Dither", "", "IsValidDither", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, "", - 1, - 1, "", "", "0.0", "", - 1)]
     public float Dither
     {
       get
