@@ -70,7 +70,7 @@ namespace ALRINO.RTML23
 			get { return ""; }
 		}
 
-		[ElementInfoSeqPrimMnd(((string)"RightAscension"), ((string)""), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_double, ((string)null), WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "0.0", "", "", "360.0", -1 )]	
+		[ElementInfoSeqPrimMnd("RightAscension", "", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_double, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "0.0", "", "", "360.0", -1 )]	
 		public  double RightAscension
 		{
 			get { return m_RightAscension;}
@@ -82,7 +82,7 @@ namespace ALRINO.RTML23
 				m_RightAscension = value;
 			}
 		}
-		[ElementInfoSeqPrimMnd(((string)"Declination"), ((string)""), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_double, ((string)null), WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "-90.0", "90.0", "", "", -1 )]	
+		[ElementInfoSeqPrimMnd("Declination", "", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_double, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "-90.0", "90.0", "", "", -1 )]	
 		public  double Declination
 		{
 			get { return m_Declination;}
@@ -93,7 +93,7 @@ namespace ALRINO.RTML23
 				m_Declination = value;
 			}
 		}
-		[ElementInfoSeqPrimOpt(((string)"DateTime"), ((string)""), ((string)"IsValidDateTime"), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.DateTime, ((string)null), WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1 )]	
+		[ElementInfoSeqPrimOpt("DateTime", "", "IsValidDateTime", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.DateTime, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1 )]	
 		public  XmlDateTime DateTime
 		{
  			get{if(!m_IsValidDateTime){

@@ -98,7 +98,7 @@ namespace ALRINO.RTML23
 			get { return ""; }
 		}
 
-		[ElementInfoChoicePrimOpt(((string)"Phase"), ((string)""), ((string)"IsValidPhase"), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_float, ((string)null), WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "0.0", "1.0", "", "", -1  )]	
+		[ElementInfoChoicePrimOpt("Phase", "", "IsValidPhase", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "0.0", "1.0", "", "", -1  )]	
 		public  float Phase
 		{
  			// Reading an unset branch throws rather than returning the default 0.
@@ -130,7 +130,7 @@ namespace ALRINO.RTML23
 				}
 			}
 		}
-		[ElementInfoChoicePrimOpt(((string)"Down"), ((string)""), ((string)"IsValidDown"), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_boolean, ((string)null), WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1  )]	
+		[ElementInfoChoicePrimOpt("Down", "", "IsValidDown", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_boolean, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1  )]	
 		public  bool Down
 		{
  			get{if(!m_IsValidDown){
@@ -156,7 +156,7 @@ namespace ALRINO.RTML23
 				}
 			}
 		}
-		[ElementInfoChoiceClsOpt(((string)"Moon_Seq"), ((string)""), XmlObjectBase.XmlElementType.PseudoElement, typeof(Lorentzian))]	
+		[ElementInfoChoiceClsOpt("Moon_Seq", "", XmlObjectBase.XmlElementType.PseudoElement, typeof(Lorentzian))]	
 		public  Lorentzian Lorentzian
 		{
  			get{ return m_Lorentzian;}

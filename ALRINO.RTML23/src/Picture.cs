@@ -86,7 +86,7 @@ namespace ALRINO.RTML23
             newObject.m_ExposureSpec = null;
             if (this.m_ExposureSpec != null)
             {
-                newObject.m_ExposureSpec = (ExposureSpec) ((XmlObjectBase) this.m_ExposureSpec).Clone();
+                newObject.m_ExposureSpec = (ExposureSpec) this.m_ExposureSpec.Clone();
             }
             newObject.m_Binning = this.m_Binning;
             newObject.m_IsValidBinning = this.m_IsValidBinning;
@@ -95,7 +95,7 @@ namespace ALRINO.RTML23
             newObject.m_ExposureOption = null;
             if (this.m_ExposureOption != null)
             {
-                newObject.m_ExposureOption = (ExposureOption) ((XmlObjectBase) this.m_ExposureOption).Clone();
+                newObject.m_ExposureOption = (ExposureOption) this.m_ExposureOption.Clone();
             }
             return newObject;
         }

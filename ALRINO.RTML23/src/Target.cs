@@ -2,7 +2,7 @@ namespace ALRINO.RTML23 {
   using System;
   using LiquidTechnologies.Runtime.Net20;
   
-  [XmlObjectInfoAttribute((XmlObjectBase.XmlElementGroupType) (XmlObjectBase.XmlElementGroupType.Sequence), (XmlObjectBase.XmlElementType) (XmlObjectBase.XmlElementType.Element), "Target", "", false, false)]
+  [XmlObjectInfoAttribute(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Target", "", false, false)]
   public class Target : XmlCommonBase {
     protected System.Boolean m_IsValidTimefromprev;
     protected System.Single m_Timefromprev;
@@ -119,7 +119,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [AttributeInfoPrimitiveAttribute("timefromprev", "", "IsValidTimefromprev", (Conversions.ConversionType) (Conversions.ConversionType.type_float), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Collapse), null, "", -1, -1, "0.0", "", "", "", -1)]
+    [AttributeInfoPrimitiveAttribute("timefromprev", "", "IsValidTimefromprev", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "0.0", "", "", "", -1)]
     public System.Single Timefromprev {
       // Reading an optional value while its flag is false throws rather than returning the stored
       // default.
@@ -155,7 +155,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [AttributeInfoPrimitiveAttribute("tolfromprev", "", "IsValidTolfromprev", (Conversions.ConversionType) (Conversions.ConversionType.type_float), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Collapse), null, "", -1, -1, "0.0", "", "", "", -1)]
+    [AttributeInfoPrimitiveAttribute("tolfromprev", "", "IsValidTolfromprev", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "0.0", "", "", "", -1)]
     public System.Single Tolfromprev {
       get {
         if (!m_IsValidTolfromprev) {
@@ -183,7 +183,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [AttributeInfoPrimitiveAttribute("count", "", "IsValidCount", (Conversions.ConversionType) (Conversions.ConversionType.type_unsignedInt), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Collapse), null, "", -1, -1, "", "", "", "", -1)]
+    [AttributeInfoPrimitiveAttribute("count", "", "IsValidCount", Conversions.ConversionType.type_unsignedInt, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
     public System.UInt32 Count {
       get {
         if (!m_IsValidCount) {
@@ -212,7 +212,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [AttributeInfoPrimitiveAttribute("interval", "", "IsValidInterval", (Conversions.ConversionType) (Conversions.ConversionType.type_float), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Collapse), null, "", -1, -1, "0.0", "", "", "", -1)]
+    [AttributeInfoPrimitiveAttribute("interval", "", "IsValidInterval", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "0.0", "", "", "", -1)]
     public System.Single Interval {
       get {
         if (!m_IsValidInterval) {
@@ -239,7 +239,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [AttributeInfoPrimitiveAttribute("tolerance", "", "IsValidTolerance", (Conversions.ConversionType) (Conversions.ConversionType.type_float), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Collapse), null, "", -1, -1, "0.0", "", "", "", -1)]
+    [AttributeInfoPrimitiveAttribute("tolerance", "", "IsValidTolerance", Conversions.ConversionType.type_float, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "0.0", "", "", "", -1)]
     public System.Single Tolerance {
       get {
         if (!m_IsValidTolerance) {
@@ -266,7 +266,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [AttributeInfoPrimitiveAttribute("autofocus", "", "IsValidAutofocus", (Conversions.ConversionType) (Conversions.ConversionType.type_boolean), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Collapse), null, "", -1, -1, "", "", "", "", -1)]
+    [AttributeInfoPrimitiveAttribute("autofocus", "", "IsValidAutofocus", Conversions.ConversionType.type_boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
     public System.Boolean Autofocus {
       get {
         if (!m_IsValidAutofocus) {
@@ -293,7 +293,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [ElementInfoSeqPrimOptAttribute("ID", "", "IsValidID", (Conversions.ConversionType) (Conversions.ConversionType.type_string), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Preserve), "", -1, -1, "", "", "", "", -1)]
+    [ElementInfoSeqPrimOptAttribute("ID", "", "IsValidID", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
     public System.String ID {
       get {
         if (!m_IsValidID) {
@@ -322,7 +322,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [ElementInfoSeqPrimMndAttribute("Name", "", (Conversions.ConversionType) (Conversions.ConversionType.type_string), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Preserve), "", -1, -1, "", "", "", "", -1)]
+    [ElementInfoSeqPrimMndAttribute("Name", "", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
     public System.String Name {
       // Name is mandatory with no validity flag, so this never throws. An unset Name reads as "".
       get {
@@ -335,7 +335,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [ElementInfoSeqPrimOptAttribute("Description", "", "IsValidDescription", (Conversions.ConversionType) (Conversions.ConversionType.type_string), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Preserve), "", -1, -1, "", "", "", "", -1)]
+    [ElementInfoSeqPrimOptAttribute("Description", "", "IsValidDescription", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
     public System.String Description {
       get {
         if (!m_IsValidDescription) {
@@ -362,7 +362,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [ElementInfoSeqClsMndAttribute("Target_Choice", "", (XmlObjectBase.XmlElementType) (XmlObjectBase.XmlElementType.PseudoElement), typeof(TargetType), false)]
+    [ElementInfoSeqClsMndAttribute("Target_Choice", "", XmlObjectBase.XmlElementType.PseudoElement, typeof(TargetType), false)]
     public TargetType TargetType {
       get {
         return m_TargetType;
@@ -374,7 +374,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [ElementInfoSeqPrimOptAttribute("PositionAngle", "", "IsValidPositionAngle", (Conversions.ConversionType) (Conversions.ConversionType.type_double), null, (WhitespaceUtils.WhitespaceRule) (WhitespaceUtils.WhitespaceRule.Collapse), "", -1, -1, "-180.0", "", "", "360.0", -1)]
+    [ElementInfoSeqPrimOptAttribute("PositionAngle", "", "IsValidPositionAngle", Conversions.ConversionType.type_double, null, WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-180.0", "", "", "360.0", -1)]
     public System.Double PositionAngle {
       get {
         if (!m_IsValidPositionAngle) {
@@ -403,7 +403,7 @@ namespace ALRINO.RTML23 {
       }
     }
     
-    [ElementInfoSeqClsColAttribute("Picture", "", (XmlObjectBase.XmlElementType) (XmlObjectBase.XmlElementType.Element))]
+    [ElementInfoSeqClsColAttribute("Picture", "", XmlObjectBase.XmlElementType.Element)]
     public XmlObjectCollection<Picture> Pictures {
       // There is no setter. Callers change the collection in place, and Clone depends on this
       // field holding the collection created by Init.

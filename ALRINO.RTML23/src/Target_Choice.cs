@@ -95,7 +95,7 @@ namespace ALRINO.RTML23
 			get { return ""; }
 		}
 
-		[ElementInfoChoiceClsOpt(((string)"Coordinates"), ((string)""), XmlObjectBase.XmlElementType.Element, typeof(Coordinates))]	
+		[ElementInfoChoiceClsOpt("Coordinates", "", XmlObjectBase.XmlElementType.Element, typeof(Coordinates))]	
 		public  Coordinates Coordinates
 		{
  			get{ return m_Coordinates;}
@@ -114,7 +114,7 @@ namespace ALRINO.RTML23
 				}
 			}
 		}
-		[ElementInfoChoicePrimOpt(((string)"Planet"), ((string)""), ((string)"IsValidPlanet"), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, ((string)null), WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1  )]	
+		[ElementInfoChoicePrimOpt("Planet", "", "IsValidPlanet", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1  )]	
 		public  string Planet
 		{
  			get{if(!m_IsValidPlanet){
@@ -144,7 +144,7 @@ namespace ALRINO.RTML23
 				}
 			}
 		}
-		[ElementInfoChoicePrimOpt(((string)"OrbitalElements"), ((string)""), ((string)"IsValidOrbitalElements"), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, ((string)null), WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1  )]	
+		[ElementInfoChoicePrimOpt("OrbitalElements", "", "IsValidOrbitalElements", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1  )]	
 		public  string OrbitalElements
 		{
  			get{if(!m_IsValidOrbitalElements){

@@ -66,7 +66,7 @@ namespace ALRINO.RTML23
 		{
 			get { return ""; }
 		}
-		[ElementInfoSeqPrimMnd(((string)"Earliest"), ((string)""), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.DateTime, ((string)null), WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1 )]	
+		[ElementInfoSeqPrimMnd("Earliest", "", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.DateTime, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1 )]	
 		public  XmlDateTime Earliest
 		{
 			get { return m_Earliest;}
@@ -77,7 +77,7 @@ namespace ALRINO.RTML23
 				m_Earliest.SetDateTime(value, m_Earliest.Type);
 			}
 		}
-		[ElementInfoSeqPrimMnd(((string)"Latest"), ((string)""), LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.DateTime, ((string)null), WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1 )]	
+		[ElementInfoSeqPrimMnd("Latest", "", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.DateTime, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1 )]	
 		public  XmlDateTime Latest
 		{
 			get { return m_Latest;}
