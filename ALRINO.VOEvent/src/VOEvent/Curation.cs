@@ -7,7 +7,7 @@ namespace ALRINO.Scheduler.VOEvent
     /// Curation holds seven independent repeated child lists. Init starts each one empty, so an
     /// instance with no children has empty lists rather than null ones.
     /// </summary>
-    [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Anything, "Curation", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
+    [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Curation", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
     public class Curation : XmlCommonBase
     {
         protected List<ContactName> m_xctContactName;

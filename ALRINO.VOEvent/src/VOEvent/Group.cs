@@ -9,7 +9,7 @@ namespace ALRINO.Scheduler.VOEvent
     /// Each of the four attributes pairs a value with an IsValid flag, and all start unset with ""
     /// stored.
     /// </summary>
-    [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Anything, "Group", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
+    [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Group", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
     public class Group : XmlCommonBase
     {
         protected List<Property> m_xctProperty;
@@ -157,7 +157,7 @@ namespace ALRINO.Scheduler.VOEvent
         /// The getter throws LtInvalidStateException until a value is assigned or IsValidid is
         /// switched on. Check IsValidid first whenever the attribute may be absent from the XML.
         /// </summary>
-        [AttributeInfoPrimitive("id", "", "IsValidid", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("id", "", "IsValidid", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
         public string id
         {
             get
@@ -197,7 +197,7 @@ namespace ALRINO.Scheduler.VOEvent
         /// name, utype and type follow the same rules as id: whitespace is collapsed on write, and
         /// reading throws while the attribute is unset.
         /// </summary>
-        [AttributeInfoPrimitive("name", "", "IsValidname", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("name", "", "IsValidname", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
         public string name
         {
             get
@@ -226,7 +226,7 @@ namespace ALRINO.Scheduler.VOEvent
             }
         }
 
-        [AttributeInfoPrimitive("utype", "", "IsValidutype", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("utype", "", "IsValidutype", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
         public string utype
         {
             get
@@ -255,7 +255,7 @@ namespace ALRINO.Scheduler.VOEvent
             }
         }
 
-        [AttributeInfoPrimitive("type", "", "IsValidtype", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("type", "", "IsValidtype", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
         public string type
         {
             get

@@ -10,7 +10,7 @@ namespace ALRINO.Scheduler.VOEvent
 	/// Maps to the ISOTime element in the VOEvent v1.1 namespace; the timestamp lives in the
 	/// element text, with the same optional attributes as Position2D.
 	/// </summary>
-	[XmlObjectInfo(XmlElementGroupType.None, XmlElementType.CLASS, "ISOTime", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
+	[XmlObjectInfo(XmlElementGroupType.None, XmlElementType.Element, "ISOTime", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
 	public class ISOTime : XmlCommonBase
 	{ 
 		#region Properties
@@ -116,7 +116,7 @@ namespace ALRINO.Scheduler.VOEvent
 
 		#region XSD properties
 
-		[AttributeInfoPrimitive(@"id", @"", @"IsValidId", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.COLLAPSE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"id", @"", @"IsValidId", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
 		public string Id
 		{
 			get
@@ -149,7 +149,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"idref", @"", @"IsValidIdref", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.COLLAPSE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"idref", @"", @"IsValidIdref", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
 		public string Idref
 		{
 			get
@@ -178,7 +178,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"ucd", @"", @"IsValidUcd", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"ucd", @"", @"IsValidUcd", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
 		public string Ucd
 		{
 			get
@@ -236,7 +236,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"href", @"http://www.w3.org/1999/xlink", @"IsValidHref", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.COLLAPSE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"href", @"http://www.w3.org/1999/xlink", @"IsValidHref", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
 		public string Href
 		{
 			get
@@ -265,7 +265,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"ID_type", @"", @"IsValidID_type", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"ID_type", @"", @"IsValidID_type", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
 		public string ID_type
 		{
 			get
@@ -294,7 +294,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"IDREF_type", @"", @"IsValidIDREF_type", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"IDREF_type", @"", @"IsValidIDREF_type", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
 		public string IDREF_type
 		{
 			get

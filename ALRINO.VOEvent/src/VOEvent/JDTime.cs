@@ -96,7 +96,7 @@ namespace ALRINO.Scheduler.VOEvent
         /// Id, Idref and Href collapse whitespace on write. Ucd, ID_type and IDREF_type use
         /// Preserve instead, so "a  b" is kept as is in those but becomes "a b" here.
         /// </summary>
-        [AttributeInfoPrimitive("id", "", "IsValidId", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("id", "", "IsValidId", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
         public string Id
         {
             get
@@ -128,7 +128,7 @@ namespace ALRINO.Scheduler.VOEvent
             }
         }
 
-        [AttributeInfoPrimitive("idref", "", "IsValidIdref", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("idref", "", "IsValidIdref", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
         public string Idref
         {
             get
@@ -161,7 +161,7 @@ namespace ALRINO.Scheduler.VOEvent
         /// Preserve leaves spacing untouched, so surrounding or repeated spaces survive into the
         /// stored value.
         /// </summary>
-        [AttributeInfoPrimitive("ucd", "", "IsValidUcd", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("ucd", "", "IsValidUcd", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
         public string Ucd
         {
             get
@@ -226,7 +226,7 @@ namespace ALRINO.Scheduler.VOEvent
             }
         }
 
-        [AttributeInfoPrimitive("href", "http://www.w3.org/1999/xlink", "IsValidHref", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("href", "http://www.w3.org/1999/xlink", "IsValidHref", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
         public string Href
         {
             get
@@ -255,7 +255,7 @@ namespace ALRINO.Scheduler.VOEvent
             }
         }
 
-        [AttributeInfoPrimitive("ID_type", "", "IsValidID_type", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("ID_type", "", "IsValidID_type", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
         public string ID_type
         {
             get
@@ -284,7 +284,7 @@ namespace ALRINO.Scheduler.VOEvent
             }
         }
 
-        [AttributeInfoPrimitive("IDREF_type", "", "IsValidIDREF_type", Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
+        [AttributeInfoPrimitive("IDREF_type", "", "IsValidIDREF_type", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
         public string IDREF_type
         {
             get

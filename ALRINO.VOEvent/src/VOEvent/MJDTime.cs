@@ -7,11 +7,11 @@ namespace ALRINO.Scheduler.VOEvent
 {
   //--- Class ALRINO.Scheduler.VOEvent.MJDTime ---
 
-  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.None,XmlObjectBase.XmlElementType.@class,"MJDTime","http://www.ivoa.net/xml/VOEvent/v1.1",true,false)]
+  [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.None,XmlObjectBase.XmlElementType.Element,"MJDTime","http://www.ivoa.net/xml/VOEvent/v1.1",true,false)]
   public class MJDTime : XmlCommonBase
   {
     protected bool m_IsValidId;
-    [AttributeInfoPrimitive("id","","IsValidId",Conversions.ConversionType.String,null,WhitespaceUtils.WhitespaceRule.Collapse,null,"",-1,-1,"","","","",-1)]
+    [AttributeInfoPrimitive("id","","IsValidId",Conversions.ConversionType.type_string,null,WhitespaceUtils.WhitespaceRule.Collapse,null,"",-1,-1,"","","","",-1)]
     public String Id{get{if(!m_IsValidId)throw new LtInvalidStateException("The Property id is not valid. Set idValid = true");return m_Id;}set{ value = WhitespaceUtils.Collapse(value); m_IsValidId = true; m_Id = value;}}
     /// <summary>
     /// Changing the flag first calls the Id setter with an empty string, which sets the flag to
@@ -21,12 +21,12 @@ namespace ALRINO.Scheduler.VOEvent
     public bool IsValidId {get{return m_IsValidId;} set{ if (value != m_IsValidId){ Id = "";m_IsValidId = value;}}}
     protected String m_Id;
     protected bool m_IsValidIdref;
-    [AttributeInfoPrimitive("idref","","IsValidIdref",Conversions.ConversionType.String,null,WhitespaceUtils.WhitespaceRule.Collapse,null,"",-1,-1,"","","","",-1)]
+    [AttributeInfoPrimitive("idref","","IsValidIdref",Conversions.ConversionType.type_string,null,WhitespaceUtils.WhitespaceRule.Collapse,null,"",-1,-1,"","","","",-1)]
     public String Idref{get{if(!m_IsValidIdref)throw new LtInvalidStateException("The Property idref is not valid. Set idrefValid = true");return m_Idref;}set{ value = WhitespaceUtils.Collapse(value); m_IsValidIdref = true; m_Idref = value;}}
     public bool IsValidIdref {get{return m_IsValidIdref;} set{ if (value != m_IsValidIdref){ Idref = "";m_IsValidIdref = value;}}}
     protected String m_Idref;
     protected bool m_IsValidUcd;
-    [AttributeInfoPrimitive("ucd","","IsValidUcd",Conversions.ConversionType.String,null,WhitespaceUtils.WhitespaceRule.Preserve,null,"",-1,-1,"","","","",-1)]
+    [AttributeInfoPrimitive("ucd","","IsValidUcd",Conversions.ConversionType.type_string,null,WhitespaceUtils.WhitespaceRule.Preserve,null,"",-1,-1,"","","","",-1)]
     public String Ucd{get{if(!m_IsValidUcd)throw new LtInvalidStateException("The Property ucd is not valid. Set ucdValid = true");return m_Ucd;}set{ value = WhitespaceUtils.Preserve(value); m_IsValidUcd = true; m_Ucd = value;}}
     public bool IsValidUcd {get{return m_IsValidUcd;} set{ if (value != m_IsValidUcd){ Ucd = "";m_IsValidUcd = value;}}}
     protected String m_Ucd;
@@ -39,17 +39,17 @@ namespace ALRINO.Scheduler.VOEvent
     /// </summary>
     public bool IsValidType {get{return m_IsValidType;} set{ if (value != m_IsValidType){ Type = ALRINO.Scheduler.W3C.Schema.xlink.Enumerations.Type.Simple;m_IsValidType = value;}}}
     protected bool m_IsValidHref;
-    [AttributeInfoPrimitive("href","http://www.w3.org/1999/xlink","IsValidHref",Conversions.ConversionType.String,null,WhitespaceUtils.WhitespaceRule.Collapse,null,"",-1,-1,"","","","",-1)]
+    [AttributeInfoPrimitive("href","http://www.w3.org/1999/xlink","IsValidHref",Conversions.ConversionType.type_string,null,WhitespaceUtils.WhitespaceRule.Collapse,null,"",-1,-1,"","","","",-1)]
     public String Href{get{if(!m_IsValidHref)throw new LtInvalidStateException("The Property href is not valid. Set hrefValid = true");return m_Href;}set{ value = WhitespaceUtils.Collapse(value); m_IsValidHref = true; m_Href = value;}}
     public bool IsValidHref {get{return m_IsValidHref;} set{ if (value != m_IsValidHref){ Href = "";m_IsValidHref = value;}}}
     protected String m_Href;
     protected bool m_IsValidID_type;
-    [AttributeInfoPrimitive("ID_type","","IsValidID_type",Conversions.ConversionType.String,null,WhitespaceUtils.WhitespaceRule.Preserve,null,"",-1,-1,"","","","",-1)]
+    [AttributeInfoPrimitive("ID_type","","IsValidID_type",Conversions.ConversionType.type_string,null,WhitespaceUtils.WhitespaceRule.Preserve,null,"",-1,-1,"","","","",-1)]
     public String ID_type{get{if(!m_IsValidID_type)throw new LtInvalidStateException("The Property ID_type is not valid. Set ID_typeValid = true");return m_ID_type;}set{ value = WhitespaceUtils.Preserve(value); m_IsValidID_type = true; m_ID_type = value;}}
     public bool IsValidID_type {get{return m_IsValidID_type;} set{ if (value != m_IsValidID_type){ ID_type = "";m_IsValidID_type = value;}}}
     protected String m_ID_type;
     protected bool m_IsValidIDREF_type;
-    [AttributeInfoPrimitive("IDREF_type","","IsValidIDREF_type",Conversions.ConversionType.String,null,WhitespaceUtils.WhitespaceRule.Preserve,null,"",-1,-1,"","","","",-1)]
+    [AttributeInfoPrimitive("IDREF_type","","IsValidIDREF_type",Conversions.ConversionType.type_string,null,WhitespaceUtils.WhitespaceRule.Preserve,null,"",-1,-1,"","","","",-1)]
     public String IDREF_type{get{if(!m_IsValidIDREF_type)throw new LtInvalidStateException("The Property IDREF_type is not valid. Set IDREF_typeValid = true");return m_IDREF_type;}set{ value = WhitespaceUtils.Preserve(value); m_IsValidIDREF_type = true; m_IDREF_type = value;}}
     public bool IsValidIDREF_type {get{return m_IsValidIDREF_type;} set{ if (value != m_IsValidIDREF_type){ IDREF_type = "";m_IsValidIDREF_type = value;}}}
     protected String m_IDREF_type;

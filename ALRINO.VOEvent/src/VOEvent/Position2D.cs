@@ -10,7 +10,7 @@ namespace ALRINO.Scheduler.VOEvent
 	/// Maps to the Position2D element in the VOEvent v1.1 namespace; each optional field pairs a
 	/// value with an IsValid flag that decides whether it is written.
 	/// </summary>
-	[XmlObjectInfo(XmlElementGroupType.None, XmlElementType.CLASS, "Position2D", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
+	[XmlObjectInfo(XmlElementGroupType.None, XmlElementType.Element, "Position2D", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
 	public class Position2D : XmlCommonBase
 	{ 
 		#region Properties
@@ -163,7 +163,7 @@ namespace ALRINO.Scheduler.VOEvent
 
 		#region XSD properties
 
-		[AttributeInfoPrimitive(@"id", @"", @"IsValidId", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.COLLAPSE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"id", @"", @"IsValidId", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
 		public string Id
 		{
 			// Reading an unset attribute throws LtInvalidStateException instead of returning the
@@ -200,7 +200,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"idref", @"", @"IsValidIdref", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.COLLAPSE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"idref", @"", @"IsValidIdref", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
 		public string Idref
 		{
 			get
@@ -229,7 +229,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"ucd", @"", @"IsValidUcd", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"ucd", @"", @"IsValidUcd", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
 		public string Ucd
 		{
 			get
@@ -289,7 +289,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"href", @"http://www.w3.org/1999/xlink", @"IsValidHref", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.COLLAPSE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"href", @"http://www.w3.org/1999/xlink", @"IsValidHref", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
 		public string Href
 		{
 			get
@@ -318,7 +318,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"ID_type", @"", @"IsValidID_type", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"ID_type", @"", @"IsValidID_type", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
 		public string ID_type
 		{
 			get
@@ -347,7 +347,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"IDREF_type", @"", @"IsValidIDREF_type", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"IDREF_type", @"", @"IsValidIDREF_type", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
 		public string IDREF_type
 		{
 			get
@@ -376,7 +376,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"coord_system_id", @"", @"IsValidCoord_system_id", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"coord_system_id", @"", @"IsValidCoord_system_id", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
 		public string Coord_system_id
 		{
 			get
@@ -405,7 +405,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[AttributeInfoPrimitive(@"frame_id", @"", @"IsValidFrame_id", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.COLLAPSE, null, "", -1, -1, "", "", "", "", -1)]
+		[AttributeInfoPrimitive(@"frame_id", @"", @"IsValidFrame_id", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
 		public string Frame_id
 		{
 			get
@@ -469,7 +469,7 @@ namespace ALRINO.Scheduler.VOEvent
 		/// <summary>
 		/// Optional element; it is only written while IsValidName1 is true.
 		/// </summary>
-		[ElementInfoSeqPrimOpt(@"Name1", @"", @"IsValidName1", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, "", -1, -1, "", "", "", "", -1)]
+		[ElementInfoSeqPrimOpt(@"Name1", @"", @"IsValidName1", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
 		public string Name1
 		{
 			get
@@ -498,7 +498,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[ElementInfoSeqPrimOpt(@"Name2", @"", @"IsValidName2", Conversions.ConversionType.StringType, null, WhitespaceUtils.WhitespaceRule.PRESERVE, "", -1, -1, "", "", "", "", -1)]
+		[ElementInfoSeqPrimOpt(@"Name2", @"", @"IsValidName2", Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1)]
 		public string Name2
 		{
 			get
@@ -527,7 +527,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[ElementInfoSeqClsMnd(@"Value2", "", XmlElementType.CLASS, typeof(Value2), true)]
+		[ElementInfoSeqClsMnd(@"Value2", "", XmlElementType.Element, typeof(Value2), true)]
 		public Value2 Value2
 		{
 			get { return m_Value2; }
@@ -546,7 +546,7 @@ namespace ALRINO.Scheduler.VOEvent
 			}
 		}
 
-		[ElementInfoSeqClsOpt(@"Error2Radius", "", XmlElementType.CLASS, typeof(Double1))]
+		[ElementInfoSeqClsOpt(@"Error2Radius", "", XmlElementType.Element, typeof(Double1))]
 		public Double1 Error2Radius
 		{
 			get { return m_Error2Radius; }
