@@ -168,7 +168,7 @@ public class Double1 : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     /// The third argument names the IsValidId property as a string. Renaming that property requires
     /// changing this string too.
     /// </summary>
-    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("id", "", "IsValidId", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Collapse, null, "", (int) -1, (int) -1, "", "", "", "", (int) -1)]
+    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("id", "", "IsValidId", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
     public   string  Id
     {
     	get
@@ -225,7 +225,7 @@ public class Double1 : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     protected string m_Idref;
 
 
-    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("idref", "", "IsValidIdref", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Collapse, null, "", (int) -1, (int) -1, "", "", "", "", (int) -1)]
+    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("idref", "", "IsValidIdref", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
     public   string  Idref
     {
     	get
@@ -276,7 +276,7 @@ public class Double1 : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     protected string m_Ucd;
 
 
-    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("ucd", "", "IsValidUcd", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", (int) -1, (int) -1, "", "", "", "", (int) -1)]
+    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("ucd", "", "IsValidUcd", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
     public   string  Ucd
     {
     	get
@@ -325,7 +325,7 @@ public class Double1 : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     protected string m_Type;
 
 
-    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("type", "", "IsValidType", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", (int) -1, (int) -1, "", "", "", "", (int) -1)]
+    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("type", "", "IsValidType", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
     public   string  Type
     {
     	get
@@ -373,7 +373,7 @@ public class Double1 : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     protected string m_Href;
 
 
-    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("href", "", "IsValidHref", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Collapse, null, "", (int) -1, (int) -1, "", "", "", "", (int) -1)]
+    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("href", "", "IsValidHref", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Collapse, null, "", -1, -1, "", "", "", "", -1)]
     public   string  Href
     {
     	get
@@ -421,7 +421,7 @@ public class Double1 : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     protected string m_ID_type;
 
 
-    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("ID_type", "", "IsValidID_type", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", (int) -1, (int) -1, "", "", "", "", (int) -1)]
+    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("ID_type", "", "IsValidID_type", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
     public   string  ID_type
     {
     	get
@@ -469,7 +469,7 @@ public class Double1 : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     protected string m_IDREF_type;
 
 
-    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("IDREF_type", "", "IsValidIDREF_type", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", (int) -1, (int) -1, "", "", "", "", (int) -1)]
+    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("IDREF_type", "", "IsValidIDREF_type", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
     public   string  IDREF_type
     {
     	get
@@ -713,7 +713,7 @@ public class Double1 : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     protected string m_Gen_unit;
 
 
-    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("gen_unit", "", "IsValidGen_unit", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", (int) -1, (int) -1, "", "", "", "", (int) -1)]
+    [LiquidTechnologies.Runtime.Net20.AttributeInfoPrimitiveAttribute("gen_unit", "", "IsValidGen_unit", LiquidTechnologies.Runtime.Net20.Conversions.ConversionType.type_string, null, LiquidTechnologies.Runtime.Net20.WhitespaceUtils.WhitespaceRule.Preserve, null, "", -1, -1, "", "", "", "", -1)]
     public   string  Gen_unit
     {
     	get
