@@ -97,22 +97,22 @@ namespace ALRINO.Scheduler.VOEvent
             return copyObj;
         }
         /// <summary>
-        /// GenMultiple0 holds exactly one name, one email and one phone at a time, each created
+        /// Contact holds exactly one name, one email and one phone at a time, each created
         /// empty by Init. This differs from the repeated lists on Curation.
         /// </summary>
         [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "MemberAccess", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false)]
-        public class GenMultiple0 : XmlCommonBase
+        public class Contact : XmlCommonBase
         {
             protected ContactName m_xctContactName;
             protected ContactEmail m_xctContactEmail;
             protected ContactPhone m_xctContactPhone;
-            public GenMultiple0()
+            public Contact()
             {
                 _elementName = "GenMultiple0";
                 Init();
             }
 
-            public GenMultiple0(string elementName)
+            public Contact(string elementName)
             {
                 _elementName = elementName;
                 Init();
@@ -132,7 +132,7 @@ namespace ALRINO.Scheduler.VOEvent
             /// </summary>
             public override object Clone()
             {
-                GenMultiple0 copyObj = new GenMultiple0(_elementName);
+                Contact copyObj = new Contact(_elementName);
 
                 copyObj.m_xctContactName = (ContactName)m_xctContactName.Clone();
                 copyObj.m_xctContactEmail = (ContactEmail)m_xctContactEmail.Clone();
