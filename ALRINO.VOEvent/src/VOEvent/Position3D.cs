@@ -140,55 +140,55 @@ using ALRINO.Scheduler.VOEventParser;
             // The clone is built through the element-name constructor, so it keeps this instance's
             // element name. Init runs there first and allocates a new Value3, which the branch
             // below then replaces.
-            Position3D objectToBeCloned=new Position3D(_elementName);
-            objectToBeCloned.m_Id=m_Id;
-            objectToBeCloned.m_IsValidId=m_IsValidId;
-            objectToBeCloned.m_Idref=m_Idref;
-            objectToBeCloned.m_IsValidIdref=m_IsValidIdref;
-            objectToBeCloned.m_Ucd=m_Ucd;
-            objectToBeCloned.m_IsValidUcd=m_IsValidUcd;
-            objectToBeCloned.m_Type=m_Type;
-            objectToBeCloned.m_IsValidType=m_IsValidType;
-            objectToBeCloned.m_Href=m_Href;
-            objectToBeCloned.m_IsValidHref=m_IsValidHref;
-            objectToBeCloned.m_ID_type=m_ID_type;
-            objectToBeCloned.m_IsValidID_type=m_IsValidID_type;
-            objectToBeCloned.m_IDREF_type=m_IDREF_type;
-            objectToBeCloned.m_IsValidIDREF_type=m_IsValidIDREF_type;
-            objectToBeCloned.m_Coord_system_id=m_Coord_system_id;
-            objectToBeCloned.m_IsValidCoord_system_id=m_IsValidCoord_system_id;
-            objectToBeCloned.m_Frame_id=m_Frame_id;
-            objectToBeCloned.m_IsValidFrame_id=m_IsValidFrame_id;
-            objectToBeCloned.m_Unit=m_Unit;
-            objectToBeCloned.m_IsValidUnit=m_IsValidUnit;
-            objectToBeCloned.m_Name1=m_Name1;
-            objectToBeCloned.m_IsValidName1=m_IsValidName1;
-            objectToBeCloned.m_Name2=m_Name2;
-            objectToBeCloned.m_IsValidName2=m_IsValidName2;
-            objectToBeCloned.m_Name3=m_Name3;
-            objectToBeCloned.m_IsValidName3=m_IsValidName3;
+            Position3D copyObj=new Position3D(_elementName);
+            copyObj.m_Id=m_Id;
+            copyObj.m_IsValidId=m_IsValidId;
+            copyObj.m_Idref=m_Idref;
+            copyObj.m_IsValidIdref=m_IsValidIdref;
+            copyObj.m_Ucd=m_Ucd;
+            copyObj.m_IsValidUcd=m_IsValidUcd;
+            copyObj.m_Type=m_Type;
+            copyObj.m_IsValidType=m_IsValidType;
+            copyObj.m_Href=m_Href;
+            copyObj.m_IsValidHref=m_IsValidHref;
+            copyObj.m_ID_type=m_ID_type;
+            copyObj.m_IsValidID_type=m_IsValidID_type;
+            copyObj.m_IDREF_type=m_IDREF_type;
+            copyObj.m_IsValidIDREF_type=m_IsValidIDREF_type;
+            copyObj.m_Coord_system_id=m_Coord_system_id;
+            copyObj.m_IsValidCoord_system_id=m_IsValidCoord_system_id;
+            copyObj.m_Frame_id=m_Frame_id;
+            copyObj.m_IsValidFrame_id=m_IsValidFrame_id;
+            copyObj.m_Unit=m_Unit;
+            copyObj.m_IsValidUnit=m_IsValidUnit;
+            copyObj.m_Name1=m_Name1;
+            copyObj.m_IsValidName1=m_IsValidName1;
+            copyObj.m_Name2=m_Name2;
+            copyObj.m_IsValidName2=m_IsValidName2;
+            copyObj.m_Name3=m_Name3;
+            copyObj.m_IsValidName3=m_IsValidName3;
             // Child elements are cloned, not shared, so editing the copy's Value3 or Error3Radius
             // never changes this object. The strings and enum values are immutable, so plain
             // assignment is enough for them.
             if(m_Value3 != null)
             {
-                objectToBeCloned.m_Value3=(Value3)m_Value3.Clone();
+                copyObj.m_Value3=(Value3)m_Value3.Clone();
             }
             else
             {
                 // Value3 can be null here only if it was nulled outside the property setter, which
                 // rejects null.
-                objectToBeCloned.m_Value3=null;
+                copyObj.m_Value3=null;
             }
             if(m_Error3Radius != null)
             {
-                objectToBeCloned.m_Error3Radius=(Double1)m_Error3Radius.Clone();
+                copyObj.m_Error3Radius=(Double1)m_Error3Radius.Clone();
             }
             else
             {
-                objectToBeCloned.m_Error3Radius=null;
+                copyObj.m_Error3Radius=null;
             }
-            return objectToBeCloned;
+            return copyObj;
         }
         #endregion
 
