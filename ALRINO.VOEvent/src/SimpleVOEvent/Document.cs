@@ -1087,8 +1087,8 @@ namespace ALRINO.Scheduler.SimpleVOEvent
                 }
                 catch (Exception) { return false; }
                 // convert jd to datetime ticks, relative to 2000-01-01T00:00:00.
-                long secs = (long)(630822816000000000 + 864000000000 * (jd - 2451544.5));
-                _ObsDate = DateTime.SpecifyKind(new DateTime(secs), DateTimeKind.Utc);
+                long ticks = (long)(630822816000000000 + TimeSpan.TicksPerDay * (jd - 2451544.5));
+                _ObsDate = DateTime.SpecifyKind(new DateTime(ticks), DateTimeKind.Utc);
                 return true; 
             }
         }
