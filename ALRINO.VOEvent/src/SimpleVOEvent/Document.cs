@@ -1187,7 +1187,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent
         public List<Description> HowDescriptions
         {
             // Each list is built lazily from the model on first read and then owned here. Changes
-            // to the list affect XML only through the getter at 143.
+            // to the list affect XML only through the XML getter.
             get
             {
                 if (_HowDescs != null)
