@@ -114,7 +114,7 @@ namespace LiquidTechnologies.Runtime.Net20
         // The generated files use several spellings for one XML type; aliases share a value.
         public enum ConversionType
         {
-            String = 0, StringType = 0, type_string = 0, xsdString = 0,
+            String = 0, type_string = 0, xsdString = 0,
             Float = 1, type_float = 1,
             DoubleIEEE = 2, type_double = 2,
             Boolean = 3, type_boolean = 3, xsdBoolean = 3,
@@ -138,8 +138,8 @@ namespace LiquidTechnologies.Runtime.Net20
     {
         public enum WhitespaceRule
         {
-            Preserve = 0, PRESERVE = 0,
-            Collapse = 1, COLLAPSE = 1,
+            Preserve = 0,
+            Collapse = 1,
             // the XSD "replace" rule
             CollapseToSpace = 2,
         }

@@ -30,13 +30,13 @@ namespace LiquidTechnologies.Runtime.Net20
             Sequence = 0, ElementGroup = 0,
             Choice = 1, ChoiceGroup = 1,
             All = 2,
-            None = 3, GroupNone = 3,
+            None = 3,
         }
 
         public enum XmlElementType
         {
             // a real element with its own tag
-            Element = 0, Class = 0, CLASS = 0, @class = 0, ElementGlobal = 0, ElementGroup = 0, String = 0, Anything = 0,
+            Element = 0, Class = 0, ElementGroup = 0,
             // a group with no tag of its own, written into its parent
             PseudoElement = 1, Pseudo = 1, XmlSeqObject = 1, ComplexType = 1, Sequence = 1,
         }
