@@ -111,16 +111,15 @@ namespace LiquidTechnologies.Runtime.Net20
 
     public static class Conversions
     {
-        // The generated files use several spellings for one XML type; aliases share a value.
         public enum ConversionType
         {
-            String = 0, type_string = 0, xsdString = 0,
-            Float = 1, type_float = 1,
-            DoubleIEEE = 2, type_double = 2,
-            Boolean = 3, type_boolean = 3, xsdBoolean = 3,
+            type_string = 0,
+            type_float = 1,
+            type_double = 2,
+            type_boolean = 3,
             type_byte = 4,
-            type_unsignedInt = 5, xsdUnsignedInt = 5,
-            DateTime = 6, DateTimeISO8601 = 6,
+            type_unsignedInt = 5,
+            DateTime = 6,
         }
 
         public static string stringFromString(string value, WhitespaceUtils.WhitespaceRule rule)

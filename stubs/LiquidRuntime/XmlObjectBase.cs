@@ -24,11 +24,10 @@ namespace LiquidTechnologies.Runtime.Net20
 
     public abstract class XmlObjectBase : ICloneable
     {
-        // The generated files use several spellings for one kind; aliases share a value.
         public enum XmlElementGroupType
         {
-            Sequence = 0, ElementGroup = 0,
-            Choice = 1, ChoiceGroup = 1,
+            Sequence = 0,
+            Choice = 1,
             All = 2,
             None = 3,
         }
@@ -36,9 +35,9 @@ namespace LiquidTechnologies.Runtime.Net20
         public enum XmlElementType
         {
             // a real element with its own tag
-            Element = 0, Class = 0, ElementGroup = 0,
+            Element = 0,
             // a group with no tag of its own, written into its parent
-            PseudoElement = 1, Pseudo = 1, XmlSeqObject = 1, ComplexType = 1, Sequence = 1,
+            PseudoElement = 1,
         }
 
         /// <summary>When false, ToXml writes a comment naming the writer after the declaration.</summary>
