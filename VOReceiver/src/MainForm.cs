@@ -305,7 +305,7 @@ namespace ALRINO.Scheduler
                 }
 
             // close completion alert system
-            if ((c_Alerter != null) && (c_Conf.CompletionAlertMode != Alerter.AlerterMode.Disabled))
+            if (c_Alerter != null)
                 {
                 c_Alerter.Stop();
                 }

@@ -82,6 +82,13 @@ public class AlerterTests
     }
 
     [Fact]
+    public void ExitAfterResetToDefaultsStopsTheAlerterAndTheReceiverStartsAgain()
+    {
+        try { Assert.False(F.Rcvr.AlerterOutlivesExitAfterReset()); }
+        finally { F.Restart(); }
+    }
+
+    [Fact]
     public void StrictDropsAnEventWhoseSignatureFailsLenientKeepsIt()
     {
         Assert.True(c_Key.Value);

@@ -30,6 +30,7 @@ public class ReceiverFixture : IDisposable
     private Process c_Scheduler;
     private TcpListener c_BrokerSocket;
     private SimpleTcp c_Broker;
+    private int c_FollowupPort;
     public readonly StringBuilder FollowUps = new StringBuilder();
 
     public static string Repo
@@ -74,7 +75,7 @@ public class ReceiverFixture : IDisposable
 
         c_BrokerSocket = new TcpListener(IPAddress.Loopback, 0);
         c_BrokerSocket.Start();
-        int followupPort = FreePort();
+        int followupPort = c_FollowupPort = FreePort();
         Thread listener = new Thread(delegate ()
         {
             new SimpleTcp().Listener("127.0.0.1", followupPort, delegate (string msg)
@@ -88,6 +89,20 @@ public class ReceiverFixture : IDisposable
 
         Rcvr = InNewDomain();
         Rcvr.Start(((IPEndPoint)c_BrokerSocket.LocalEndpoint).Port, followupPort);
+        AcceptBroker();
+    }
+
+    // Starts the Receiver again in the same folder, with the run's settings, as a second start of the program
+    public void Restart()
+    {
+        Rcvr.Settings(((IPEndPoint)c_BrokerSocket.LocalEndpoint).Port, c_FollowupPort);
+        Rcvr.Open();
+        AcceptBroker();
+    }
+
+    // Takes the Receiver's connection and greets it as the broker does
+    private void AcceptBroker()
+    {
         for (int i = 0; i < 300 && !c_BrokerSocket.Pending(); i++)
             Thread.Sleep(100);
         Assert.True(c_BrokerSocket.Pending(), "The Receiver did not connect to the broker");
@@ -206,7 +221,22 @@ public class Harness : MarshalByRefObject
 
     public void Start(int brokerPort, int followupPort)
     {
-        // Settings as a user would make them in the grid before the start
+        Settings(brokerPort, followupPort);
+
+        // The single-user licence takes the database's one observer
+        Database db = new Database();
+        db.Connect();
+        User u = db.AddNewUser();
+        u.Name = "Observer";
+        u.Update();
+        db.Disconnect();
+
+        Open();
+    }
+
+    // Settings as a user would make them in the grid before the start
+    public void Settings(int brokerPort, int followupPort)
+    {
         RcvrConfig conf = new RcvrConfig(null);
         conf.BrokerAddress = "127.0.0.1";
         conf.BrokerPort = brokerPort;
@@ -224,15 +254,10 @@ public class Harness : MarshalByRefObject
         conf.CompletionAlertMode = Alerter.AlerterMode.Test;
         conf.ReceiverAddress = "127.0.0.1";
         conf.ReceiverPort = followupPort;
+    }
 
-        // The single-user licence takes the database's one observer
-        Database db = new Database();
-        db.Connect();
-        User u = db.AddNewUser();
-        u.Name = "Observer";
-        u.Update();
-        db.Disconnect();
-
+    public void Open()
+    {
         c_Form = new MainForm();
         c_Form.c_CmdArgs = new string[0];
         Call("MainForm_Load", null, EventArgs.Empty);
@@ -241,6 +266,19 @@ public class Harness : MarshalByRefObject
     public void Close()
     {
         Call("MainForm_FormClosing", null, new FormClosingEventArgs(CloseReason.UserClosing, false));
+    }
+
+    // Resets the settings as the grid's "Reset all to defaults" does, closes as Control › Exit does, and tells
+    // whether the Alerter's thread outlived the window (then stopping it)
+    public bool AlerterOutlivesExitAfterReset()
+    {
+        Alerter alerter = (Alerter)Field("c_Alerter");
+        Thread thread = (Thread)typeof(Alerter).GetField("c_AlerterThread", Any).GetValue(alerter);
+        c_Form.Config.SetDefaults();
+        Close();
+        bool alive = thread.IsAlive;
+        alerter.Stop();
+        return alive;
     }
 
     public object Call(string method, params object[] args)
